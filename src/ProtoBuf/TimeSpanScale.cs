@@ -1,0 +1,17 @@
+/*
+ * Unit scales for time-span values, ordered from days down to ticks, plus MinMax.
+ */
+namespace ProtoBuf
+{
+    enum TimeSpanScale
+    {
+        Days = 0,
+        Hours = 1,
+        Minutes = 2,
+        Seconds = 3,
+        Milliseconds = 4,
+        Ticks = 5,
+
+        MinMax = 15
+    }
+}

@@ -1,0 +1,34 @@
+using Assets.Scripts;
+using Assets.Scripts.manager;
+using Assets.Scripts.play.popup;
+using Assets.Scripts.tool;
+using com.obrerio.miner.pbm;
+using Google.Protobuf;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class SeasonAwardItemController : MonoBehaviour
+{
+	private SeasonAward seasonAward;
+
+    // Use this for initialization
+    void Start()
+    {
+        transform.Find("ButtonInfo").GetComponent<Button>().onClick.AddListener(delegate ()
+        {
+            GameObject w = PopupManager.addWindow(PopupWindowName.EQUIP_INFO_PANEL, true);
+            EquipInfoPanelController m = w.GetComponent<EquipInfoPanelController>();
+            m.initData((int)this.seasonAward.award.propSid);
+            });
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+	public void setData(SeasonAward seasonAward)
+	{
+		this.seasonAward = seasonAward;
+	}
+}

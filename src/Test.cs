@@ -1,0 +1,30 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Events;
+
+public class Test : MonoBehaviour
+{
+	public delegate void CallFuncO(GameObject sender);
+
+	// Use this for initialization
+	void Start ()
+	{
+		var go1 = transform.Find("Button").gameObject;
+
+		transform.Find("Button").GetComponent<Button>().onClick.AddListener(delegate() {
+			var go = transform.Find("Button").gameObject;
+			go.name = "b1";
+
+			Debug.Log(transform.Find("Button"));
+			Debug.Log(go1);
+
+		});
+
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+}
