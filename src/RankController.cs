@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Assets.Scripts;
 using Assets.Scripts.manager;
 using Assets.Scripts.net.responses;
-using Assets.Scripts.play.popup;
 using Assets.Scripts.tool;
 using Assets.tool;
 using com.obrerio.miner.pbm;

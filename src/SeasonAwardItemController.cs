@@ -1,6 +1,5 @@
 using Assets.Scripts;
 using Assets.Scripts.manager;
-using Assets.Scripts.play.popup;
 using Assets.Scripts.tool;
 using com.obrerio.miner.pbm;
 using Google.Protobuf;

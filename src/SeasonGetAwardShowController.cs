@@ -32,7 +32,7 @@ public class SeasonGetAwardShowController : MonoBehaviour {
         int n = 1;
         for (int i = 0; i < seasonAwards.Count; i++)
 	    {
-	        if (seasonAwards[i].award.awardType == AwardTypes.GOLD)
+	        if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
 	        {
 	            if (seasonAwards[i].award.gold != 0u)
 	            {

@@ -221,7 +221,7 @@ public class SeasonPanelController : MonoBehaviour
             {
                 Transform content = contents[(int)seasonAwards[i].level - 1];
 
-                if (seasonAwards[i].award.awardType == AwardTypes.GOLD)
+                if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
                 {
                     //金币
                     if (seasonAwards[i].award.gold != 0)

@@ -478,6 +478,7 @@ namespace Assets.Scripts.login
                 {
                     //重新创建客户端
                     NetManager.clientSocket = new ClientSocket(PlayerManager.getInstance().LoginDataCenter.data.logicServer.host, PlayerManager.getInstance().LoginDataCenter.data.logicServer.port);
+                    loginGame();
                 }
             }
             catch

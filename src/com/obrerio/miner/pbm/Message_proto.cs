@@ -168,4 +168,66 @@ namespace com.obrerio.miner.pbm
 		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
 		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
 	}
+	[Serializable, global::ProtoBuf.ProtoContract(Name="ReqSendAwardByQuest")]
+	public class ReqSendAwardByQuest : global::ProtoBuf.IExtensible
+	{
+		
+		private uint _message_type = (uint)1500;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="message_type", DataFormat = global::ProtoBuf.DataFormat.FixedSize), global::System.ComponentModel.DefaultValueAttribute((uint)1500)]
+		public uint message_type
+		{
+			get { return _message_type; }
+			set { _message_type = value; }
+		}
+		
+		private uint _cmd = (uint)1505;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="cmd", DataFormat = global::ProtoBuf.DataFormat.FixedSize), global::System.ComponentModel.DefaultValueAttribute((uint)1505)]
+		public uint cmd
+		{
+			get { return _cmd; }
+			set { _cmd = value; }
+		}
+		
+		private uint _QuestUid;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name="QuestUid", DataFormat = global::ProtoBuf.DataFormat.FixedSize)]
+		public uint QuestUid
+		{
+			get { return _QuestUid; }
+			set { _QuestUid = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
+	[Serializable, global::ProtoBuf.ProtoContract(Name="ResSendAwardByQuest")]
+	public class ResSendAwardByQuest : global::ProtoBuf.IExtensible
+	{
+		
+		private uint _message_type = (uint)1500;
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name="message_type", DataFormat = global::ProtoBuf.DataFormat.FixedSize), global::System.ComponentModel.DefaultValueAttribute((uint)1500)]
+		public uint message_type
+		{
+			get { return _message_type; }
+			set { _message_type = value; }
+		}
+		
+		private uint _cmd = (uint)1506;
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name="cmd", DataFormat = global::ProtoBuf.DataFormat.FixedSize), global::System.ComponentModel.DefaultValueAttribute((uint)1506)]
+		public uint cmd
+		{
+			get { return _cmd; }
+			set { _cmd = value; }
+		}
+		
+		private Result _result;
+		[global::ProtoBuf.ProtoMember(3, IsRequired = true, Name="result", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public Result result
+		{
+			get { return _result; }
+			set { _result = value; }
+		}
+		private global::ProtoBuf.IExtension extensionObject;
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing)
+		{ return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+	}
 }

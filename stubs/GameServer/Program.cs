@@ -1,0 +1,33 @@
+// 替身服务器的控制台入口：启动登录服(TSDK)、中心服、公告页和游戏(逻辑)服，直到进程被结束
+using System;
+using System.Threading;
+
+namespace GameServer
+{
+    public static class Program
+    {
+        public static void Main(string[] args)
+        {
+            int login = 28080;
+            int center = 28081;
+            int notice = 28082;
+            int game = 28090;
+            for (int i = 0; i + 1 < args.Length; i += 2)
+            {
+                int port = int.Parse(args[i + 1]);
+                switch (args[i])
+                {
+                    case "--login": login = port; break;
+                    case "--center": center = port; break;
+                    case "--notice": notice = port; break;
+                    case "--game": game = port; break;
+                    default: throw new ArgumentException("unknown option " + args[i]);
+                }
+            }
+
+            StandIn s = StandIn.Start(login, center, notice, game);
+            Console.WriteLine("login " + s.LoginPort + " center " + s.CenterPort + " notice " + s.NoticePort + " game " + s.GamePort);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}

@@ -1,0 +1,46 @@
+// 登录服(TSDK)、中心服、公告页和游戏(逻辑)服的替身一起启动和停止；端口给 0 时自选空闲端口
+using System;
+
+namespace GameServer
+{
+    public class StandIn
+    {
+        private LoginServer login;
+        private CenterServer center;
+        private NoticeServer notice;
+        private LogicServer game;
+
+        public int LoginPort { get { return login.Port; } }
+        public int CenterPort { get { return center.Port; } }
+        public int NoticePort { get { return notice.Port; } }
+        public int GamePort { get { return game.Port; } }
+
+        // 公告页的内容
+        public string NoticeTitle { get; set; }
+        public string NoticeContent { get; set; }
+        public string NoticeUpdateTime { get; set; }
+
+        public static StandIn Start(int loginPort = 0, int centerPort = 0, int noticePort = 0, int gamePort = 0)
+        {
+            StandIn s = new StandIn();
+            s.NoticeTitle = "公告";
+            s.NoticeContent = "欢迎来到游戏！";
+            s.NoticeUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+
+            Accounts accounts = new Accounts();
+            s.game = new LogicServer(accounts, gamePort);
+            s.login = new LoginServer(accounts, loginPort);
+            s.center = new CenterServer(accounts, centerPort, s.game.Port);
+            s.notice = new NoticeServer(s, noticePort);
+            return s;
+        }
+
+        public void Stop()
+        {
+            login.Stop();
+            center.Stop();
+            notice.Stop();
+            game.Stop();
+        }
+    }
+}

@@ -1,0 +1,95 @@
+// Stand-in for the Unity engine: Input (keys, mouse, touches, axes), set by the host's commands.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None, Escape, Return, Space, Backspace, Tab, Home, Menu,
+        UpArrow, DownArrow, LeftArrow, RightArrow,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        Mouse0, Mouse1, Mouse2
+    }
+
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public TouchPhase phase { get; set; }
+        public int tapCount { get; set; }
+    }
+
+    public static class Input
+    {
+        private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+        private static readonly bool[] buttonDown = new bool[3], buttonHeld = new bool[3], buttonUp = new bool[3];
+        private static readonly List<Touch> touchList = new List<Touch>();
+        internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
+
+        public static Vector3 mousePosition { get; internal set; }
+        public static bool multiTouchEnabled { get; set; }
+        public static bool anyKeyDown { get { return keysDown.Count > 0 || buttonDown.Any(b => b); } }
+        public static bool anyKey { get { return keysHeld.Count > 0 || buttonHeld.Any(b => b); } }
+        public static int touchCount { get { return touchList.Count; } }
+        public static Touch[] touches { get { return touchList.ToArray(); } }
+
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+        public static bool GetKeyDown(string key) { KeyCode k; return Enum.TryParse(key, true, out k) && GetKeyDown(k); }
+        public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
+        public static bool GetMouseButton(int button) { return buttonHeld[button]; }
+        public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
+        public static Touch GetTouch(int index) { return touchList[index]; }
+        public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
+        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
+        public static bool GetButtonDown(string name) { return false; }
+
+        // ---- set by the host, one frame at a time ----
+
+        internal static void PressKey(KeyCode key) { keysDown.Add(key); keysUp.Add(key); }
+
+        internal static void Pointer(TouchPhase phase, Vector2 position)
+        {
+            Vector3 last = mousePosition;
+            mousePosition = new Vector3(position.x, position.y, 0);
+            if (phase == TouchPhase.Began) { buttonDown[0] = true; buttonHeld[0] = true; }
+            if (phase == TouchPhase.Ended) { buttonUp[0] = true; buttonHeld[0] = false; }
+            touchList.Clear();
+            touchList.Add(new Touch { fingerId = 0, position = position, phase = phase, deltaPosition = position - (Vector2)last, tapCount = 1 });
+        }
+
+        internal static void EndFrame()
+        {
+            keysDown.Clear();
+            keysUp.Clear();
+            for (int i = 0; i < 3; i++) { buttonDown[i] = false; buttonUp[i] = false; }
+            touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
+            for (int i = 0; i < touchList.Count; i++)
+            {
+                Touch t = touchList[i];
+                t.phase = TouchPhase.Stationary;
+                t.deltaPosition = Vector2.zero;
+                touchList[i] = t;
+            }
+        }
+
+        internal static void Reset()
+        {
+            EndFrame();
+            touchList.Clear();
+            keysHeld.Clear();
+            axes.Clear();
+            for (int i = 0; i < 3; i++) buttonHeld[i] = false;
+            mousePosition = Vector3.zero;
+        }
+    }
+}

@@ -1,0 +1,58 @@
+// Test helper: the stand-in servers (started once) and a game booted at the Login scene, driven
+// the way the player drives it.
+using System;
+using System.IO;
+using Assets.Scripts.manager;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+    public sealed class Session : IDisposable
+    {
+        private static GameServer.StandIn servers;
+        private static int accounts;
+
+        public static GameServer.StandIn Servers
+        {
+            get
+            {
+                if (servers == null) servers = GameServer.StandIn.Start();
+                return servers;
+            }
+        }
+
+        public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+
+        public Session(Action<string> prepare = null)
+        {
+            Directory.CreateDirectory(DataPath);
+            prepare?.Invoke(DataPath);
+            Host.DataPath = DataPath;
+            Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
+            Host.Boot("Login");
+            Host.Run(2f);
+        }
+
+        public static string NewName() { return "tester" + (++accounts) + DateTime.Now.ToString("HHmmss"); }
+
+        public void Click(string path) { Host.Click(path); }
+        public void Type(string path, string text) { Host.Type(path, text); }
+        public string Text(string path) { return Host.TextOf(path); }
+        public bool Shown(string path) { return Host.IsShown(path); }
+        public string Screen { get { return Host.Show(); } }
+
+        public void Until(Func<bool> condition, string what)
+        {
+            Assert.True(Host.RunUntil(condition), what + " did not happen; screen:\n" + Host.Show());
+        }
+
+        public void Dispose()
+        {
+            NetManager.getIntance().stopNet();
+            Assert.Empty(Host.Errors);
+        }
+    }
+}
