@@ -303,6 +303,8 @@ public class MainController : MonoBehaviour
             SeasonBtnHandler();
         });
 
+        //排行
+        transform.Find("ButtonRank").gameObject.GetComponent<Button>().onClick.AddListener(RankButtonHandler);
         //充值
         transform.Find("ButtonRecharge").gameObject.GetComponent<Button>().onClick.AddListener(() =>
         {

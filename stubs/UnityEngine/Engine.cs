@@ -57,6 +57,7 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Reload();
             Layout.Clear();
+            Animator.all.Clear();
         }
 
         internal static IEnumerable<GameObject> AllLive()
@@ -262,7 +263,7 @@ namespace UnityEngine
                     continue;
                 }
                 object current = top.Current;
-                if (current is IEnumerator nested) { co.stack.Push(nested); continue; }
+                if (current is IEnumerator nested && !(current is CustomYieldInstruction)) { co.stack.Push(nested); continue; }
                 co.waiting = current;
                 if (current is WaitForSeconds ws) co.resumeAt = Time.time + ws.seconds;
                 return;
@@ -297,6 +298,7 @@ namespace UnityEngine
             foreach (Coroutine co in coroutines.ToArray())
                 if (!co.stopped && !co.finished && Ready(co)) Step(co);
             coroutines.RemoveAll(c => c.stopped || c.finished);
+            Animator.Tick();
             foreach (MonoBehaviour mb in behaviours.ToArray())
                 if (!mb.destroyed && mb.started && mb.isActiveAndEnabled) CallMethod(mb, "LateUpdate", null);
             foreach (var d in delayedDestroys.Where(d => d.Key <= Time.time).ToList())

@@ -8,7 +8,8 @@
 // "Type(field=value, ...)". A value is "text", a number, true/false, an enum name, (x,y,z),
 // @Path/To/Object (a reference from the top of the scene or prefab), @Path>Component.method(arg)
 // (a call wired to an event), or a bare name (a blank asset: sprite, clip, controller...).
-// Below a controller, one clip a line: "Clip Name : length ; event=function@time ; param=name".
+// Below a controller, one clip a line: "Clip Name : length ; loop ; event=function@time ;
+// param=name"; the first clip is the default state.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -190,6 +191,7 @@ namespace UnityEngine
                 foreach (string item in n.items)
                 {
                     if (item.StartsWith("param=")) clip.parameter = item.Substring(6);
+                    else if (item == "loop") clip.loop = true;
                     else if (item.StartsWith("event="))
                     {
                         string[] ev = item.Substring(6).Split('@');

@@ -111,6 +111,7 @@ namespace UnityEngine
         public float length = 1f;
         public bool legacy;
         internal string parameter;
+        internal bool loop;
         internal readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
         public AnimationEvent[] events { get { return eventList.ToArray(); } }
         public void AddEvent(AnimationEvent e) { eventList.Add(e); }
@@ -130,8 +131,13 @@ namespace UnityEngine
         public bool IsName(string name) { return stateName == name; }
     }
 
+    // plays the clips of its controller: the first clip is the default state, a clip whose
+    // parameter is set to true or non-zero starts, its events reach the object as messages at
+    // their times, and a clip that is not looped goes back to the default state when it ends
     public class Animator : Behaviour
     {
+        internal static readonly List<Animator> all = new List<Animator>();
+
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
         public bool applyRootMotion;
@@ -139,23 +145,71 @@ namespace UnityEngine
         internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         internal string state = string.Empty;
         internal float stateTime;
+        private int firedEvents;
 
-        public void SetInteger(string name, int value) { parameters[name] = value; }
+        public Animator() { all.Add(this); }
+
+        public void SetInteger(string name, int value) { Set(name, value, value != 0); }
         public void SetFloat(string name, float value) { parameters[name] = value; }
-        public void SetBool(string name, bool value) { parameters[name] = value; }
-        public void SetTrigger(string name) { parameters[name] = true; }
+        public void SetBool(string name, bool value) { Set(name, value, value); }
+        public void SetTrigger(string name) { Set(name, true, true); }
         public void ResetTrigger(string name) { parameters.Remove(name); }
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
         public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 
+        private void Set(string name, object value, bool on)
+        {
+            parameters[name] = value;
+            AnimationClip clip = runtimeAnimatorController == null ? null : runtimeAnimatorController.clips.FirstOrDefault(c => c.parameter == name);
+            if (clip != null && on && State != clip.name) Play(clip.name);
+        }
+
+        private string State
+        {
+            get
+            {
+                if (state.Length == 0 && runtimeAnimatorController != null && runtimeAnimatorController.clips.Count > 0) Play(runtimeAnimatorController.clips[0].name);
+                return state;
+            }
+        }
+
         public void Play(string stateName) { Play(stateName, -1, 0f); }
         public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-        public void Play(string stateName, int layer, float normalizedTime) { state = stateName; stateTime = Time.time; }
+
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            state = stateName;
+            stateTime = Time.time;
+            firedEvents = 0;
+        }
+
+        private AnimationClip Clip { get { return runtimeAnimatorController == null ? null : runtimeAnimatorController.clips.FirstOrDefault(c => c.name == State); } }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
-            return new AnimatorStateInfo { stateName = state, normalizedTime = Time.time - stateTime, length = 1f };
+            AnimationClip clip = Clip;
+            float length = clip != null ? clip.length : 1f;
+            return new AnimatorStateInfo { stateName = State, normalizedTime = (Time.time - stateTime) * speed / length, length = length };
+        }
+
+        internal static void Tick()
+        {
+            all.RemoveAll(a => a.destroyed);
+            foreach (Animator a in all.ToArray())
+            {
+                if (a.go == null || a.go.template || !a.isActiveAndEnabled) continue;
+                AnimationClip clip = a.Clip;
+                if (clip == null) continue;
+                float t = (Time.time - a.stateTime) * a.speed;
+                AnimationEvent[] events = clip.events.OrderBy(e => e.time).ToArray();
+                while (a.firedEvents < events.Length && events[a.firedEvents].time <= t && a.Clip == clip)
+                {
+                    AnimationEvent e = events[a.firedEvents++];
+                    a.go.SendMessage(e.functionName, e.stringParameter);
+                }
+                if (!clip.loop && t >= clip.length && a.Clip == clip) a.Play(a.runtimeAnimatorController.clips[0].name);
+            }
         }
     }
 

@@ -36,6 +36,15 @@ namespace Game.Tests
             Host.Run(2f);
         }
 
+        // a new guest account, logged in, in the hall with its tables loaded
+        public Session ToHall()
+        {
+            Click("LoginPlane/ButtonQuick");
+            Until(() => Host.Scene == "Main", "the hall");
+            Host.Run(1f);
+            return this;
+        }
+
         public static string NewName() { return "tester" + (++accounts) + DateTime.Now.ToString("HHmmss"); }
 
         public void Click(string path) { Host.Click(path); }
