@@ -23,14 +23,21 @@ namespace GameServer
 
         public Accounts Accounts { get; private set; }
 
+        // 替身的设置(新账号的钻石、公告页地址)
+        public StandIn Settings { get; private set; }
+
         public int Port { get; private set; }
 
-        public LogicServer(Accounts accounts, int port)
+        public LogicServer(StandIn settings, Accounts accounts, int port)
         {
+            Settings = settings;
             Accounts = accounts;
 
             // 每组消息一个文件，各自注册处理函数
             RoleBaseInfoHandlers.Register(this);
+            RankHandlers.Register(this);
+            StorePropHandlers.Register(this);
+            BattleHandlers.Register(this);
 
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -56,11 +63,24 @@ namespace GameServer
                 Player player;
                 if (!players.TryGetValue(accountId, out player))
                 {
+                    Account account = Accounts.ById((long)accountId);
                     player = new Player();
                     player.AccountId = accountId;
+                    player.Name = account != null ? account.Name : accountId.ToString();
+                    player.Diamond = Settings.StartDiamonds;
+                    player.Props = Tables.StartProps();
                     players[accountId] = player;
                 }
                 return player;
+            }
+        }
+
+        // 所有账号的数据(排行榜用)
+        public List<Player> AllPlayers()
+        {
+            lock (players)
+            {
+                return new List<Player>(players.Values);
             }
         }
 

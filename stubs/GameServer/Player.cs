@@ -1,8 +1,66 @@
-// 游戏(逻辑)服的替身：一个账号在游戏服上的数据，断线重连后仍在
+// 游戏(逻辑)服的替身：一个账号在游戏服上的数据，断线重连后仍在；处理函数各在自己的连接线程上，读写时锁住这个对象
+using System;
+using System.Collections.Generic;
+using com.obrerio.miner.pbm;
+
 namespace GameServer
 {
     public class Player
     {
         public ulong AccountId;
+        // 角色名，取登录账号的名字(客户端不把建角和改名发给服务器)
+        public string Name;
+        public uint Diamond;
+
+        // 战斗上报的累计：奖励金币、击杀、矿石、积分，和单局最高分
+        public uint Gold;
+        public uint AccumulateKill;
+        public uint AccumulateOre;
+        public uint AccumulateScore;
+        public uint MaxScore;
+
+        // 拥有的道具
+        public List<PropData> Props = new List<PropData>();
+
+        // 一局结束时客户端先后发 ReqUpBattleDataMessage 和 ReqBattleEnd，报的是同一局；记下还没配上对的那条
+        private BattleReport unpaired;
+
+        // 记一条战斗上报，同一局的两条只算一次
+        public void AddBattle(BattleReport report)
+        {
+            lock (this)
+            {
+                // 矿石只有 ReqUpBattleDataMessage 带
+                if (report.FromUpData)
+                    AccumulateOre += report.Ore;
+                if (unpaired != null && unpaired.FromUpData != report.FromUpData && unpaired.SameMatch(report))
+                {
+                    unpaired = null;
+                    return;
+                }
+                Gold += report.Gold;
+                AccumulateKill += report.KillNum;
+                AccumulateScore += report.Score;
+                MaxScore = Math.Max(MaxScore, report.Score);
+                unpaired = report;
+            }
+        }
+    }
+
+    // 一局的战斗结果
+    public class BattleReport
+    {
+        // true 是 ReqUpBattleDataMessage，false 是 ReqBattleEnd
+        public bool FromUpData;
+        public uint KillNum;
+        public uint Score;
+        public uint Gold;
+        public uint Ranking;
+        public uint Ore;
+
+        public bool SameMatch(BattleReport other)
+        {
+            return KillNum == other.KillNum && Score == other.Score && Gold == other.Gold && Ranking == other.Ranking;
+        }
     }
 }

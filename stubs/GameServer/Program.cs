@@ -1,4 +1,5 @@
 // 替身服务器的控制台入口：启动登录服(TSDK)、中心服、公告页和游戏(逻辑)服，直到进程被结束
+// 参数：--login/--center/--notice/--game 端口，--diamonds 新账号的钻石
 using System;
 using System.Threading;
 
@@ -12,20 +13,23 @@ namespace GameServer
             int center = 28081;
             int notice = 28082;
             int game = 28090;
+            uint diamonds = 50;
             for (int i = 0; i + 1 < args.Length; i += 2)
             {
-                int port = int.Parse(args[i + 1]);
+                string value = args[i + 1];
                 switch (args[i])
                 {
-                    case "--login": login = port; break;
-                    case "--center": center = port; break;
-                    case "--notice": notice = port; break;
-                    case "--game": game = port; break;
+                    case "--login": login = int.Parse(value); break;
+                    case "--center": center = int.Parse(value); break;
+                    case "--notice": notice = int.Parse(value); break;
+                    case "--game": game = int.Parse(value); break;
+                    case "--diamonds": diamonds = uint.Parse(value); break;
                     default: throw new ArgumentException("unknown option " + args[i]);
                 }
             }
 
             StandIn s = StandIn.Start(login, center, notice, game);
+            s.StartDiamonds = diamonds;
             Console.WriteLine("login " + s.LoginPort + " center " + s.CenterPort + " notice " + s.NoticePort + " game " + s.GamePort);
             Thread.Sleep(Timeout.Infinite);
         }

@@ -8,9 +8,11 @@ namespace GameServer
         public static void Register(LogicServer server)
         {
             server.On<ReqLoginMessage>(login);
+            server.On<ReqRoleInfoMessage>(roleInfo);
+            server.On<ReqGameNotice>(gameNotice);
         }
 
-        // 1001 登录游戏服：只认中心服认证时发的 token
+        // 1001 登录游戏服：只认中心服认证时发的 token；成功后推送角色信息(大厅从中显示钻石)
         private static void login(Session session, ReqLoginMessage req)
         {
             Account account = session.Server.Accounts.ById((long)req.user_id);
@@ -25,6 +27,44 @@ namespace GameServer
                 res.login_result = Result.FAILURE;
             }
             session.Send(res);
+            if (res.login_result == Result.SUCCESS)
+                session.Send(RoleInfo(session.Player));
+        }
+
+        // 1010 角色信息：客户端不带 roleUid，回本账号的
+        private static void roleInfo(Session session, ReqRoleInfoMessage req)
+        {
+            if (session.Player == null)
+                return;
+            session.Send(RoleInfo(session.Player));
+        }
+
+        // 1011 公告：回本机公告页的地址，客户端向它 POST 取内容
+        private static void gameNotice(Session session, ReqGameNotice req)
+        {
+            ResGameNotice res = new ResGameNotice();
+            res.url = session.Server.Settings.NoticeUrl;
+            session.Send(res);
+        }
+
+        // 一个账号的角色信息；一个账号一个角色，角色 uid 即账号 id
+        public static ResRoleInfoMessage RoleInfo(Player player)
+        {
+            ResRoleInfoMessage res = new ResRoleInfoMessage();
+            lock (player)
+            {
+                res.user_id = player.AccountId;
+                res.role_uid = player.AccountId;
+                res.role_name = player.Name;
+                res.gold = player.Gold;
+                res.diamond = player.Diamond;
+                res.country = "";
+                res.maxScore = player.MaxScore;
+                res.accumulateKill = player.AccumulateKill;
+                res.accumulateScore = player.AccumulateScore;
+                res.rankSid = Tables.RankSid(player.AccumulateScore);
+            }
+            return res;
         }
     }
 }

@@ -15,10 +15,16 @@ namespace GameServer
         public int NoticePort { get { return notice.Port; } }
         public int GamePort { get { return game.Port; } }
 
+        // 公告页地址，游戏服用 ResGameNotice 发给客户端
+        public string NoticeUrl { get { return "http://127.0.0.1:" + NoticePort + "/notice"; } }
+
         // 公告页的内容
         public string NoticeTitle { get; set; }
         public string NoticeContent { get; set; }
         public string NoticeUpdateTime { get; set; }
+
+        // 新账号初次登录游戏服时的钻石
+        public uint StartDiamonds { get; set; }
 
         public static StandIn Start(int loginPort = 0, int centerPort = 0, int noticePort = 0, int gamePort = 0)
         {
@@ -26,9 +32,10 @@ namespace GameServer
             s.NoticeTitle = "公告";
             s.NoticeContent = "欢迎来到游戏！";
             s.NoticeUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            s.StartDiamonds = 50;
 
             Accounts accounts = new Accounts();
-            s.game = new LogicServer(accounts, gamePort);
+            s.game = new LogicServer(s, accounts, gamePort);
             s.login = new LoginServer(accounts, loginPort);
             s.center = new CenterServer(accounts, centerPort, s.game.Port);
             s.notice = new NoticeServer(s, noticePort);

@@ -24,13 +24,16 @@ namespace Game.Tests
             }
         }
 
-        public readonly string DataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        public readonly string DataPath;
 
-        public Session(Action<string> prepare = null)
+        // prepare gets the data folder, already in use, before the game starts; a data folder given
+        // again is a restart of the game on the same phone
+        public Session(Action<string> prepare = null, string dataPath = null)
         {
+            DataPath = dataPath ?? Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataPath);
-            prepare?.Invoke(DataPath);
             Host.DataPath = DataPath;
+            prepare?.Invoke(DataPath);
             Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
             Host.Boot("Login");
             Host.Run(2f);
@@ -61,7 +64,7 @@ namespace Game.Tests
         public void Dispose()
         {
             NetManager.getIntance().stopNet();
-            Assert.Empty(Host.Errors);
+            Assert.True(Host.Errors.Count == 0, string.Join("\n", Host.Errors));
         }
     }
 }
