@@ -474,7 +474,7 @@ public class MainController : MonoBehaviour
         {
             GameConfig.contolType = 2;
             Invoke("OperatingModeCloseHandler", time);
-            Invoke("startNewGameSetp2", time);
+            Invoke("startNewGameSetp1", time);
         });
 
         //摇杆
@@ -483,7 +483,7 @@ public class MainController : MonoBehaviour
         {
             GameConfig.contolType = 1;
             Invoke("OperatingModeCloseHandler", time);
-            Invoke("startNewGameSetp2", time);
+            Invoke("startNewGameSetp1", time);
         });
 
     }
@@ -499,7 +499,7 @@ public class MainController : MonoBehaviour
         }
         else
         {
-            startNewGameSetp2();
+            startNewGameSetp1();
         }
     }
     //开始新游戏1

@@ -123,6 +123,7 @@ public class ReliveController : MonoBehaviour
             {
                 PlayerManager.getInstance().RoleInfo.gold = PlayerManager.getInstance().RoleInfo.gold - (uint)reliveDiamand;
                 PlayerPrefs.SetInt("totalGold", (int)PlayerManager.getInstance().RoleInfo.gold);
+                NetManager.clientSocket.WriteSend(new ReqRevive());
 
             }
             else
