@@ -113,7 +113,6 @@ namespace Game.Tests
                 Host.Run(0.5f);
                 Assert.False(s.Shown("SettingPlane"));
             }
-            GameConfig.isInitSoundConfig = false;
             using (Session s = new Session(null, data).ToHall())
             {
                 s.Click("ButtonSetting");

@@ -2,6 +2,7 @@
 // the way the player drives it.
 using System;
 using System.IO;
+using Assets.Scripts;
 using Assets.Scripts.manager;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,12 @@ namespace Game.Tests
             Directory.CreateDirectory(DataPath);
             Host.DataPath = DataPath;
             prepare?.Invoke(DataPath);
+            // a new session is a fresh start of the app: the statics it starts with
+            GameContoller.inited = false;
+            GameContoller.isGameover = false;
+            GameConfig.isInitSoundConfig = false;
+            GameConfig.isHaveShowControlSelect = false;
+            GameConfig.noticeStr = string.Empty;
             Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
             Host.Boot("Login");
             Host.Run(2f);

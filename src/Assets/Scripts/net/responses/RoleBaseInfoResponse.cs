@@ -1,4 +1,5 @@
 using System.IO;
+using Assets.Scripts.manager;
 using com.obrerio.mars.protobuf;
 using com.obrerio.miner.pbm;
 using ProtoBuf;
@@ -33,7 +34,35 @@ namespace Assets.Scripts.net.responses
                         SceneManager.LoadScene("Main");
                     }
                     break;
-                //其它 1000 组消息(创建角色、角色信息、改名、货币、公告)在这里加
+                case 1004: //创建角色结果
+                    ResCreateResultMessage createResult = Serializer.Deserialize<ResCreateResultMessage>(data);
+                    EventDispatcher.Instance().DispatchEvent(EVENT_CREATE_ROLE_RESULT, createResult);
+                    break;
+                case 1005: //角色信息
+                    ResRoleInfoMessage roleInfo = Serializer.Deserialize<ResRoleInfoMessage>(data);
+                    //名字、金币、段位、累计积分由大厅在本地保存和修改，这里只取服务器才有的
+                    ResRoleInfoMessage info = PlayerManager.getInstance().RoleInfo;
+                    info.user_id = roleInfo.user_id;
+                    info.role_uid = roleInfo.role_uid;
+                    info.diamond = roleInfo.diamond;
+                    info.country = roleInfo.country;
+                    info.maxScore = roleInfo.maxScore;
+                    info.accumulateKill = roleInfo.accumulateKill;
+                    EventDispatcher.Instance().DispatchEvent(EVENT_ROLE_INFO, roleInfo);
+                    break;
+                case 1007: //改名结果
+                    ResModifyRoleNameResultMessage renameResult = Serializer.Deserialize<ResModifyRoleNameResultMessage>(data);
+                    EventDispatcher.Instance().DispatchEvent(EVENT_RENAME_RESULT, renameResult);
+                    break;
+                case 1009: //货币：金币在本地保存，只取钻石
+                    ResCurrency currency = Serializer.Deserialize<ResCurrency>(data);
+                    PlayerManager.getInstance().RoleInfo.diamond = currency.diamonds;
+                    EventDispatcher.Instance().DispatchEvent(EVENT_UPDATA_CURRENCY, currency);
+                    break;
+                case 1012: //公告地址
+                    ResGameNotice notice = Serializer.Deserialize<ResGameNotice>(data);
+                    EventDispatcher.Instance().DispatchEvent(EVENT_NOTICE_URL, notice);
+                    break;
                 default:
                     Debug.Log("RoleBaseInfoResponse unknown cmd " + msg.cmd);
                     break;
