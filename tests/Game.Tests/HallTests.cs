@@ -25,6 +25,7 @@ namespace Game.Tests
                 Assert.Equal("Digger", s.Text("CanvasFront/Name"));
                 Assert.Equal("120", s.Text("GoldBlack/GoldText"));
                 Assert.Equal("345", s.Text("CanvasFront/JILU"));
+                Assert.Equal(Session.Servers.StartDiamonds.ToString(), s.Text("DiamondsBlack/DiamondsText"));
                 Assert.True(s.Shown("EquipBtn/icon_weapon_A(Clone)"));
                 Assert.True(s.Shown("Icon1/icon_model_A(Clone)"));
                 Assert.True(s.Shown("Icon2/icon_bag_A(Clone)"));
@@ -156,6 +157,46 @@ namespace Game.Tests
                 Host.Key("Escape");
                 s.Click("Alert(Clone)/ButtonOK");
                 Assert.True(Host.Quit);
+            }
+        }
+    
+        [Fact]
+        public void TheNoticeShowsTheNoticePageAndCloses()
+        {
+            using (Session s = new Session(dir => Prefs("Digger", 0)).ToHall())
+            {
+                s.Until(() => s.Text("NoticePlane/Notice/Text") == Session.Servers.NoticeContent, "the notice page's text");
+                s.Click("NoticePlane/Notice/ButtonClose");
+                Host.Run(0.5f);
+                Assert.False(s.Shown("NoticePlane"));
+            }
+        }
+
+        [Fact]
+        public void TheRankPanelListsReportedResultsAndTheOwnLine()
+        {
+            using (Session s = new Session(dir => Prefs("Digger", 0)).ToHall())
+            {
+                Assets.Scripts.manager.NetManager.clientSocket.WriteSend(new com.obrerio.miner.pbm.ReqUpBattleDataMessage { ore = 7, killNum = 3, ranking = 1, score = 9999, gold = 16 });
+                Host.Run(0.5f);
+                s.Click("ButtonRank");
+                Assert.False(s.Shown("CanvasFront"));
+                s.Until(() => s.Shown("RankContent/RankItem(Clone)/Score") && s.Text("RankContent/RankItem(Clone)/Score") == "9999", "the score list");
+                Assert.Equal("1", s.Text("RankContent/RankItem(Clone)/RankNum"));
+                s.Until(() => s.Text("Self/Rank") == "排名:     第1名", "the own place");
+                Assert.Equal("昵称:     Digger", s.Text("Self/NickName"));
+                Assert.StartsWith("ID:     ", s.Text("Self/ID"));
+                Assert.True(s.Shown("Self/Icon/icon_rank_bronze(Clone)"));
+
+                s.Click("TabKill");
+                s.Until(() => s.Text("TitleRank") == "击 杀 榜" && s.Text("RankContent/RankItem(Clone)/Score") == "3", "the kill list");
+                s.Click("TabGold");
+                s.Until(() => s.Text("TitleRank") == "财 富 榜" && s.Text("RankContent/RankItem(Clone)/Score") == "16", "the gold list");
+
+                s.Click("RankPlane/ButtonClose");
+                Host.Run(0.5f);
+                Assert.False(s.Shown("RankPlane"));
+                Assert.True(s.Shown("CanvasFront"));
             }
         }
     }
