@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: renderers, camera, lights, audio, animation, physics and NavMesh.
+// Stand-in for the Unity engine: renderers, camera, lights, audio and animation (physics in
+// Physics.cs, NavMesh in AI.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -61,17 +62,24 @@ namespace UnityEngine
             }
         }
 
-        // the arena is seen from above: screen points map onto the ground plane
+        // The arena is seen from straight above, screen y (pixels up from the bottom, as Unity
+        // counts) along world +z and screen x along world +x: the screen centre (640, 360 on
+        // 1280x720) is the camera's x,z and the screen height spans 2 * orthographicSize world
+        // units (one pixel is 2 * orthographicSize / Screen.height units). The ray starts at the
+        // camera's height and points straight down.
         public Ray ScreenPointToRay(Vector3 p)
         {
-            Vector3 at = transform.position + new Vector3((p.x - Screen.width / 2f) / Screen.height * orthographicSize * 2f, 0, (p.y - Screen.height / 2f) / Screen.height * orthographicSize * 2f);
-            return new Ray(new Vector3(at.x, at.y, at.z), Vector3.down);
+            float unit = orthographicSize * 2f / Screen.height;
+            Vector3 c = transform.position;
+            return new Ray(new Vector3(c.x + (p.x - Screen.width / 2f) * unit, c.y, c.z + (p.y - Screen.height / 2f) * unit), Vector3.down);
         }
 
+        // the inverse: z is the depth below the camera
         public Vector3 WorldToScreenPoint(Vector3 w)
         {
-            Vector3 d = w - transform.position;
-            return new Vector3(d.x * Screen.height / (orthographicSize * 2f) + Screen.width / 2f, d.z * Screen.height / (orthographicSize * 2f) + Screen.height / 2f, 0);
+            float unit = orthographicSize * 2f / Screen.height;
+            Vector3 c = transform.position;
+            return new Vector3((w.x - c.x) / unit + Screen.width / 2f, (w.z - c.z) / unit + Screen.height / 2f, c.y - w.y);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 p) { return ScreenPointToRay(p).origin; }
@@ -224,199 +232,4 @@ namespace UnityEngine
         public void Stop(string animation) { isPlaying = false; }
         public bool IsPlaying(string animation) { return isPlaying; }
     }
-
-    // ---- physics ----
-
-    public struct Ray
-    {
-        public Vector3 origin;
-        public Vector3 direction;
-        public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float distance) { return origin + direction * distance; }
-    }
-
-    public struct RaycastHit
-    {
-        public Vector3 point;
-        public Vector3 normal;
-        public float distance;
-        public Collider collider;
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
-        public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-    }
-
-    public struct ContactPoint
-    {
-        public Vector3 point;
-        public Vector3 normal;
-    }
-
-    public class Collision
-    {
-        public Collider collider { get; internal set; }
-        public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
-        public Vector3 relativeVelocity { get; internal set; }
-        public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
-    }
-
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-
-    [Flags]
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
-
-    public class Rigidbody : Component
-    {
-        public float mass = 1f;
-        public float drag;
-        public float angularDrag = 0.05f;
-        public bool useGravity = true;
-        public bool isKinematic;
-        public Vector3 velocity;
-        public Vector3 angularVelocity;
-        public RigidbodyConstraints constraints;
-
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-
-        public void AddForce(Vector3 force, ForceMode mode)
-        {
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += force / mass * Time.deltaTime; break;
-                case ForceMode.Acceleration: velocity += force * Time.deltaTime; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
-                default: velocity += force; break;
-            }
-        }
-
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
-    }
-
-    public class Collider : Component
-    {
-        public bool enabled = true;
-        public bool isTrigger;
-        public PhysicMaterial material;
-        public Rigidbody attachedRigidbody { get { Transform t = transform; while (t != null) { Rigidbody r = t.gameObject.components.OfType<Rigidbody>().FirstOrDefault(); if (r != null) return r; t = t.parent; } return null; } }
-
-        public virtual bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-    }
-
-    public class SphereCollider : Collider { public float radius = 0.5f; public Vector3 center; }
-    public class CapsuleCollider : Collider { public float radius = 0.5f; public float height = 2f; public Vector3 center; }
-    public class BoxCollider : Collider { public Vector3 size = Vector3.one; public Vector3 center; }
-    public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
-
-    public struct LayerMask
-    {
-        public int value;
-        public static int GetMask(params string[] layerNames) { return -1; }
-        public static int NameToLayer(string layerName) { return 0; }
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
-    }
-
-    public static class Physics
-    {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-
-        internal static void Simulate(float dt) { }
-
-        public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, -1); }
-
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
-        {
-            hitInfo = new RaycastHit();
-            return false;
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, maxDistance);
-        }
-    }
-}
-
-namespace UnityEngine.AI
-{
-    public struct NavMeshHit
-    {
-        public Vector3 position;
-        public bool hit;
-        public float distance;
-    }
-
-    public class NavMeshTriangulation
-    {
-        public Vector3[] vertices = new Vector3[0];
-        public int[] indices = new int[0];
-        public int[] areas = new int[0];
-    }
-
-    public static class NavMesh
-    {
-        public const int AllAreas = -1;
-
-        public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
-        {
-            hit = new NavMeshHit { position = sourcePosition, hit = true };
-            return true;
-        }
-
-        public static NavMeshTriangulation CalculateTriangulation() { return new NavMeshTriangulation(); }
-    }
-
-    public class NavMeshAgent : Behaviour
-    {
-        public float speed = 3.5f;
-        public float angularSpeed = 120f;
-        public float acceleration = 8f;
-        public float stoppingDistance;
-        public float radius = 0.5f;
-        public bool updateRotation = true;
-        public bool updatePosition = true;
-        public bool autoBraking = true;
-        public bool isStopped;
-        public Vector3 velocity;
-        public Vector3 destination { get; set; }
-        public bool hasPath { get; internal set; }
-        public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return true; } }
-        public float remainingDistance { get { return hasPath ? Vector3.Distance(transform.position, destination) : 0f; } }
-
-        public bool SetDestination(Vector3 target) { destination = target; hasPath = true; return true; }
-        public void ResetPath() { hasPath = false; }
-        public bool Warp(Vector3 p) { transform.position = p; return true; }
-        public void Stop() { isStopped = true; }
-        public void Resume() { isStopped = false; }
-        public void Move(Vector3 offset) { transform.position += offset; }
-    }
-
-    public class NavMeshObstacle : Behaviour { }
 }
