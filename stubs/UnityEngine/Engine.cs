@@ -75,18 +75,20 @@ namespace UnityEngine
                     yield return g;
         }
 
-        internal static string PathOf(GameObject go)
-        {
-            List<string> parts = new List<string>();
-            for (Transform t = go.transform; t != null; t = t.parent) parts.Insert(0, t.gameObject.name);
-            return "/" + string.Join("/", parts);
-        }
-
         internal static GameObject FindPath(string path)
         {
-            string end = path.StartsWith("/") ? path : "/" + path;
-            List<GameObject> all = AllLive().Where(g => !g.destroyed && PathOf(g).EndsWith(end)).ToList();
+            string[] parts = path.Trim('/').Split('/');
+            List<GameObject> all = AllLive().Where(g => !g.destroyed && g.name == parts[parts.Length - 1] && EndsWith(g, parts, path.StartsWith("/"))).ToList();
             return all.FirstOrDefault(g => g.activeInHierarchy) ?? all.FirstOrDefault();
+        }
+
+        // the object's path ends with the given parts ("/" in front anchors them at a root)
+        private static bool EndsWith(GameObject go, string[] parts, bool anchored)
+        {
+            Transform t = go.transform;
+            for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
+                if (t == null || t.gameObject.name != parts[i]) return false;
+            return !anchored || t == null;
         }
 
         internal static GameObject FindRoot(string name)
