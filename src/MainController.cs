@@ -160,8 +160,20 @@ public class MainController : MonoBehaviour
         if (hasReadConfig)
         {
             updataWear();
+            updataBadges();
         }
 
+    }
+
+    /// <summary>
+    /// 显示已收到的奖杯、赛季和任务信息：登录时推送的可能在配置表读完前到达，从战斗返回时大厅是新建的
+    /// </summary>
+    void updataBadges()
+    {
+        cupListHandler(null);
+        seasonInfoHandler(null);
+        seasonRoleInfoHandler(null);
+        questsHandler(null);
     }
 
     void ExitGameOk()
@@ -1164,7 +1176,7 @@ public class MainController : MonoBehaviour
     /// <param name="eb"></param>
     void cupListHandler(EventBase eb)
     {
-        if (PlayerManager.getInstance().resCupInfo != null)
+        if (PlayerManager.getInstance().resCupInfo != null && hasReadConfig)
         {
             List<CupData> cups = PlayerManager.getInstance().resCupInfo.cups;
             for (int i = 0; i < cups.Count; i++)

@@ -1,4 +1,4 @@
-// 游戏(逻辑)服的替身：1600 组(战斗)的请求
+// 游戏(逻辑)服的替身：1600 组(战斗)的请求；一局的结果也推进任务和赛季积分
 using com.obrerio.miner.pbm;
 
 namespace GameServer
@@ -20,7 +20,16 @@ namespace GameServer
             report.Score = req.score;
             report.Gold = req.gold;
             report.Ranking = req.ranking;
-            session.Player.AddBattle(report);
+            Report(session, report);
+        }
+
+        // 记一局的结果；同一局的两条上报只在第一条时推进任务和赛季积分
+        public static void Report(Session session, BattleReport report)
+        {
+            if (!session.Player.AddBattle(report))
+                return;
+            QuestHandlers.Advance(session, report);
+            SeasonHandlers.AddScore(session, report);
         }
     }
 }

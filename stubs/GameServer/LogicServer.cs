@@ -23,7 +23,7 @@ namespace GameServer
 
         public Accounts Accounts { get; private set; }
 
-        // 替身的设置(新账号的钻石、公告页地址)
+        // 替身的设置(新账号的钻石、赛季、公告页地址)
         public StandIn Settings { get; private set; }
 
         public int Port { get; private set; }
@@ -38,6 +38,9 @@ namespace GameServer
             RankHandlers.Register(this);
             StorePropHandlers.Register(this);
             BattleHandlers.Register(this);
+            TaskHandlers.Register(this);
+            QuestHandlers.Register(this);
+            SeasonHandlers.Register(this);
 
             listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();

@@ -30,7 +30,7 @@ namespace GameServer
             report.Gold = req.gold;
             report.Ranking = req.ranking;
             report.Ore = req.ore;
-            session.Player.AddBattle(report);
+            BattleHandlers.Report(session, report);
         }
 
         // 1203/1204 某类榜单

@@ -12,7 +12,8 @@ namespace GameServer
             server.On<ReqGameNotice>(gameNotice);
         }
 
-        // 1001 登录游戏服：只认中心服认证时发的 token；成功后推送角色信息(大厅从中显示钻石)
+        // 1001 登录游戏服：只认中心服认证时发的 token；成功后推送角色信息(大厅从中显示钻石)，
+        // 和大厅不请求却要显示的奖杯、任务和赛季信息
         private static void login(Session session, ReqLoginMessage req)
         {
             Account account = session.Server.Accounts.ById((long)req.user_id);
@@ -28,7 +29,14 @@ namespace GameServer
             }
             session.Send(res);
             if (res.login_result == Result.SUCCESS)
+            {
                 session.Send(RoleInfo(session.Player));
+                session.Send(TaskHandlers.CupInfo(session.Player));
+                session.Send(TaskHandlers.CurrentCup(session.Player));
+                session.Send(QuestHandlers.RoleQuests(session.Player));
+                session.Send(SeasonHandlers.SeasonInfo(session.Server));
+                session.Send(SeasonHandlers.OwnInfo(session.Server, session.Player));
+            }
         }
 
         // 1010 角色信息：客户端不带 roleUid，回本账号的
@@ -45,6 +53,18 @@ namespace GameServer
             ResGameNotice res = new ResGameNotice();
             res.url = session.Server.Settings.NoticeUrl;
             session.Send(res);
+        }
+
+        // 1009 货币：钻石变了时推送
+        public static ResCurrency Currency(Player player)
+        {
+            ResCurrency res = new ResCurrency();
+            lock (player)
+            {
+                res.golds = player.Gold + player.AwardGold;
+                res.diamonds = player.Diamond;
+            }
+            return res;
         }
 
         // 一个账号的角色信息；一个账号一个角色，角色 uid 即账号 id

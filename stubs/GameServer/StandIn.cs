@@ -26,6 +26,12 @@ namespace GameServer
         // 新账号初次登录游戏服时的钻石
         public uint StartDiamonds { get; set; }
 
+        // 赛季：第几赛季、开始和结束时间(现在早于开始是未开启，晚于结束是已结束)、加入要花的钻石
+        public uint SeasonId { get; set; }
+        public DateTime SeasonBegin { get; set; }
+        public DateTime SeasonEnd { get; set; }
+        public uint SeasonJoinDiamonds { get; set; }
+
         public static StandIn Start(int loginPort = 0, int centerPort = 0, int noticePort = 0, int gamePort = 0)
         {
             StandIn s = new StandIn();
@@ -33,6 +39,10 @@ namespace GameServer
             s.NoticeContent = "欢迎来到游戏！";
             s.NoticeUpdateTime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
             s.StartDiamonds = 50;
+            s.SeasonId = 1;
+            s.SeasonBegin = DateTime.Today;
+            s.SeasonEnd = DateTime.Today.AddDays(30);
+            s.SeasonJoinDiamonds = 20;
 
             Accounts accounts = new Accounts();
             s.game = new LogicServer(s, accounts, gamePort);

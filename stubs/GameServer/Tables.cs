@@ -1,4 +1,4 @@
-// 游戏服替身用到的配置表：段位(Ranking.bin)和商店(store.bin)，与客户端是同一份文件
+// 游戏服替身用到的配置表：段位(Ranking.bin)、商店(store.bin)、奖杯(Cup.bin)、任务(Quest.bin、QuestTarget.bin)和奖励(Award.bin)，与客户端是同一份文件
 // 编码同 src/DataBase/DBBase.cs：小端 short/int，bool 1 字节，string 为 short 字节数加 UTF-8；不用 DataBase 类，它们的静态表是客户端的
 using System;
 using System.Collections.Generic;
@@ -26,9 +26,82 @@ namespace GameServer
             public int ActiveTime;
         }
 
+        public class Cup
+        {
+            public int Sid;
+            public int QuestId;
+            public int NeedExp;
+            public int NextId;
+            public int Price;
+        }
+
+        public class Quest
+        {
+            public int Sid;
+            public int[] TargetSids;
+            public int[] AwardSids;
+            public int NextSid;
+        }
+
+        public class QuestTarget
+        {
+            public int Sid;
+            // KILL、GOLD、SCORE
+            public string TargetKey;
+            // BATTLE 一局内达到，TOTAL 多局累计
+            public string EventType;
+            public int NeedValue;
+        }
+
+        public class Award
+        {
+            public int Sid;
+            public string AwardType;
+            public int Diamond;
+            public int Gold;
+            public int CupExp;
+            public int PropSid;
+            public int Time;
+        }
+
         private static readonly object sync = new object();
         private static List<Rank> ranks;
         private static List<StoreItem> store;
+        private static List<Cup> cups;
+        private static List<Quest> quests;
+        private static List<QuestTarget> targets;
+        private static List<Award> awards;
+
+        // 奖杯表，按表中顺序
+        public static List<Cup> Cups()
+        {
+            load();
+            return cups;
+        }
+
+        public static Cup CupBySid(uint sid)
+        {
+            load();
+            return cups.Find(c => c.Sid == sid);
+        }
+
+        public static Quest QuestBySid(uint sid)
+        {
+            load();
+            return quests.Find(q => q.Sid == sid);
+        }
+
+        public static QuestTarget TargetBySid(int sid)
+        {
+            load();
+            return targets.Find(t => t.Sid == sid);
+        }
+
+        public static Award AwardBySid(int sid)
+        {
+            load();
+            return awards.Find(a => a.Sid == sid);
+        }
 
         public static string Folder
         {
@@ -90,6 +163,10 @@ namespace GameServer
                     return;
                 ranks = new List<Rank>();
                 store = new List<StoreItem>();
+                cups = new List<Cup>();
+                quests = new List<Quest>();
+                targets = new List<QuestTarget>();
+                awards = new List<Award>();
                 read("Ranking.bin", r =>
                 {
                     Rank rank = new Rank();
@@ -113,6 +190,54 @@ namespace GameServer
                     r.ReadByte(); // combination
                     store.Add(item);
                 });
+                read("Cup.bin", r =>
+                {
+                    Cup cup = new Cup();
+                    cup.Sid = r.ReadInt32();
+                    readString(r); // name
+                    r.ReadInt32(); // type
+                    r.ReadInt32(); // cupLevel
+                    cup.QuestId = r.ReadInt32();
+                    cup.NeedExp = r.ReadInt32();
+                    cup.NextId = r.ReadInt32();
+                    readString(r); // cupIcon
+                    readString(r); // cupModel
+                    cup.Price = r.ReadInt32();
+                    cups.Add(cup);
+                });
+                read("Quest.bin", r =>
+                {
+                    Quest quest = new Quest();
+                    quest.Sid = r.ReadInt32();
+                    readString(r); // name
+                    readString(r); // questDsc
+                    quest.TargetSids = readIntList(r);
+                    quest.AwardSids = readIntList(r);
+                    quest.NextSid = r.ReadInt32();
+                    quests.Add(quest);
+                });
+                read("QuestTarget.bin", r =>
+                {
+                    QuestTarget target = new QuestTarget();
+                    target.Sid = r.ReadInt32();
+                    target.TargetKey = readString(r);
+                    target.EventType = readString(r);
+                    target.NeedValue = r.ReadInt32();
+                    targets.Add(target);
+                });
+                read("Award.bin", r =>
+                {
+                    Award award = new Award();
+                    award.Sid = r.ReadInt32();
+                    readString(r); // name
+                    award.AwardType = readString(r);
+                    award.Diamond = r.ReadInt32();
+                    award.Gold = r.ReadInt32();
+                    award.CupExp = r.ReadInt32();
+                    award.PropSid = r.ReadInt32();
+                    award.Time = r.ReadInt32();
+                    awards.Add(award);
+                });
             }
         }
 
@@ -128,6 +253,16 @@ namespace GameServer
                 for (int i = 0; i < count; i++)
                     record(r);
             }
+        }
+
+        // int 列表为 short 个数加各个 int
+        private static int[] readIntList(BinaryReader r)
+        {
+            short count = r.ReadInt16();
+            int[] list = new int[count < 0 ? 0 : count];
+            for (int i = 0; i < list.Length; i++)
+                list[i] = r.ReadInt32();
+            return list;
         }
 
         private static string readString(BinaryReader r)

@@ -375,6 +375,7 @@ namespace UnityEngine
             {
                 if (c is Transform) continue;
                 Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
+                Serialized(copy);
                 copy.go = go;
                 go.components.Add(copy);
                 if (copy is MonoBehaviour mb) behaviours.Add(mb);
@@ -386,6 +387,20 @@ namespace UnityEngine
                 cc.transform.SetParent(t, false);
             }
             return go;
+        }
+
+        // in Unity a script's public or [SerializeField] field of a [Serializable] class is never
+        // null: the serializer gives it an instance
+        internal static void Serialized(Component c)
+        {
+            if (!(c is MonoBehaviour) || c.GetType().Assembly == typeof(Engine).Assembly) return;
+            foreach (FieldInfo f in Fields(c.GetType()))
+            {
+                Type t = f.FieldType;
+                if (f.IsNotSerialized || f.IsInitOnly || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)) continue;
+                if (!t.IsClass || t.IsAbstract || !t.IsSerializable || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || typeof(Delegate).IsAssignableFrom(t) || t.GetConstructor(Type.EmptyTypes) == null) continue;
+                if (f.GetValue(c) == null) f.SetValue(c, Activator.CreateInstance(t));
+            }
         }
 
         internal static IEnumerable<FieldInfo> Fields(Type type)

@@ -180,6 +180,7 @@ namespace UnityEngine
         {
             if (type == typeof(Transform) || type == typeof(RectTransform)) return _transform;
             Component c = (Component)Activator.CreateInstance(type, true);
+            Engine.Serialized(c);
             c.go = this;
             components.Add(c);
             if (c is MonoBehaviour mb) Engine.behaviours.Add(mb);

@@ -1,0 +1,473 @@
+using System.Collections;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Assets.Scripts;
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+    public class MatchTests
+    {
+        private const string Me = "Prospector";
+
+        // a fresh app start also reads the local config file again (first game, teach panel), which
+        // the hall does only while its tables are not loaded, and has no halls, drops or bullets
+        private static Session InHall(string data = null)
+        {
+            return new Session(dir =>
+            {
+                PlayerPrefs.SetString("userName", Me);
+                typeof(MainController).GetField("hasReadConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+                GameContoller.goldHallArr.Clear();
+                GameContoller.goldArr.Clear();
+                GameContoller.bulletArr.Clear();
+            }, data).ToHall();
+        }
+
+        // the control choice, the teach panel's start and the map with its first frame run
+        private static Session InMatch(bool touch = true)
+        {
+            Session s = InHall();
+            s.Click("CanvasFront/ButtonWORK");
+            s.Until(() => s.Shown("ControlTypePlane/Macth/BtnTouch"), "the control choice");
+            s.Click(touch ? "ControlTypePlane/Macth/BtnTouch" : "ControlTypePlane/Macth/BtnJoystick");
+            s.Until(() => s.Shown("TeachPlane/StartBtn"), "the teach panel");
+            Host.Run(0.5f);
+            s.Click("TeachPlane/StartBtn");
+            s.Until(() => Host.Scene == "Sence/com_1" && GameContoller.inited, "the map");
+            return s;
+        }
+
+        private static GameObject Player { get { return Host.Find("DwarfController"); } }
+        private static PlayerController Self { get { return Player.GetComponent<PlayerController>(); } }
+
+        private static PlayerController[] Computers
+        {
+            get { return GameContoller.playerArr.Cast<GameObject>().Select(p => p.GetComponent<PlayerController>()).Where(p => !p.isSelf).ToArray(); }
+        }
+
+        private static GameObject[] Halls { get { return GameContoller.goldHallArr.Cast<GameObject>().ToArray(); } }
+
+        // a calm arena before the computer miners first act: they stand still in a row at the
+        // south edge, the halls in a row at the north edge and the player's miner at (-10, 0, 0)
+        private static void Calm()
+        {
+            int i = 0;
+            foreach (PlayerController computer in Computers)
+            {
+                computer.GetComponent<PlayerAIController>().enabled = false;
+                computer.GetComponent<NavMeshAgent>().ResetPath();
+                computer.transform.position = new Vector3(-27 + 3 * i++, 0, -18);
+            }
+            i = 0;
+            foreach (GameObject hall in Halls) hall.transform.position = new Vector3(-29 + 2 * i++, 0, 18);
+            Player.transform.position = new Vector3(-10, 0, 0);
+            Host.Frame();
+        }
+
+        // the screen point where the camera above the player's miner sees a point of the ground
+        private static Vector2 OnScreen(Vector3 world)
+        {
+            Vector3 p = Camera.main.WorldToScreenPoint(world);
+            return new Vector2(p.x, p.y);
+        }
+
+        private static void Tap(Vector3 world)
+        {
+            Vector2 p = OnScreen(world);
+            Host.Tap(p.x, p.y);
+        }
+
+        private static float Flat(Vector3 a, Vector3 b) { return Vector2.Distance(new Vector2(a.x, a.z), new Vector2(b.x, b.z)); }
+
+        private static string Config(Session s)
+        {
+            return File.ReadAllText(Path.Combine(s.DataPath, "config.txt"));
+        }
+
+        // ---- 1. start ----
+
+        [Fact]
+        public void StartingAMatchAsksTheControlModeTeachesAndLoadsAMapWithNineComputerMiners()
+        {
+            using (Session s = InHall())
+            {
+                s.Click("CanvasFront/ButtonWORK");
+                s.Until(() => s.Shown("ControlTypePlane/Macth/BtnTouch"), "the control choice");
+                Assert.True(s.Shown("ControlTypePlane/Macth/BtnJoystick"));
+                s.Click("ControlTypePlane/Macth/BtnTouch");
+                s.Until(() => s.Shown("TeachPlane/StartBtn"), "the teach panel");
+                Host.Run(0.5f);
+                Assert.False(s.Shown("ControlTypePlane"));
+                Assert.True(s.Shown("Teach0/Touch"));
+                Assert.False(s.Shown("Teach0/JoyStick"));
+                Assert.Equal("Gold×3", s.Text("Teach3/GoldText"));
+                Assert.Equal("Hit×15", s.Text("Teach3/KillText"));
+
+                Scrollbar pages = Host.Find("TeachPlane/Teach/Scrollbar").GetComponent<Scrollbar>();
+                Assert.False(s.Shown("TeachPlane/ButtonLeft"));
+                s.Click("TeachPlane/ButtonRight");
+                s.Click("TeachPlane/ButtonRight");
+                s.Click("TeachPlane/ButtonRight");
+                Assert.False(s.Shown("TeachPlane/ButtonRight"));
+                Host.Run(1.5f);
+                Assert.Equal(0.985f, pages.value, 2);
+                s.Click("TeachPlane/ButtonLeft");
+                Host.Run(1.5f);
+                Assert.Equal(0.669f, pages.value, 2);
+                Assert.True(s.Shown("TeachPlane/ButtonLeft"));
+                Assert.True(s.Shown("TeachPlane/ButtonRight"));
+
+                Assert.False(s.Shown("TeachPlane/Cheker/Right"));
+                s.Click("TeachPlane/Cheker");
+                Assert.True(s.Shown("TeachPlane/Cheker/Right"));
+                s.Click("TeachPlane/StartBtn");
+                s.Until(() => Host.Scene == "Sence/com_1" && GameContoller.inited, "the map");
+                Assert.Contains("isCanShowTeachPanel:false", Config(s));
+
+                Assert.Equal(10, GameContoller.playerArr.Count);
+                Assert.Equal(9, Computers.Length);
+                Assert.True(Self.isSelf);
+                Assert.Equal(Me, Self.PlayerName);
+                Assert.Equal(30, GameContoller.goldHallArr.Count);
+                Assert.All(Halls, h => Assert.True(GameContoller.IsInWalkable(h.transform.position)));
+                Assert.True(GameContoller.IsInWalkable(Player.transform.position));
+                Assert.Equal("3:00", s.Text("EasyTouchControlsCanvas/Time"));
+                Assert.Equal("0", s.Text("EasyTouchControlsCanvas/GoldCount"));
+                Assert.False(s.Shown("EasyTouchControlsCanvas/AttackBtn"));
+                Assert.False(s.Shown("EasyTouchControlsCanvas/New Joystick"));
+                Assert.Null(Host.Find("LoadingPanel(Clone)"));
+                Host.Run(1f);
+                Assert.Equal("2:59", s.Text("EasyTouchControlsCanvas/Time"));
+            }
+        }
+
+        [Fact]
+        public void TheTeachPanelClosesAndItsDontShowAgainIsKeptForTheNextStart()
+        {
+            string data;
+            using (Session s = InHall())
+            {
+                data = s.DataPath;
+                s.Click("CanvasFront/ButtonWORK");
+                s.Until(() => s.Shown("ControlTypePlane/Macth/BtnJoystick"), "the control choice");
+                s.Click("ControlTypePlane/Macth/BtnJoystick");
+                s.Until(() => s.Shown("TeachPlane/StartBtn"), "the teach panel");
+                Host.Run(0.5f);
+                Assert.True(s.Shown("Teach0/JoyStick"));
+                Assert.False(s.Shown("Teach0/Touch"));
+                s.Click("Teach0/ButtonClose");
+                Assert.False(s.Shown("TeachPlane"));
+                Assert.Equal("Main", Host.Scene);
+                Assert.Contains("isCanShowTeachPanel:true", Config(s));
+
+                // the choice is asked once an app start; the panel comes back until ticked off
+                s.Click("CanvasFront/ButtonWORK");
+                s.Until(() => s.Shown("TeachPlane/StartBtn"), "the teach panel again");
+                Host.Run(0.5f);
+                Assert.False(s.Shown("ControlTypePlane"));
+                s.Click("TeachPlane/Cheker");
+                s.Click("TeachPlane/StartBtn");
+                s.Until(() => Host.Scene == "Sence/com_1" && GameContoller.inited, "the map");
+                Assert.True(s.Shown("EasyTouchControlsCanvas/AttackBtn"));
+                Assert.True(s.Shown("EasyTouchControlsCanvas/DigBtn"));
+                Assert.True(s.Shown("EasyTouchControlsCanvas/New Joystick"));
+            }
+            using (Session s = InHall(data))
+            {
+                s.Click("CanvasFront/ButtonWORK");
+                s.Until(() => s.Shown("ControlTypePlane/Macth/BtnTouch"), "the control choice");
+                s.Click("ControlTypePlane/Macth/BtnTouch");
+                // after the first game the map is any of the three
+                s.Until(() => Host.Scene.StartsWith("Sence/com_") && GameContoller.inited, "a map without the teach panel");
+                Assert.Equal(30, GameContoller.goldHallArr.Count);
+                Assert.False(s.Shown("EasyTouchControlsCanvas/AttackBtn"));
+            }
+        }
+
+        [Fact]
+        public void AMatchRunsItsThreeMinutes()
+        {
+            using (Session s = InMatch())
+            {
+                Host.Run(170f);
+                Assert.Equal("0:10", s.Text("EasyTouchControlsCanvas/Time"));
+                Host.Run(10f);
+                s.Until(() => s.Shown("ResultCanvas/Result"), "the results");
+                Assert.False(s.Shown("EasyTouchControlsCanvas"));
+                Assert.True(GameContoller.isGameover);
+            }
+        }
+
+        // ---- 10. the walkable grid ----
+
+        [Fact]
+        public void TheRoadListIsTheMapsWalkableGridRowByRow()
+        {
+            using (Session s = InMatch())
+            {
+                // com_1 is walkable on x in [-30, 30] and z in [-20, 20]; 0 is road, 1 is not
+                string list = GameContoller.GetCurSceneRoadList(new Vector2(-32, -22), new Vector2(32, 22));
+                string[] rows = list.Split('_');
+                Assert.Equal(45, rows.Length);
+                Assert.Equal(string.Empty, rows[44]);
+                for (int y = 0; y < 44; y++)
+                {
+                    string[] cells = rows[y].Split(',');
+                    Assert.Equal(64, cells.Length);
+                    for (int x = 0; x < 64; x++)
+                    {
+                        bool road = x - 32 >= -30 && x - 32 <= 30 && y - 22 >= -20 && y - 22 <= 20;
+                        Assert.Equal(road ? "0" : "1", cells[x]);
+                    }
+                }
+
+                Assert.Equal("1,1_1,1_", GameContoller.GetCurSceneRoadList(new Vector2(40, 40), new Vector2(42, 42)));
+                Assert.Equal(string.Empty, GameContoller.GetCurSceneRoadList(new Vector2(0, 0), new Vector2(0, 0)));
+            }
+        }
+
+        // ---- 2. touch control ----
+
+        [Fact]
+        public void TappingTheGroundWalksThere()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                Vector3 target = new Vector3(-4, 0, 3);
+                Tap(target);
+                Assert.NotNull(Host.Find("GoPoint(Clone)"));
+                s.Until(() => Flat(Player.transform.position, target) < 0.2f, "the walk");
+                Assert.Equal(0, Self.GoldCount);
+                Assert.False(s.Shown("MousePoint"));
+            }
+        }
+
+        [Fact]
+        public void TappingAGoldHallWalksThereAndDigsIt()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                GameObject hall = Halls[0];
+                hall.transform.position = new Vector3(-10, 0, 5);
+                Tap(hall.transform.position);
+                Assert.NotNull(Host.Find("GoldHall/DigPoint(Clone)"));
+                s.Until(() => hall == null, "the dig");
+                Assert.True(Flat(Player.transform.position, new Vector3(-10, 0, 5)) < 2f);
+                Assert.Equal(1, Self.GoldCount);
+                Assert.Equal("1", s.Text("EasyTouchControlsCanvas/GoldCount"));
+            }
+        }
+
+        [Fact]
+        public void ASwipeThrowsGoldInItsDirection()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                Halls[0].transform.position = new Vector3(-8, 0, 0);
+                Tap(Halls[0].transform.position);
+                s.Until(() => Self.GoldCount == 1 && !Self.isActing(), "the dig");
+                Vector3 from = Player.transform.position;
+
+                Vector2 p = OnScreen(from);
+                Host.Swipe(p.x, p.y, p.x, p.y + 200);
+                s.Until(() => GameContoller.bulletArr.Count == 1, "the throw");
+                GameObject gold = (GameObject)GameContoller.bulletArr[0];
+                Assert.StartsWith("Gold(Clone)", gold.name);
+                Host.Frame();
+                Vector3 v = gold.GetComponent<Rigidbody>().velocity;
+                Assert.True(v.z > 5f && Mathf.Abs(v.x) < 0.5f, "velocity " + v);
+                Assert.Equal(0, Self.GoldCount);
+                s.Until(() => gold == null, "the landing");
+                Assert.True(Flat(Player.transform.position, from) < 0.1f);
+            }
+        }
+
+        // ---- 4. dig and pick up ----
+
+        [Fact]
+        public void WalkingOverDroppedGoldPicksItUpAndFiveGoldIsPraised()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController hit = Computers[0];
+                hit.transform.position = new Vector3(-4, 0, 0);
+                hit.GoldCount = 5;
+                hit.goDeadWay(Computers[1].gameObject);
+                Assert.Equal(5, GameContoller.goldArr.Count);
+
+                while (GameContoller.goldArr.Count > 0)
+                {
+                    GameObject drop = (GameObject)GameContoller.goldArr[0];
+                    Tap(drop.transform.position);
+                    s.Until(() => drop == null, "the pickup");
+                    Assert.Equal(5 - GameContoller.goldArr.Count, Self.GoldCount);
+                }
+                Assert.Equal("5", s.Text("EasyTouchControlsCanvas/GoldCount"));
+                Assert.Contains("\"Good!\"", s.Screen);
+            }
+        }
+
+        [Fact]
+        public void EachThrowCostsOneGoldAndWithoutGoldTheMinerIsToldToDig()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                Self.GoldCount = 7;
+                Vector2 p = OnScreen(Player.transform.position);
+                Host.Swipe(p.x, p.y, p.x + 200, p.y);
+                s.Until(() => GameContoller.bulletArr.Count > 0, "the throw");
+                Assert.Equal(2, GameContoller.bulletArr.Count);
+                Assert.Equal(6, Self.GoldCount);
+                Assert.Equal("6", s.Text("EasyTouchControlsCanvas/GoldCount"));
+                s.Until(() => GameContoller.bulletArr.Count == 0 && !Self.isActing(), "the landing");
+
+                Self.GoldCount = 0;
+                Host.Swipe(p.x, p.y, p.x + 200, p.y);
+                Assert.Contains("\"No gold,Dig out!!\"", s.Screen);
+                Host.Run(1f);
+                Assert.Empty(GameContoller.bulletArr);
+            }
+        }
+
+        [Fact]
+        public void GoldMilestonesArePraisedAndTheBagAndThrowGrowWithGold()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                string[] praise = { "Good!", "Awesome!!", "Perfect!!", "Superman!!!", "Oh My Lady Gaga!!!!", "I'm Trump, I'm rich." };
+                for (int i = 0; i < praise.Length; i++)
+                {
+                    Self.GoldCount = 5 * (i + 1) - 1;
+                    GameObject hall = Halls[0];
+                    hall.transform.position = Player.transform.position + Player.transform.forward * 1.5f;
+                    s.Until(() => hall == null, "the dig");
+                    Host.Frame();
+                    Assert.Equal(5 * (i + 1), Self.GoldCount);
+                    Assert.Contains("\"" + praise[i] + "\"", s.Screen);
+                    // a piece a throw more every five gold, five at most, shown on the throw button
+                    int pieces = System.Math.Min(i + 2, 5);
+                    Assert.Equal(pieces, Self.MuchBullet);
+                    Assert.True(Host.Find("ShotGun/GoldIcon" + pieces).GetComponent<Image>().enabled);
+                    Assert.Equal(5 * (i + 1) * 3, Self.TotalPoint);
+                    Assert.True(s.Shown("Ribcage/bag_A_" + System.Math.Min(i + 1, 4) + "(Clone)"));
+                    Host.Run(1.5f);
+                }
+                Self.GoldCount = 3;
+                GameObject last = Halls[0];
+                last.transform.position = Player.transform.position + Player.transform.forward * 1.5f;
+                s.Until(() => last == null, "the dig");
+                Host.Frame();
+                Assert.DoesNotContain("Good!", s.Screen);
+            }
+        }
+
+        // ---- 5. hits ----
+
+        private static PlayerController Target(int gold)
+        {
+            PlayerController target = Computers[0];
+            target.transform.position = new Vector3(0, 0, 0);
+            target.GoldCount = gold;
+            return target;
+        }
+
+        private static void ThrowEast()
+        {
+            Vector2 p = OnScreen(Player.transform.position);
+            Host.Swipe(p.x, p.y, p.x + 200, p.y);
+        }
+
+        [Fact]
+        public void AMinerHitWithFiveGoldOrMoreDropsFiveAndTheThrowerScoresAHit()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController target = Target(6);
+                Self.GoldCount = 1;
+                ThrowEast();
+                s.Until(() => target.GoldCount == 1, "the hit");
+                Assert.False(target.isDead);
+                Assert.Equal(5, GameContoller.goldArr.Count);
+                Assert.All(GameContoller.goldArr.Cast<GameObject>(), g => Assert.True(Flat(g.transform.position, target.transform.position) <= 4 * 1.42f));
+                Assert.Equal(1, Self.KillCount);
+                Assert.Equal(15, Self.TotalPoint);
+                Assert.Equal("1", s.Text("MyCount/MyKill"));
+                Assert.Equal("15", s.Text("MyGrade/Total"));
+            }
+        }
+
+        [Fact]
+        public void AMinerHitWithLessThanFiveGoldDiesScattersItAllAndComesBack()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController target = Target(3);
+                target.KillCount = 5;
+                Self.GoldCount = 1;
+                ThrowEast();
+                s.Until(() => target.isDead, "the kill");
+                Assert.Equal(0, target.GoldCount);
+                Assert.Equal(3, GameContoller.goldArr.Count);
+                Assert.Equal(4, target.KillCount);
+                Assert.False(target.GetComponent<CapsuleCollider>().enabled);
+                Assert.Equal(1, Self.KillCount);
+                Assert.NotNull(target.transform.Find("HitOtherDeadByMe(Clone)"));
+                Host.Run(5.5f);
+                Assert.False(target.isDead);
+                Assert.True(target.GetComponent<CapsuleCollider>().enabled);
+                Assert.True(target.GetComponent<BuffManagerController>().IsWuDi);
+            }
+        }
+
+        [Fact]
+        public void TheShieldTakesOneHitAndInvincibilityAll()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController target = Target(6);
+                BuffManagerController buffs = target.GetComponent<BuffManagerController>();
+                buffs.IsHuDun = true;
+                Self.GoldCount = 2;
+                ThrowEast();
+                s.Until(() => !buffs.IsHuDun, "the shield's hit");
+                Assert.Equal(6, target.GoldCount);
+                Assert.Equal(0, Self.KillCount);
+                s.Until(() => GameContoller.bulletArr.Count == 0 && !Self.isActing(), "the landing");
+                Host.Run(0.2f);
+
+                ThrowEast();
+                s.Until(() => target.GoldCount == 1, "the hit without shield");
+                Assert.Equal(1, Self.KillCount);
+                s.Until(() => GameContoller.bulletArr.Count == 0 && !Self.isActing(), "the landing");
+                Host.Run(0.2f);
+
+                buffs.IsWuDi = true;
+                Self.GoldCount = 3;
+                for (int i = 0; i < 3; i++)
+                {
+                    ThrowEast();
+                    s.Until(() => Self.GoldCount == 2 - i, "a throw");
+                    s.Until(() => GameContoller.bulletArr.Count == 0 && !Self.isActing(), "the landing");
+                    Host.Run(0.2f);
+                }
+                Assert.Equal(1, target.GoldCount);
+                Assert.False(target.isDead);
+                Assert.Equal(1, Self.KillCount);
+            }
+        }
+    }
+}
