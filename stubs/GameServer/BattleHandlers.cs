@@ -8,6 +8,35 @@ namespace GameServer
         public static void Register(LogicServer server)
         {
             server.On<ReqBattleEnd>(battleEnd);
+            server.On<ReqBattleBegin>((session, req) => count(session, p => { p.Battles++; p.Dead = false; }));
+            server.On<ReqKill>((session, req) => count(session, p => p.Kills++));
+            server.On<ReqAttack>((session, req) => count(session, p => p.Attacks++));
+            server.On<ReqUnderAttack>((session, req) => count(session, p => p.UnderAttacks++));
+            server.On<ReqDie>((session, req) => count(session, p => { p.Deaths++; p.Dead = true; }));
+            server.On<ReqRevive>(revive);
+        }
+
+        // 战斗中的计数记在账号上
+        private static void count(Session session, System.Action<Player> change)
+        {
+            if (session.Player == null)
+                return;
+            lock (session.Player)
+                change(session.Player);
+        }
+
+        // 1604 花金币复活：死了还没复活才成功
+        private static void revive(Session session, ReqRevive req)
+        {
+            if (session.Player == null)
+                return;
+            ResReviveResult res = new ResReviveResult();
+            lock (session.Player)
+            {
+                res.result = session.Player.Dead ? Result.SUCCESS : Result.FAILURE;
+                session.Player.Dead = false;
+            }
+            session.Send(res);
         }
 
         // 1606 一局结束，结果记入排行榜的数据(与同一局的 ReqUpBattleDataMessage 只算一次)；客户端不读 ResBattleEnd，不回

@@ -35,6 +35,14 @@ namespace GameServer
         public uint SeasonScore;
         public bool SeasonAwardTaken;
 
+        // 战斗中的计数：开局、击杀、命中别人、被命中、死亡；死后还没复活
+        public uint Battles;
+        public uint Kills;
+        public uint Attacks;
+        public uint UnderAttacks;
+        public uint Deaths;
+        public bool Dead;
+
         // 一局结束时客户端先后发 ReqUpBattleDataMessage 和 ReqBattleEnd，报的是同一局；记下还没配上对的那条
         private BattleReport unpaired;
 
