@@ -1,4 +1,3 @@
-using System.Collections;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -16,10 +15,11 @@ namespace Game.Tests
 
         // a fresh app start also reads the local config file again (first game, teach panel), which
         // the hall does only while its tables are not loaded, and has no halls, drops or bullets
-        private static Session InHall(string data = null)
+        private static Session InHall(string data = null, string config = null)
         {
             return new Session(dir =>
             {
+                if (config != null) File.WriteAllText(Path.Combine(dir, "config.txt"), config);
                 PlayerPrefs.SetString("userName", Me);
                 typeof(MainController).GetField("hasReadConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
                 GameContoller.goldHallArr.Clear();
@@ -203,6 +203,33 @@ namespace Game.Tests
             }
         }
 
+        [Theory]
+        [InlineData(4, "com_2")]
+        [InlineData(6, "com_3")]
+        public void AfterTheFirstGameTheMapIsAnyOfTheThree(int draw, string map)
+        {
+            using (Session s = InHall(null, "isFirstGame:false\n"))
+            {
+                s.Click("CanvasFront/ButtonWORK");
+                s.Until(() => s.Shown("ControlTypePlane/Macth/BtnTouch"), "the control choice");
+                s.Click("ControlTypePlane/Macth/BtnTouch");
+                s.Until(() => s.Shown("TeachPlane/StartBtn"), "the teach panel");
+                Host.Run(0.5f);
+                // the map is drawn from 1 to 6 when the start is clicked
+                int seed = Enumerable.Range(0, 1000).First(k => { UnityEngine.Random.InitState(k); return UnityEngine.Random.Range(1, 7) == draw; });
+                UnityEngine.Random.InitState(seed);
+                s.Click("TeachPlane/StartBtn");
+                s.Until(() => Host.Scene == "Sence/" + map && GameContoller.inited, map);
+                Assert.Equal(map, GameConfig.mapName);
+                Assert.Equal(10, GameContoller.playerArr.Count);
+                Assert.Equal(30, GameContoller.goldHallArr.Count);
+                Assert.All(Halls, h => Assert.Equal(map + "_GoldHall(Clone)", h.name));
+                Host.Run(5f);
+                // on com_3 the other miners show no name and gold
+                Assert.Equal(map != "com_3", Computers[0].transform.Find("OtherName").gameObject.activeSelf);
+            }
+        }
+
         // ---- 10. the walkable grid ----
 
         [Fact]
@@ -287,6 +314,56 @@ namespace Game.Tests
                 Assert.Equal(0, Self.GoldCount);
                 s.Until(() => gold == null, "the landing");
                 Assert.True(Flat(Player.transform.position, from) < 0.1f);
+            }
+        }
+
+        // ---- 3. joystick control ----
+
+        [Fact]
+        public void TheJoystickMovesTheMinerAndItsButtonsDigAndThrow()
+        {
+            using (Session s = InMatch(false))
+            {
+                Calm();
+                Vector3 from = Player.transform.position;
+                Host.Axis(1, 0);
+                Host.Run(1f);
+                Host.Axis(0, 0);
+                Host.Run(0.2f);
+                Vector3 to = Player.transform.position;
+                Assert.True(to.x - from.x > 5f && Mathf.Abs(to.z - from.z) < 0.5f, "moved to " + to);
+                Host.Run(0.5f);
+                Assert.True(Flat(Player.transform.position, to) < 0.01f);
+
+                ETCButton dig = Host.Find("EasyTouchControlsCanvas/DigBtn").GetComponent<ETCButton>();
+                ETCButton attack = Host.Find("EasyTouchControlsCanvas/AttackBtn").GetComponent<ETCButton>();
+                Assert.True(attack.activated);
+                Assert.False(dig.activated);
+                GameObject hall = Halls[0];
+                hall.transform.position = to + new Vector3(1.5f, 0, 0);
+                Host.Run(0.5f);
+                Assert.True(dig.activated);
+                Assert.False(attack.activated);
+                Assert.Equal(0, Self.GoldCount);
+                Host.Press("EasyTouchControlsCanvas/DigBtn");
+                s.Until(() => hall == null, "the dig");
+                Assert.Equal(1, Self.GoldCount);
+                Host.Frame();
+                Assert.True(attack.activated);
+
+                Host.Press("EasyTouchControlsCanvas/AttackBtn");
+                s.Until(() => GameContoller.bulletArr.Count == 1, "the throw");
+                GameObject gold = (GameObject)GameContoller.bulletArr[0];
+                Host.Frame();
+                Vector3 v = gold.GetComponent<Rigidbody>().velocity;
+                Assert.True(v.x > 5f && Mathf.Abs(v.z) < 0.5f, "velocity " + v);
+                Assert.Equal(0, Self.GoldCount);
+
+                // the arena's walls keep it on the walkable ground
+                Host.Axis(1, 0);
+                Host.Run(8f);
+                Host.Axis(0, 0);
+                Assert.True(Player.transform.position.x > 29f && GameContoller.IsInWalkable(Player.transform.position), "walked to " + Player.transform.position);
             }
         }
 
@@ -467,6 +544,223 @@ namespace Game.Tests
                 Assert.Equal(1, target.GoldCount);
                 Assert.False(target.isDead);
                 Assert.Equal(1, Self.KillCount);
+            }
+        }
+
+        // ---- 6. death and relive ----
+
+        [Fact]
+        public void TheKilledMinerSeesItsKillerAndComesBackAfterTheCountdown()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController killer = Computers[0];
+                killer.transform.position = new Vector3(0, 0, 0);
+                killer.transform.LookAt(Player.transform.position);
+                killer.GoldCount = 1;
+                killer.attack(Vector2.zero);
+                s.Until(() => Self.isDead, "the kill");
+                Assert.NotNull(Player.transform.Find("HitToDead(Clone)"));
+                Assert.Equal(1, killer.KillCount);
+                // the panel waits two seconds hidden, then counts down
+                Host.Run(0.5f);
+                Assert.NotNull(Host.Find("RelivePanel(Clone)"));
+                Assert.False(s.Shown("RelivePanel(Clone)"));
+                s.Until(() => s.Shown("RelivePanel(Clone)"), "the relive panel");
+                Host.Frame();
+                Assert.Equal("You were killed by <color=#FF3030FF>  " + killer.PlayerName + "  </color> ", s.Text("RelivePanel(Clone)/HitName"));
+                Assert.Equal("3", s.Text("RelivePanel(Clone)/Countdown"));
+                Assert.Equal("20", s.Text("RelivePanel(Clone)/BtnPay/text"));
+                s.Click("RelivePanel(Clone)/BtnPay");
+                Assert.Contains("\"You need 20 Gold coin\"", s.Screen);
+                Assert.True(Self.isDead);
+
+                s.Until(() => !Self.isDead, "the relive");
+                Assert.Null(Host.Find("RelivePanel(Clone)"));
+                Assert.True(Player.GetComponent<BuffManagerController>().IsWuDi);
+                Assert.True(GameContoller.IsInWalkable(Player.transform.position));
+                Host.Run(2.5f);
+                Assert.False(Player.GetComponent<BuffManagerController>().IsWuDi);
+            }
+        }
+
+        // ---- 7. buffs ----
+
+        [Fact]
+        public void EveryThirtySecondsTheBuffPointAppearsAndReachingItSpinsAndAppliesABuff()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                GameObject point = Host.Find("BuffPoint");
+                Assert.True(point.transform.position.y < -10);
+                Host.Run(28f);
+                Assert.True(point.transform.position.y < -10);
+                s.Until(() => point.transform.position == Vector3.zero, "the buff point");
+                Assert.Equal("2:30", s.Text("EasyTouchControlsCanvas/Time"));
+                Assert.True(s.Shown("PopupLayer/NoticeBuff(Clone)"));
+
+                Tap(Vector3.zero);
+                s.Until(() => point.transform.position.y < -10, "reaching the buff point");
+                Assert.True(s.Shown("BuffCanvs/Buff"));
+                Assert.False(Host.Find("BuffCanvs/BuffTime").GetComponent<Text>().enabled);
+                Host.Run(1.2f);
+                BuffManagerController buffs = Player.GetComponent<BuffManagerController>();
+                string time = s.Text("BuffCanvs/BuffTime");
+                if (buffs.IsJiaSu)
+                {
+                    Assert.Equal("15", time);
+                    Assert.Equal(7.5f * 1.5f, Self.Walkspeed, 3);
+                    Assert.NotNull(Host.Find("DwarfController/Buff/Buff_Accelerate(Clone)"));
+                }
+                else if (buffs.IsWuDi)
+                {
+                    Assert.Equal("10", time);
+                    Assert.NotNull(Host.Find("DwarfController/Buff/Buff_Invincible(Clone)"));
+                }
+                else
+                {
+                    Assert.True(buffs.IsHuDun);
+                    Assert.Equal("20", time);
+                    Assert.NotNull(Host.Find("DwarfController/Buff/Buff_Shield(Clone)"));
+                }
+                Host.Run(1f);
+                Assert.Equal((int.Parse(time) - 1).ToString(), s.Text("BuffCanvs/BuffTime"));
+            }
+        }
+
+        // ---- 8. computer miners ----
+
+        [Fact]
+        public void ComputerMinersDigWalkThrowAndHit()
+        {
+            using (Session s = InMatch())
+            {
+                // the player's miner is left alone out of the way
+                Player.GetComponent<BuffManagerController>().IsWuDi = true;
+                bool dug = false, threw = false, moved = false, hit = false;
+                Vector3[] start = Computers.Select(c => c.transform.position).ToArray();
+                float end = Time.time + 40f;
+                while (Time.time < end && !(dug && threw && moved && hit))
+                {
+                    Host.Frame();
+                    PlayerController[] computers = Computers;
+                    dug |= GameContoller.goldHallArr.Count > 30 || computers.Any(c => c.GoldCount > 0);
+                    threw |= GameContoller.bulletArr.Cast<GameObject>().Any(b => b != null && !b.GetComponent<BulletController>().HitPlayer.GetComponent<PlayerController>().isSelf);
+                    moved |= computers.Where((c, i) => Flat(c.transform.position, start[i]) > 3f).Count() >= 5;
+                    hit |= computers.Any(c => c.KillCount > 0);
+                }
+                Assert.True(dug, "no computer miner dug");
+                Assert.True(moved, "the computer miners did not walk");
+                Assert.True(threw, "no computer miner threw");
+                Assert.True(hit, "no computer miner hit");
+            }
+        }
+
+        [Fact]
+        public void AComputerMinerGoesForTheNearestGold()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                PlayerController computer = Computers[0];
+                PlayerAIController ai = computer.GetComponent<PlayerAIController>();
+                computer.transform.position = new Vector3(10, 0, 0);
+                Halls[0].transform.position = new Vector3(14, 0, 0);
+                Assert.Equal(new Vector3(14, 0, 0), ai.getNearestGold(computer.transform.position, "all"));
+                ai.enabled = true;
+                s.Until(() => computer.GoldCount == 1, "the computer's dig");
+
+                // a miner dies near it and scatters three gold, which it picks up
+                PlayerController dead = Computers[1];
+                dead.transform.position = new Vector3(20, 0, 0);
+                dead.GoldCount = 3;
+                dead.goDeadWay(Computers[2].gameObject);
+                Assert.Equal(3, GameContoller.goldArr.Count);
+                s.Until(() => computer.GoldCount == 4, "the computer's pickup");
+                Assert.Empty(GameContoller.goldArr);
+            }
+        }
+
+        [Fact]
+        public void AComputerMinerStepsAsideFromAThrowAtIt()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                // the computer miners made after the weakest ones always look out for gold flying at them
+                PlayerController computer = Computers[8];
+                computer.transform.position = new Vector3(0, 0, 5);
+                Player.transform.position = new Vector3(0, 0, -6);
+                computer.GetComponent<PlayerAIController>().enabled = true;
+                Self.GoldCount = 1;
+                Vector2 p = OnScreen(Player.transform.position);
+                Host.Swipe(p.x, p.y, p.x, p.y + 200);
+                s.Until(() => GameContoller.bulletArr.Count == 1, "the throw");
+                s.Until(() => GameContoller.bulletArr.Count == 0, "the landing");
+                Assert.Equal(0, Self.KillCount);
+                Assert.True(Mathf.Abs(computer.transform.position.x) > 2f, "stayed at " + computer.transform.position);
+            }
+        }
+
+        [Fact]
+        public void EveryFiftySecondsTheMinerSaysSomething()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                Host.Run(49f);
+                Assert.Null(Host.Find("TalkPos/Talk(Clone)"));
+                s.Until(() => Host.Find("TalkPos/Talk(Clone)") != null, "the talk");
+                Assert.Equal("2:10", s.Text("EasyTouchControlsCanvas/Time"));
+                Host.Run(0.5f);
+                Assert.True(s.Shown("Talk(Clone)/Back1"));
+                Assert.True(s.Shown("Talk(Clone)/Back3"));
+                string[] talk = { "BUFF is a shortcut to victory", "The more gold, the larger the range.", "Gold is life and power" };
+                Assert.Contains(s.Text("Talk(Clone)/Back3/TalkText"), talk);
+                Assert.Equal(Player.transform.position, Host.Find("TalkPos").transform.position);
+            }
+        }
+
+        // ---- 9. the live board ----
+
+        [Fact]
+        public void TheBoardShowsTheTopFiveTheOwnPlaceAndCrownsTheLeader()
+        {
+            using (Session s = InMatch())
+            {
+                Calm();
+                GameObject hall = Halls[0];
+                hall.transform.position = Player.transform.position + Player.transform.forward * 1.5f;
+                s.Until(() => hall == null, "the dig");
+                Host.Frame();
+                Assert.Equal(Me, s.Text("NameGrade1/Name"));
+                Assert.Equal("3", s.Text("NameGrade1/Total"));
+                Assert.Equal("1", s.Text("MyGrade/Grade"));
+                Assert.Equal(Me, s.Text("MyGrade/Name"));
+                Assert.Equal("3", s.Text("MyGrade/Total"));
+                Assert.Equal("1", s.Text("MyCount/MyGold"));
+                Assert.True(s.Shown("MyGrade/Country/icon_flag_UN(Clone)"));
+                Assert.True(s.Shown("DwarfController/Crown"));
+
+                PlayerController[] computers = Computers;
+                computers[0].GoldCount = 10;
+                computers[1].GoldCount = 2;
+                computers[2].KillCount = 1;
+                Host.Frame();
+                Assert.Equal(computers[0].PlayerName, s.Text("NameGrade1/Name"));
+                Assert.Equal("30", s.Text("NameGrade1/Total"));
+                Assert.Equal(computers[2].PlayerName, s.Text("NameGrade2/Name"));
+                Assert.Equal("15", s.Text("NameGrade2/Total"));
+                Assert.Equal(computers[1].PlayerName, s.Text("NameGrade3/Name"));
+                Assert.Equal("6", s.Text("NameGrade3/Total"));
+                Assert.Equal(Me, s.Text("NameGrade4/Name"));
+                Assert.Equal("0", s.Text("NameGrade5/Total"));
+                Assert.Equal("4", s.Text("MyGrade/Grade"));
+                Assert.False(s.Shown("DwarfController/Crown"));
+                Assert.True(computers[0].transform.Find("Crown").gameObject.activeSelf);
+                Assert.Equal(1, computers.Count(c => c.transform.Find("Crown").gameObject.activeSelf));
             }
         }
     }
