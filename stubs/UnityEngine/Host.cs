@@ -128,6 +128,7 @@ namespace UnityEngine
         {
             ETCButton b = Shown(path).components.OfType<ETCButton>().FirstOrDefault();
             if (b == null) throw new InvalidOperationException(path + " is not a joystick button");
+            if (!b.activated) throw new InvalidOperationException(path + " is not active");
             b.onDown.Invoke();
             Frame();
             b.onPressed.Invoke();

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Assets.Scripts;
 using UnityEngine;
 using UnityEngine.AI;
@@ -13,25 +12,23 @@ namespace Game.Tests
     {
         private const string Me = "Prospector";
 
-        // a fresh app start also reads the local config file again (first game, teach panel), which
-        // the hall does only while its tables are not loaded, and has no halls, drops or bullets
-        private static Session InHall(string data = null, string config = null)
+        // the hall with the player's name, gold and local config file
+        internal static Session InHall(string data = null, string config = null, int gold = 0, GameServer.StandIn servers = null)
         {
-            return new Session(dir =>
+            Session s = new Session(dir =>
             {
                 if (config != null) File.WriteAllText(Path.Combine(dir, "config.txt"), config);
                 PlayerPrefs.SetString("userName", Me);
-                typeof(MainController).GetField("hasReadConfig", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-                GameContoller.goldHallArr.Clear();
-                GameContoller.goldArr.Clear();
-                GameContoller.bulletArr.Clear();
-            }, data).ToHall();
+                PlayerPrefs.SetInt("totalGold", gold);
+            }, data);
+            if (servers != null) Host.HostMap = "login.game.example=127.0.0.1:" + servers.LoginPort + ",center.game.example=127.0.0.1:" + servers.CenterPort;
+            return s.ToHall();
         }
 
         // the control choice, the teach panel's start and the map with its first frame run
-        private static Session InMatch(bool touch = true)
+        internal static Session InMatch(bool touch = true, int gold = 0, GameServer.StandIn servers = null)
         {
-            Session s = InHall();
+            Session s = InHall(null, null, gold, servers);
             s.Click("CanvasFront/ButtonWORK");
             s.Until(() => s.Shown("ControlTypePlane/Macth/BtnTouch"), "the control choice");
             s.Click(touch ? "ControlTypePlane/Macth/BtnTouch" : "ControlTypePlane/Macth/BtnJoystick");
@@ -43,18 +40,18 @@ namespace Game.Tests
         }
 
         private static GameObject Player { get { return Host.Find("DwarfController"); } }
-        private static PlayerController Self { get { return Player.GetComponent<PlayerController>(); } }
+        internal static PlayerController Self { get { return Player.GetComponent<PlayerController>(); } }
 
         private static PlayerController[] Computers
         {
             get { return GameContoller.playerArr.Cast<GameObject>().Select(p => p.GetComponent<PlayerController>()).Where(p => !p.isSelf).ToArray(); }
         }
 
-        private static GameObject[] Halls { get { return GameContoller.goldHallArr.Cast<GameObject>().ToArray(); } }
+        internal static GameObject[] Halls { get { return GameContoller.goldHallArr.Cast<GameObject>().ToArray(); } }
 
         // a calm arena before the computer miners first act: they stand still in a row at the
         // south edge, the halls in a row at the north edge and the player's miner at (-10, 0, 0)
-        private static void Calm()
+        internal static void Calm()
         {
             int i = 0;
             foreach (PlayerController computer in Computers)
@@ -76,7 +73,7 @@ namespace Game.Tests
             return new Vector2(p.x, p.y);
         }
 
-        private static void Tap(Vector3 world)
+        internal static void Tap(Vector3 world)
         {
             Vector2 p = OnScreen(world);
             Host.Tap(p.x, p.y);
@@ -549,18 +546,25 @@ namespace Game.Tests
 
         // ---- 6. death and relive ----
 
+        // a computer miner 10 units east of the player's throws its gold at it
+        private static PlayerController KillTheMiner(Session s)
+        {
+            PlayerController killer = Computers[0];
+            killer.transform.position = new Vector3(0, 0, 0);
+            killer.transform.LookAt(Player.transform.position);
+            killer.GoldCount = 1;
+            killer.attack(Vector2.zero);
+            s.Until(() => Self.isDead, "the kill");
+            return killer;
+        }
+
         [Fact]
         public void TheKilledMinerSeesItsKillerAndComesBackAfterTheCountdown()
         {
             using (Session s = InMatch())
             {
                 Calm();
-                PlayerController killer = Computers[0];
-                killer.transform.position = new Vector3(0, 0, 0);
-                killer.transform.LookAt(Player.transform.position);
-                killer.GoldCount = 1;
-                killer.attack(Vector2.zero);
-                s.Until(() => Self.isDead, "the kill");
+                PlayerController killer = KillTheMiner(s);
                 Assert.NotNull(Player.transform.Find("HitToDead(Clone)"));
                 Assert.Equal(1, killer.KillCount);
                 // the panel waits two seconds hidden, then counts down
@@ -582,6 +586,29 @@ namespace Game.Tests
                 Assert.True(GameContoller.IsInWalkable(Player.transform.position));
                 Host.Run(2.5f);
                 Assert.False(Player.GetComponent<BuffManagerController>().IsWuDi);
+            }
+        }
+
+        [Fact]
+        public void PayingGoldBringsTheKilledMinerBackAtOnce()
+        {
+            using (Session s = InMatch(true, 50))
+            {
+                Calm();
+                KillTheMiner(s);
+                s.Until(() => s.Shown("RelivePanel(Clone)") && s.Text("RelivePanel(Clone)/HitName").Length > 0, "the relive panel");
+                Host.Frame();
+                Assert.Equal("3", s.Text("RelivePanel(Clone)/Countdown"));
+                float paid = Time.time;
+                s.Click("RelivePanel(Clone)/BtnPay");
+                s.Until(() => !Self.isDead, "the paid relive");
+                // the game server's answer, before the countdown's end
+                Assert.True(Time.time - paid < 1f);
+                Assert.Equal(30u, Assets.Scripts.manager.PlayerManager.getInstance().RoleInfo.gold);
+                Assert.Equal(30, PlayerPrefs.GetInt("totalGold"));
+                Host.Frame();
+                Assert.Null(Host.Find("RelivePanel(Clone)"));
+                Assert.True(Player.GetComponent<BuffManagerController>().IsWuDi);
             }
         }
 

@@ -41,6 +41,11 @@ namespace Game.Tests
             GameConfig.isInitSoundConfig = false;
             GameConfig.isHaveShowControlSelect = false;
             GameConfig.noticeStr = string.Empty;
+            typeof(MainController).GetField("hasReadConfig", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
+            GameContoller.goldHallArr.Clear();
+            GameContoller.goldArr.Clear();
+            GameContoller.bulletArr.Clear();
+            GameContoller.playerArr.Clear();
             Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
             Host.Boot("Login");
             Host.Run(2f);
