@@ -175,7 +175,9 @@ namespace Game.Tests
         [Fact]
         public void TheRankPanelListsReportedResultsAndTheOwnLine()
         {
-            using (Session s = new Session(dir => Prefs("Digger", 0)).ToHall())
+            // servers of its own, so that no other test's results stand in its lists
+            GameServer.StandIn servers = GameServer.StandIn.Start();
+            using (Session s = new Session(dir => Prefs("Digger", 0)).ToHall(servers))
             {
                 Assets.Scripts.manager.NetManager.clientSocket.WriteSend(new com.obrerio.miner.pbm.ReqUpBattleDataMessage { ore = 7, killNum = 3, ranking = 1, score = 9999, gold = 16 });
                 Host.Run(0.5f);
@@ -198,6 +200,7 @@ namespace Game.Tests
                 Assert.False(s.Shown("RankPlane"));
                 Assert.True(s.Shown("CanvasFront"));
             }
+            servers.Stop();
         }
     }
 }

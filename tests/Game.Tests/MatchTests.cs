@@ -15,14 +15,12 @@ namespace Game.Tests
         // the hall with the player's name, gold and local config file
         internal static Session InHall(string data = null, string config = null, int gold = 0, GameServer.StandIn servers = null)
         {
-            Session s = new Session(dir =>
+            return new Session(dir =>
             {
                 if (config != null) File.WriteAllText(Path.Combine(dir, "config.txt"), config);
                 PlayerPrefs.SetString("userName", Me);
                 PlayerPrefs.SetInt("totalGold", gold);
-            }, data);
-            if (servers != null) Host.HostMap = "login.game.example=127.0.0.1:" + servers.LoginPort + ",center.game.example=127.0.0.1:" + servers.CenterPort;
-            return s.ToHall();
+            }, data).ToHall(servers);
         }
 
         // the control choice, the teach panel's start and the map with its first frame run

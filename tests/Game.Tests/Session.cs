@@ -46,18 +46,25 @@ namespace Game.Tests
             GameContoller.goldArr.Clear();
             GameContoller.bulletArr.Clear();
             GameContoller.playerArr.Clear();
-            Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
+            Host.HostMap = Hosts(Servers);
             Host.Boot("Login");
             Host.Run(2f);
         }
 
-        // a new guest account, logged in, in the hall with its tables loaded
-        public Session ToHall()
+        // a new guest account, logged in, in the hall with its tables loaded; on other servers if given
+        public Session ToHall(GameServer.StandIn servers = null)
         {
+            if (servers != null) Host.HostMap = Hosts(servers);
             Click("LoginPlane/ButtonQuick");
             Until(() => Host.Scene == "Main", "the hall");
             Host.Run(1f);
             return this;
+        }
+
+        // the host names of Login.cs mapped to the stand-in servers on this machine
+        private static string Hosts(GameServer.StandIn servers)
+        {
+            return "login.game.example=127.0.0.1:" + servers.LoginPort + ",center.game.example=127.0.0.1:" + servers.CenterPort;
         }
 
         public static string NewName() { return "tester" + (++accounts) + DateTime.Now.ToString("HHmmss"); }

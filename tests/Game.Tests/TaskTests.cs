@@ -22,9 +22,7 @@ namespace Game.Tests
 
         private static Session Hall()
         {
-            Session s = new Session(dir => PlayerPrefs.SetString("userName", "Digger"));
-            Host.HostMap = "login.game.example=127.0.0.1:" + Servers.LoginPort + ",center.game.example=127.0.0.1:" + Servers.CenterPort;
-            return s.ToHall();
+            return new Session(dir => PlayerPrefs.SetString("userName", "Digger")).ToHall(Servers);
         }
 
         private static string Diamonds(Session s) { return s.Text("DiamondsBlack/DiamondsText"); }
