@@ -27,6 +27,8 @@ namespace UnityEngine
             Engine.Reset();
             Application.isQuitting = false;
             SceneManagement.SceneManager.LoadScene(scene);
+            // the scene loads at the end of the first frame and starts in the second
+            Frame();
             Frame();
         }
 
