@@ -387,6 +387,7 @@ public class GameContoller : MonoBehaviour
                 rankSid += 1;
                 rankData = Ranking.getBySid(rankSid);
                 PlayerPrefs.SetInt("randSid", rankSid);
+                PlayerManager.getInstance().RoleInfo.rankSid = (uint)rankSid;
 
                 GameObject levelUp = PopupManager.addWindow(PopupWindowName.LEVEL_UP_PANEL);
                 levelUp.GetComponent<LevelUpController>().setData(rankData, newSocre);

@@ -91,11 +91,6 @@ namespace UnityEngine
             return !anchored || t == null;
         }
 
-        internal static GameObject FindRoot(string name)
-        {
-            return roots.FirstOrDefault(r => r.name == name && r.activeSelf) ?? roots.FirstOrDefault(r => r.name == name);
-        }
-
         // ---- lifecycle ----
 
         internal static void Wake(Component c)

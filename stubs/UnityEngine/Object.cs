@@ -200,15 +200,13 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            // like Unity's: the object whose path ends with name, active first; "/" anchors at a root
+            // like Unity's: the object whose path ends with name ("/" anchors it at a root), else null;
+            // a name alone must be active, a path is followed from an active root as Transform.Find does
             GameObject found = Engine.FindPath(name);
-            if (found != null) return found;
-            // a missing object is created blank on first lookup
-            string[] parts = name.Trim('/').Split('/');
-            GameObject root = Engine.FindRoot(parts[0]);
-            if (root == null) root = new GameObject(parts[0]);
-            if (parts.Length == 1) return root;
-            return root.transform.Find(string.Join("/", parts, 1, parts.Length - 1)).gameObject;
+            if (found == null) return null;
+            Transform root = found.transform;
+            while (root.parent != null) root = root.parent;
+            return (name.Contains("/") ? root.gameObject.activeSelf : found.activeInHierarchy) ? found : null;
         }
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }

@@ -409,7 +409,9 @@ namespace UnityEngine
             foreach (KeyValuePair<Rigidbody, float> b in bottom)
             {
                 if (b.Value >= 0f) continue;
-                b.Key.transform.position += new Vector3(0, -b.Value, 0);
+                // it rests on the ground: exactly at the ground's height, without the float noise of its shape
+                Vector3 pos = b.Key.transform.position;
+                b.Key.transform.position = new Vector3(pos.x, (float)Math.Round(pos.y - b.Value, 4), pos.z);
                 if (b.Key.velocity.y < 0f) b.Key.velocity = new Vector3(b.Key.velocity.x, 0, b.Key.velocity.z);
                 foreach (Part p in parts)
                     if (ReferenceEquals(p.body, b.Key)) p.Refresh();

@@ -87,6 +87,7 @@ namespace UnityEngine
 
         public static void Quit()
         {
+            if (isQuitting) return;
             isQuitting = true;
             foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
                 if (!mb.destroyed) Engine.CallMethod(mb, "OnApplicationQuit", null);

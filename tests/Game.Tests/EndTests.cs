@@ -65,6 +65,12 @@ namespace Game.Tests
                 Host.Run(2f);
                 Assert.Equal((10 + reward).ToString(), s.Text("GoldBlack/GoldText"));
                 Assert.Equal(score.ToString(), s.Text("CanvasFront/JILU"));
+                // the match's popups went with it; the rank reached stands in the rank panel
+                Assert.Null(Host.Find("NewRecord(Clone)"));
+                Assert.Null(Host.Find("LevelUpPanel(Clone)"));
+                s.Click("ButtonRank");
+                s.Until(() => s.Text("Self/Title") == "Bronze II", "the rank reached");
+                Assert.Equal((98 + score) + "/249", s.Text("Self/Score"));
             }
         }
 
@@ -91,7 +97,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void ALostConnectionStopsTheMatchAndOffersANewLogin()
+        public void ALostConnectionStopsTheMatchOrLeavesTheHallForANewLogin()
         {
             GameServer.StandIn servers = GameServer.StandIn.Start();
             using (Session s = MatchTests.InMatch(true, 0, servers))
@@ -100,6 +106,15 @@ namespace Game.Tests
                 s.Until(() => s.Text("Alert(Clone)/Content") == "网络异常，请检查你的网络。", "the alert");
                 Assert.True(GameContoller.isGameover);
                 Assert.Empty(GameContoller.playerArr);
+                s.Click("Alert(Clone)/ButtonOK");
+                s.Until(() => Host.Scene == "Login", "the login scene");
+            }
+            // in the hall, where no GameController stands
+            servers = GameServer.StandIn.Start();
+            using (Session s = new Session().ToHall(servers))
+            {
+                servers.Stop();
+                s.Until(() => s.Text("Alert(Clone)/Content") == "网络异常，请检查你的网络。", "the alert in the hall");
                 s.Click("Alert(Clone)/ButtonOK");
                 s.Until(() => Host.Scene == "Login", "the login scene");
             }

@@ -157,6 +157,9 @@ namespace Game.Tests
                 Host.Key("Escape");
                 s.Click("Alert(Clone)/ButtonOK");
                 Assert.True(Host.Quit);
+                // the player quits once more when its input ends: the scripts hear of it once
+                Host.ApplicationQuit();
+                Assert.Single(Host.Log, line => line == "mainc OnApplicationQuit");
             }
         }
     

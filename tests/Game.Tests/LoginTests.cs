@@ -99,6 +99,14 @@ namespace Game.Tests
                 Assert.True(s.Shown("LoginPlane"));
                 Assert.False(s.Shown("RegisterPlane"));
                 Assert.Equal(string.Empty, s.Text(Result));
+
+                // the plane opened a third time: one click is one request, so a success shows no error
+                string other = Session.NewName();
+                Register(s, other, "secret1", "secret1");
+                s.Until(() => s.Shown("LoginPlane"), "back to the login plane");
+                UnityEngine.Host.Run(1f);
+                Assert.Equal(other, s.Text("LoginPlane/UserName"));
+                Assert.Equal(string.Empty, s.Text(Result));
             }
         }
 

@@ -185,17 +185,25 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMatchRunsItsThreeMinutes()
+        public void ComputerMinersKeepDiggingCollectingAndFightingToTheLastMinute()
         {
             using (Session s = InMatch())
             {
-                Host.Run(170f);
-                Assert.Equal("0:10", s.Text("EasyTouchControlsCanvas/Time"));
-                Host.Run(10f);
-                s.Until(() => s.Shown("ResultCanvas/Result"), "the results");
-                Assert.False(s.Shown("EasyTouchControlsCanvas"));
-                Assert.True(GameContoller.isGameover);
+                Host.Run(120f);
+                int[] gold = Computers.Select(c => c.GoldCount).ToArray();
+                GameObject[] halls = Halls;
+                string board = Board(s);
+                Host.Run(55f);
+                Assert.Equal("0:05", s.Text("EasyTouchControlsCanvas/Time"));
+                Assert.NotEqual(gold, Computers.Select(c => c.GoldCount).ToArray());
+                Assert.Contains(halls, h => h == null);
+                Assert.NotEqual(board, Board(s));
             }
+        }
+
+        private static string Board(Session s)
+        {
+            return string.Join(",", Enumerable.Range(1, 5).Select(i => s.Text("GradeTeam/NameGrade" + i + "/Name") + ":" + s.Text("GradeTeam/NameGrade" + i + "/Total")));
         }
 
         [Theory]
@@ -544,15 +552,21 @@ namespace Game.Tests
 
         // ---- 6. death and relive ----
 
-        // a computer miner 10 units east of the player's throws its gold at it
+        // a computer miner 10 units east of the player's throws its gold at it, from farther off
+        // where its weapon throws over the player
         private static PlayerController KillTheMiner(Session s)
         {
             PlayerController killer = Computers[0];
-            killer.transform.position = new Vector3(0, 0, 0);
-            killer.transform.LookAt(Player.transform.position);
-            killer.GoldCount = 1;
-            killer.attack(Vector2.zero);
-            s.Until(() => Self.isDead, "the kill");
+            for (int east = 10; !Self.isDead && east <= 20; east += 2)
+            {
+                killer.transform.position = new Vector3(-10 + east, 0, 0);
+                killer.transform.LookAt(Player.transform.position);
+                killer.GoldCount = 1;
+                killer.attack(Vector2.zero);
+                float thrown = Time.time;
+                Host.RunUntil(() => Self.isDead || Time.time > thrown + 2f);
+            }
+            Assert.True(Self.isDead, "the kill did not happen");
             return killer;
         }
 

@@ -208,6 +208,7 @@ namespace Assets.Scripts.login
             transform.Find("LoginPlane").gameObject.SetActive(false);
             transform.Find("RegisterPlane").gameObject.SetActive(true);
 
+            transform.Find("RegisterPlane/ButtonRegister").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             transform.Find("RegisterPlane/ButtonRegister").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 string userName = transform.Find("RegisterPlane/UserName").gameObject.GetComponent<InputField>().text;
@@ -217,6 +218,7 @@ namespace Assets.Scripts.login
             }
             );
 
+            transform.Find("RegisterPlane/ButtonBack").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             transform.Find("RegisterPlane/ButtonBack").gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 transform.Find("LoginPlane").gameObject.SetActive(true);

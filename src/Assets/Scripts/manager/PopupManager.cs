@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 namespace Assets.Scripts.manager
 {
@@ -20,6 +21,7 @@ namespace Assets.Scripts.manager
                 layer = Object.Instantiate(Resources.Load("PopupLayer") as GameObject);
                 layer.name = "PopupLayer";
                 Object.DontDestroyOnLoad(layer);
+                SceneManager.sceneLoaded += (scene, mode) => closeAll();
             }
             return layer.transform;
         }
@@ -49,6 +51,16 @@ namespace Assets.Scripts.manager
                     Object.Destroy(window);
                 }
             }
+        }
+
+        //换场景时关闭上个场景打开的弹窗，弹窗层保留
+        private static void closeAll()
+        {
+            foreach (GameObject window in windows)
+            {
+                Object.Destroy(window);
+            }
+            windows.Clear();
         }
 
         public static GameObject getWindow(string name)
