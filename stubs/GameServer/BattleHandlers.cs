@@ -8,21 +8,19 @@ namespace GameServer
         public static void Register(LogicServer server)
         {
             server.On<ReqBattleEnd>(battleEnd);
-            server.On<ReqBattleBegin>((session, req) => count(session, p => { p.Battles++; p.Dead = false; }));
-            server.On<ReqKill>((session, req) => count(session, p => p.Kills++));
-            server.On<ReqAttack>((session, req) => count(session, p => p.Attacks++));
-            server.On<ReqUnderAttack>((session, req) => count(session, p => p.UnderAttacks++));
-            server.On<ReqDie>((session, req) => count(session, p => { p.Deaths++; p.Dead = true; }));
+            // 开局和死亡只为复活记下是否死了；ReqKill、ReqAttack、ReqUnderAttack 没有处理函数，收到就丢掉
+            server.On<ReqBattleBegin>((session, req) => setDead(session, false));
+            server.On<ReqDie>((session, req) => setDead(session, true));
             server.On<ReqRevive>(revive);
         }
 
-        // 战斗中的计数记在账号上
-        private static void count(Session session, System.Action<Player> change)
+        // 死后还没复活，记在账号上
+        private static void setDead(Session session, bool dead)
         {
             if (session.Player == null)
                 return;
             lock (session.Player)
-                change(session.Player);
+                session.Player.Dead = dead;
         }
 
         // 1604 花金币复活：死了还没复活才成功

@@ -76,7 +76,6 @@ namespace GameServer
                     string[] requestLine = lines[0].Split(' ');
                     string target = requestLine.Length > 1 ? requestLine[1] : "/";
                     int length = 0;
-                    bool expectContinue = false;
                     foreach (string line in lines)
                     {
                         int colon = line.IndexOf(':');
@@ -86,13 +85,6 @@ namespace GameServer
                         string value = line.Substring(colon + 1).Trim();
                         if (name.Equals("Content-Length", StringComparison.OrdinalIgnoreCase))
                             length = int.Parse(value);
-                        else if (name.Equals("Expect", StringComparison.OrdinalIgnoreCase) && value.Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-                            expectContinue = true;
-                    }
-                    if (expectContinue)
-                    {
-                        byte[] go = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
-                        stream.Write(go, 0, go.Length);
                     }
                     // 读表单
                     byte[] body = new byte[length];

@@ -12,10 +12,9 @@ namespace GameServer
         public string Name;
         public uint Diamond;
 
-        // 战斗上报的累计：奖励金币、击杀、矿石、积分，和单局最高分
+        // 战斗上报的累计：奖励金币、击杀、积分，和单局最高分
         public uint Gold;
         public uint AccumulateKill;
-        public uint AccumulateOre;
         public uint AccumulateScore;
         public uint MaxScore;
 
@@ -35,12 +34,7 @@ namespace GameServer
         public uint SeasonScore;
         public bool SeasonAwardTaken;
 
-        // 战斗中的计数：开局、击杀、命中别人、被命中、死亡；死后还没复活
-        public uint Battles;
-        public uint Kills;
-        public uint Attacks;
-        public uint UnderAttacks;
-        public uint Deaths;
+        // 死后还没复活
         public bool Dead;
 
         // 一局结束时客户端先后发 ReqUpBattleDataMessage 和 ReqBattleEnd，报的是同一局；记下还没配上对的那条
@@ -51,9 +45,6 @@ namespace GameServer
         {
             lock (this)
             {
-                // 矿石只有 ReqUpBattleDataMessage 带
-                if (report.FromUpData)
-                    AccumulateOre += report.Ore;
                 if (unpaired != null && unpaired.FromUpData != report.FromUpData && unpaired.SameMatch(report))
                 {
                     unpaired = null;

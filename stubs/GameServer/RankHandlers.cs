@@ -12,7 +12,6 @@ namespace GameServer
         public static void Register(LogicServer server)
         {
             server.On<ReqUpBattleDataMessage>(upBattleData);
-            server.On<ReqScoreRanklist>((session, req) => scoreRanklist(session, req.rankType));
             // RankController 发的是 ResScoreRanklist(1204)，带着 rankType
             server.On<ResScoreRanklist>((session, req) => scoreRanklist(session, req.rankType));
             server.On<ReqRoleRank>(roleRank);
@@ -33,7 +32,7 @@ namespace GameServer
             BattleHandlers.Report(session, report);
         }
 
-        // 1203/1204 某类榜单
+        // 1204 某类榜单
         private static void scoreRanklist(Session session, RankType rankType)
         {
             if (session.Player == null)
@@ -67,7 +66,7 @@ namespace GameServer
         }
 
         // 榜单：值大于 0 的账号按值从大到小，同值按账号 id，取前 RANK_SIZE 名
-        // 积分榜是单局最高分，财富榜是累计奖励金币，击杀榜是累计击杀，矿石榜是累计矿石
+        // 积分榜是单局最高分，财富榜是累计奖励金币，击杀榜是累计击杀
         private static List<ScoreRank> ranklist(LogicServer server, RankType rankType)
         {
             List<ScoreRank> list = new List<ScoreRank>();
@@ -83,7 +82,6 @@ namespace GameServer
                     {
                         case RankType.SCORE: rank.score = player.MaxScore; break;
                         case RankType.KILL: rank.score = player.AccumulateKill; break;
-                        case RankType.ORE: rank.score = player.AccumulateOre; break;
                         case RankType.GOLD: rank.score = player.Gold; break;
                     }
                     if (rank.score > 0)
