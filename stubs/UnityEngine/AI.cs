@@ -49,8 +49,6 @@ namespace UnityEngine.AI
 
     public static class NavMesh
     {
-        public const int AllAreas = -1;
-
         // the nearest walkable point within maxDistance
         public static bool SamplePosition(Vector3 sourcePosition, out NavMeshHit hit, float maxDistance, int areaMask)
         {
@@ -105,22 +103,16 @@ namespace UnityEngine.AI
 
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float stoppingDistance;
-        public float radius = 0.5f;
         public bool updateRotation = true;
         public bool updatePosition = true;
-        public bool autoBraking = true;
         public bool isStopped;
         public Vector3 velocity;
         private Vector3 target;
 
         public NavMeshAgent() { all.Add(this); }
 
-        public Vector3 destination { get { return target; } set { SetDestination(value); } }
         public bool hasPath { get; internal set; }
-        public bool pathPending { get { return false; } }
-        public bool isOnNavMesh { get { return isActiveAndEnabled; } }
         public float remainingDistance { get { return hasPath ? Flat(target - transform.position).magnitude : 0f; } }
 
         // the destination is the walkable point nearest to target
@@ -134,10 +126,8 @@ namespace UnityEngine.AI
         }
 
         public void ResetPath() { hasPath = false; }
-        public bool Warp(Vector3 p) { transform.position = p; hasPath = false; return true; }
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
-        public void Move(Vector3 offset) { transform.position += offset; }
 
         private static Vector3 Flat(Vector3 v) { return new Vector3(v.x, 0f, v.z); }
 
@@ -164,6 +154,4 @@ namespace UnityEngine.AI
             }
         }
     }
-
-    public class NavMeshObstacle : Behaviour { }
 }

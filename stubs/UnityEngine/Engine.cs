@@ -324,7 +324,6 @@ namespace UnityEngine
             List<GameObject> made = Layout.BuildScene(name);
             foreach (GameObject go in made) Activate(go);
             if (op != null) { op.progress = 1f; op.isDone = true; }
-            SceneManagement.SceneManager.RaiseLoaded();
         }
 
         // ---- Instantiate ----
@@ -463,8 +462,6 @@ namespace UnityEngine
             this.owner = owner;
             stack.Push(routine);
         }
-
-        internal bool Has(IEnumerator routine) { return stack.Contains(routine); }
     }
 
     public sealed class WaitForSeconds : YieldInstruction
@@ -472,10 +469,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -489,7 +482,5 @@ namespace UnityEngine
     {
         public bool isDone { get; internal set; }
         public float progress { get; internal set; }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 }

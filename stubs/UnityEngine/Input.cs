@@ -1,17 +1,12 @@
 // Stand-in for the Unity engine: Input (keys, mouse, touches, axes), set by the host's commands.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Escape, Return, Space, Backspace, Tab, Home, Menu,
-        UpArrow, DownArrow, LeftArrow, RightArrow,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        Mouse0, Mouse1, Mouse2
+        Escape, R
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -35,23 +30,15 @@ namespace UnityEngine
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; internal set; }
-        public static bool multiTouchEnabled { get; set; }
-        public static bool anyKeyDown { get { return keysDown.Count > 0 || buttonDown.Any(b => b); } }
-        public static bool anyKey { get { return keysHeld.Count > 0 || buttonHeld.Any(b => b); } }
         public static int touchCount { get { return touchList.Count; } }
-        public static Touch[] touches { get { return touchList.ToArray(); } }
 
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
         public static bool GetKeyDown(string key) { KeyCode k; return Enum.TryParse(key, true, out k) && GetKeyDown(k); }
         public static bool GetMouseButtonDown(int button) { return buttonDown[button]; }
         public static bool GetMouseButton(int button) { return buttonHeld[button]; }
         public static bool GetMouseButtonUp(int button) { return buttonUp[button]; }
         public static Touch GetTouch(int index) { return touchList[index]; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
-        public static bool GetButtonDown(string name) { return false; }
 
         // ---- set by the host, one frame at a time ----
 

@@ -4,12 +4,12 @@
 // A file holds sections: "== scene NAME", "== prefab PATH" (what Resources.Load(PATH) gives) or
 // "== controller NAME" (an animator controller). Below a scene or prefab, one object a line, two
 // spaces of indent a level: "Name" or "Name : item ; item ...". An item is "!inactive",
-// "tag=T", "pos=(x,y,z)", "rot=(x,y,z)", "scale=(x,y,z)", "size=(w,h)", or a component "Type" or
-// "Type(field=value, ...)". A value is "text", a number, true/false, an enum name, (x,y,z),
-// @Path/To/Object (a reference from the top of the scene or prefab), @Path>Component.method(arg)
-// (a call wired to an event), or a bare name (a blank asset: sprite, clip, controller...).
-// Below a controller, one clip a line: "Clip Name : length ; loop ; event=function@time ;
-// param=name"; the first clip is the default state.
+// "tag=T", "pos=(x,y,z)" or a component "Type" or "Type(field=value, ...)". A value is "text",
+// a number, true/false, an enum name, (x,y,z), @Path/To/Object (a reference from the top of the
+// scene or prefab), @Path>Component.method(arg) (a call wired to an event), or a bare name (a
+// blank asset: sprite, clip, controller...).
+// Below a controller, one clip a line: "Clip Name : length ; loop ; param=name"; the first clip
+// is the default state.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -137,12 +137,6 @@ namespace UnityEngine
             return s != null ? s.name : name;
         }
 
-        internal static string SceneAt(int index)
-        {
-            List<Section> scenes = Sections.Where(s => s.kind == "scene").ToList();
-            return index < scenes.Count ? scenes[index].name : index.ToString();
-        }
-
         internal static List<GameObject> BuildScene(string name)
         {
             Section s = Find("scene", name);
@@ -192,11 +186,6 @@ namespace UnityEngine
                 {
                     if (item.StartsWith("param=")) clip.parameter = item.Substring(6);
                     else if (item == "loop") clip.loop = true;
-                    else if (item.StartsWith("event="))
-                    {
-                        string[] ev = item.Substring(6).Split('@');
-                        clip.AddEvent(new AnimationEvent { functionName = ev[0], time = Number(ev[1]) });
-                    }
                     else clip.length = Number(item);
                 }
                 c.clips.Add(clip);
@@ -245,11 +234,7 @@ namespace UnityEngine
                 {
                     string key = item.Substring(0, item.IndexOf('=')).Trim(), value = item.Substring(item.IndexOf('=') + 1).Trim();
                     if (key == "tag") go.tag = value;
-                    else if (key == "layer") go.layer = int.Parse(value);
                     else if (key == "pos") go.transform.localPosition = (Vector3)Convert(value, typeof(Vector3), roots);
-                    else if (key == "rot") go.transform.localEulerAngles = (Vector3)Convert(value, typeof(Vector3), roots);
-                    else if (key == "scale") go.transform.localScale = (Vector3)Convert(value, typeof(Vector3), roots);
-                    else if (key == "size") ((RectTransform)go.transform).sizeDelta = (Vector2)Convert(value, typeof(Vector2), roots);
                     continue;
                 }
                 int open = item.IndexOf('(');

@@ -18,7 +18,6 @@ namespace UnityEngine
         internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
 
         public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 
         public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)))); } }
     }
@@ -99,15 +98,11 @@ namespace UnityEngine
         }
 
         public override bool keepWaiting { get { return !done; } }
-        public bool isDone { get { return done; } }
         public float progress { get { return done ? 1f : 0f; } }
         public string error { get { return done ? err : null; } }
         public byte[] bytes { get { return done ? data : new byte[0]; } }
         public string text { get { return done ? Encoding.UTF8.GetString(data) : string.Empty; } }
         public void Dispose() { }
-
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
     }
 
     public static class JsonUtility
@@ -179,36 +174,14 @@ namespace UnityEngine
             value = Read(v, t);
             return true;
         }
-
-        public static string ToJson(object obj)
-        {
-            Dictionary<string, object> d = new Dictionary<string, object>();
-            foreach (FieldInfo f in obj.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public)) d[f.Name] = f.GetValue(obj);
-            return JsonSerializer.Serialize(d);
-        }
     }
 }
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene
-    {
-        public string name;
-        public int buildIndex;
-        public bool isLoaded { get { return true; } }
-    }
-
-    public enum LoadSceneMode { Single, Additive }
-
     public static class SceneManager
     {
-        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
-
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
-
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadSceneAsync(sceneName); }
-
-        public static void LoadScene(int index) { LoadSceneAsync(Layout.SceneAt(index)); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
@@ -218,11 +191,5 @@ namespace UnityEngine.SceneManagement
             Engine.pendingOperation = op;
             return op;
         }
-
-        public static AsyncOperation LoadSceneAsync(int index) { return LoadSceneAsync(Layout.SceneAt(index)); }
-
-        public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName }; }
-
-        internal static void RaiseLoaded() { sceneLoaded?.Invoke(GetActiveScene(), LoadSceneMode.Single); }
     }
 }

@@ -32,11 +32,8 @@ namespace UnityEngine
 
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
-        public int GetInstanceID() { return base.GetHashCode(); }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null, null, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Engine.Clone(original, parent, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Engine.Clone(original, null, position, rotation); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Engine.Clone(original, parent, position, rotation); }
 
@@ -57,21 +54,9 @@ namespace UnityEngine
             if (go == null) return;
             go.transform.root.gameObject.dontDestroy = true;
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.AllLive())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (typeof(GameObject) == typeof(T)) return go as T;
-                foreach (Component c in go.components)
-                    if (c is T t) return t;
-            }
-            return null;
-        }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { RequireReceiver }
 
     public sealed class GameObject : Object
     {
@@ -114,8 +99,6 @@ namespace UnityEngine
             }
         }
 
-        public bool isStatic { get; set; }
-
         public void SetActive(bool value)
         {
             if (activeSelfFlag == value) return;
@@ -126,8 +109,6 @@ namespace UnityEngine
             else if (was && !now) Engine.Deactivate(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
         public Component GetComponent(Type type)
@@ -137,13 +118,6 @@ namespace UnityEngine
             // an engine or plug-in component that the object lacks is added blank
             if (type.Assembly == typeof(GameObject).Assembly && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
                 return AddComponent(type);
-            return null;
-        }
-
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (c.GetType().Name == type) return c;
             return null;
         }
 
@@ -188,9 +162,7 @@ namespace UnityEngine
             return c;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -209,8 +181,6 @@ namespace UnityEngine
             return (name.Contains("/") ? root.gameObject.activeSelf : found.activeInHierarchy) ? found : null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
         public static GameObject FindGameObjectWithTag(string tag)
         {
             GameObject[] all = FindGameObjectsWithTag(tag);
@@ -221,11 +191,7 @@ namespace UnityEngine
         {
             return Engine.AllLive().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
         }
-
-        public static GameObject CreatePrimitive(PrimitiveType type) { return new GameObject(type.ToString()); }
     }
-
-    public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
 
     public class Component : Object
     {
@@ -237,17 +203,8 @@ namespace UnityEngine
         public string tag { get { return go.tag; } set { go.tag = value; } }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public Component GetComponent(string type) { return go.GetComponent(type); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return go.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return go.GetComponentsInChildren<T>(includeInactive); }
-        public bool CompareTag(string t) { return go.CompareTag(t); }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
     public class Behaviour : Component
@@ -276,17 +233,7 @@ namespace UnityEngine
     {
         internal bool awoken, started, onEnableCalled;
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-
-        public Coroutine StartCoroutine(string methodName) { return Engine.CallMethod(this, methodName, null) as Coroutine; }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-
-        public void StopCoroutine(IEnumerator routine) { Engine.coroutines.Where(c => c.Has(routine)).ToList().ForEach(c => c.stopped = true); }
-
-        public void StopAllCoroutines() { Engine.coroutines.Where(c => c.owner == this).ToList().ForEach(c => c.stopped = true); }
 
         public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Invocation(this, methodName, Time.time + time, -1f)); }
 
@@ -295,15 +242,9 @@ namespace UnityEngine
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
 
         public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-
-        public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
-
-        public bool IsInvoking() { return Engine.invokes.Any(i => i.owner == this); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
-    public enum Space { World, Self }
+    public enum Space { Self }
 
     public class Transform : Component, IEnumerable
     {
@@ -337,11 +278,9 @@ namespace UnityEngine
 
         public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
         public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(lossyScale, p); }
 
@@ -351,11 +290,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
         }
-
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
-
-        public void SetParent(Transform p) { SetParent(p, true); }
 
         public void SetParent(Transform p, bool worldPositionStays)
         {
@@ -391,13 +325,7 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform FindChild(string n) { return Find(n); }
-
-        public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
-
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public int GetSiblingIndex() { return parentT == null ? 0 : parentT.children.IndexOf(this); }
 
         public void SetSiblingIndex(int index)
         {
@@ -406,17 +334,12 @@ namespace UnityEngine
             parentT.children.Insert(Math.Max(0, Math.Min(index, parentT.children.Count)), this);
         }
 
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null); }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
-
         public void LookAt(Vector3 worldPosition)
         {
             Vector3 d = worldPosition - position;
             if (d.sqrMagnitude > 0f) rotation = Quaternion.LookRotation(d);
         }
 
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
 
         public void Rotate(Vector3 eulers, Space relativeTo)
@@ -424,33 +347,10 @@ namespace UnityEngine
             if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
             else rotation = Quaternion.Euler(eulers) * rotation;
         }
-
-        public void Translate(Vector3 t) { position += rotation * t; }
-        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? rotation * t : t; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
-        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
-        public Vector2 pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin, offsetMax;
-
-        public Vector2 anchoredPosition
-        {
-            get { return new Vector2(localPosition.x, localPosition.y); }
-            set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        }
-
-        public Rect rect { get { return new Rect(-sizeDelta.x * pivot.x, -sizeDelta.y * pivot.y, sizeDelta.x, sizeDelta.y); } }
-
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta.x = size; else sizeDelta.y = size;
-        }
-
-        public enum Axis { Horizontal, Vertical }
     }
 }

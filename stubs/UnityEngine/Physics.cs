@@ -40,16 +40,14 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public Vector3 relativeVelocity { get; internal set; }
         public ContactPoint[] contacts { get; internal set; } = new ContactPoint[0];
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Force, Acceleration, Impulse }
 
     [Flags]
-    public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+    public enum RigidbodyConstraints { FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
 
     public class Rigidbody : Component
     {
@@ -57,19 +55,14 @@ namespace UnityEngine
 
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public RigidbodyConstraints constraints;
         // the forces added since the last step, applied over the next one as Unity does
         internal Vector3 force;
 
         public Rigidbody() { all.Add(this); }
-
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
@@ -84,11 +77,6 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-
-        public void MovePosition(Vector3 p) { transform.position = p; }
-        public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
 
         internal bool dynamic { get { return !isKinematic && !destroyed && go.activeInHierarchy; } }
 
@@ -107,7 +95,6 @@ namespace UnityEngine
 
         public bool enabled = true;
         public bool isTrigger;
-        public PhysicMaterial material;
         public Rigidbody attachedRigidbody { get { Transform t = transform; while (t != null) { Rigidbody r = t.gameObject.components.OfType<Rigidbody>().FirstOrDefault(); if (r != null) return r; t = t.parent; } return null; } }
 
         public Collider() { all.Add(this); }
@@ -191,7 +178,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh;
-        public bool convex;
 
         private bool HasMesh { get { return sharedMesh != null && sharedMesh.triangles.Length >= 3; } }
 
@@ -235,15 +221,6 @@ namespace UnityEngine
             }
             return distance < float.PositiveInfinity;
         }
-    }
-
-    public struct LayerMask
-    {
-        public int value;
-        public static int GetMask(params string[] layerNames) { return -1; }
-        public static int NameToLayer(string layerName) { return 0; }
-        public static implicit operator int(LayerMask m) { return m.value; }
-        public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
     }
 
     public static class Physics
@@ -296,17 +273,6 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo)
         {
             return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
-        {
-            return Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
-        }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance)
-        {
-            RaycastHit hit;
-            return Raycast(new Ray(origin, direction), out hit, maxDistance);
         }
 
         private static List<Collider> Live()

@@ -15,7 +15,6 @@ public class ETCButton : MonoBehaviour
     public class OnUPHandler : UnityEvent { }
 
     public bool activated = true;
-    public bool visible = true;
     public OnDownHandler onDown = new OnDownHandler();
     public OnPressedHandler onPressed = new OnPressedHandler();
     public OnUPHandler onUp = new OnUPHandler();
@@ -25,7 +24,6 @@ namespace Vectrosity
 {
     public class VectorLine
     {
-        public string name;
         public static void Destroy(ref VectorLine line) { line = null; }
     }
 }
@@ -34,6 +32,5 @@ namespace PigeonCoopToolkit.Effects.Trails
 {
     public class Trail : MonoBehaviour
     {
-        public bool Emit = true;
     }
 }

@@ -11,10 +11,7 @@ namespace UnityEngine
     {
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get { return deltaTime; } }
-        public static float fixedDeltaTime { get { return deltaTime; } set { } }
         public static float realtimeSinceStartup { get { return time; } }
-        public static float timeSinceLevelLoad { get { return time; } }
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 
@@ -45,18 +42,8 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write(string.Empty, message); }
-        public static void Log(object message, Object context) { Write(string.Empty, message); }
-        public static void LogWarning(object message) { Write("Warning: ", message); }
         public static void LogError(object message) { Write("Error: ", message); }
-        public static void LogFormat(string format, params object[] args) { Write(string.Empty, string.Format(format, args)); }
-        public static void LogException(Exception e) { Write("Exception: ", e); }
-        public static void DrawLine(Vector3 a, Vector3 b) { }
-        public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
-        public static void DrawRay(Vector3 a, Vector3 b) { }
-        public static void DrawRay(Vector3 a, Vector3 b, Color c) { }
     }
-
-    public enum RuntimePlatform { WindowsEditor, OSXEditor, Android, IPhonePlayer, LinuxPlayer }
 
     public static class Application
     {
@@ -64,12 +51,6 @@ namespace UnityEngine
         internal static string dataFolder;
 
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isMobilePlatform { get { return true; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static string version { get { return "1.0"; } }
-        public static bool runInBackground { get; set; }
         public static string dataPath { get { return Path.Combine(AppContext.BaseDirectory, "Assets"); } }
         public static string streamingAssetsPath { get { return Path.Combine(dataPath, "StreamingAssets"); } }
 
@@ -92,21 +73,12 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Engine.behaviours.ToArray())
                 if (!mb.destroyed) Engine.CallMethod(mb, "OnApplicationQuit", null);
         }
-
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public static class Screen
     {
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
-        public static int sleepTimeout { get; set; }
-    }
-
-    public static class SleepTimeout
-    {
-        public const int NeverSleep = -1;
-        public const int SystemSetting = -2;
     }
 
     public static class PlayerPrefs
@@ -148,19 +120,12 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { string v; int r; return Values.TryGetValue(key, out v) && int.TryParse(v, out r) ? r : defaultValue; }
         public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { string v; float r; return Values.TryGetValue(key, out v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out r) ? r : defaultValue; }
-        public static void SetFloat(string key, float value) { Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public static class Resources
     {
         public static Object Load(string path) { return Load(path, typeof(GameObject)); }
-
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
 
         public static Object Load(string path, Type type)
         {
@@ -173,21 +138,12 @@ namespace UnityEngine
             // a path the layout does not describe gives a blank placeholder named after it
             return Layout.Asset(path, type);
         }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return new T[0]; }
-
-        public static void UnloadUnusedAssets() { }
     }
 
     // ---- assets: blank placeholders ----
 
     public class Sprite : Object { }
-    public class Texture : Object { public int width; public int height; }
-    public class Texture2D : Texture { }
     public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
-    public class AudioClip : Object { public float length = 1f; }
-    public class Font : Object { }
-    public class PhysicMaterial : Object { }
 
     public class Mesh : Object
     {
@@ -200,33 +156,17 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Shader shader;
-        public Texture mainTexture;
         public Vector2 mainTextureOffset;
-        public Vector2 mainTextureScale = Vector2.one;
         private readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
         public Material() { }
-        public Material(Material source) { name = source.name; color = source.color; shader = source.shader; }
         public Material(Shader shader) { this.shader = shader; }
 
         public void SetColor(string prop, Color c) { props[prop] = c; if (prop == "_Color") color = c; }
-        public Color GetColor(string prop) { object v; return props.TryGetValue(prop, out v) ? (Color)v : color; }
-        public void SetFloat(string prop, float f) { props[prop] = f; }
-        public float GetFloat(string prop) { object v; return props.TryGetValue(prop, out v) ? (float)v : 0f; }
-        public void SetTexture(string prop, Texture t) { props[prop] = t; }
-        public void SetTextureOffset(string prop, Vector2 o) { mainTextureOffset = o; }
     }
 
     // ---- attributes ----
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float h) { } }
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menu) { } }
 }

@@ -7,7 +7,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     public abstract class UnityEventBase
     {
@@ -41,8 +40,6 @@ namespace UnityEngine.Events
                 Engine.CallMethod(target, p.Item3, value);
             }
         }
-
-        public int GetPersistentEventCount() { return persistent.Count; }
     }
 
     public class UnityEvent : UnityEventBase
@@ -50,7 +47,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { calls.Add(call); }
-        public void RemoveListener(UnityAction call) { calls.Remove(call); }
         public void RemoveAllListeners() { calls.Clear(); }
 
         public void Invoke()
@@ -64,8 +60,6 @@ namespace UnityEngine.Events
     {
         private readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
 
-        public void AddListener(UnityAction<T0> call) { calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { calls.Remove(call); }
         public void RemoveAllListeners() { calls.Clear(); }
 
         public void Invoke(T0 arg0)
@@ -78,29 +72,8 @@ namespace UnityEngine.Events
 
 namespace UnityEngine.EventSystems
 {
-    public class EventSystem : MonoBehaviour
-    {
-        public static EventSystem current { get; set; }
-        public GameObject currentSelectedGameObject { get; set; }
-        public bool IsPointerOverGameObject() { return false; }
-        public bool IsPointerOverGameObject(int pointerId) { return false; }
-    }
-
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
-    }
-
+    // the scripts name this namespace in using lines only; a using needs a public type in it
     public interface IEventSystemHandler { }
-    public interface IPointerDownHandler : IEventSystemHandler { void OnPointerDown(PointerEventData eventData); }
-    public interface IPointerUpHandler : IEventSystemHandler { void OnPointerUp(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-    public interface IBeginDragHandler : IEventSystemHandler { void OnBeginDrag(PointerEventData eventData); }
-    public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
-    public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 }
 
 namespace UnityEngine.UI
@@ -111,43 +84,25 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
-        public RectTransform rectTransform { get { return (RectTransform)transform; } }
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) { color.a = alpha; }
     }
 
     public class MaskableGraphic : Graphic { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
-
     public class Text : MaskableGraphic
     {
         public string text = string.Empty;
-        public int fontSize = 14;
-        public Font font;
-        public TextAnchor alignment;
-        public bool supportRichText = true;
     }
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
         public Sprite overrideSprite;
         public float fillAmount = 1f;
-        public Type type;
-        public bool preserveAspect;
-        public void SetNativeSize() { }
     }
-
-    public class RawImage : MaskableGraphic { public Texture texture; }
 
     public class Selectable : Behaviour
     {
         public bool interactable = true;
-        public Graphic targetGraphic;
-        public Image image { get { return GetComponent<Image>(); } set { } }
-        public void Select() { }
     }
 
     public class Button : Selectable
@@ -171,28 +126,11 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Slider : Selectable
-    {
-        public class SliderEvent : UnityEvent<float> { }
-
-        public SliderEvent onValueChanged = new SliderEvent();
-        public float minValue, maxValue = 1f;
-        private float v;
-
-        public float value
-        {
-            get { return v; }
-            set { float c = Mathf.Clamp(value, minValue, maxValue); if (c == v) return; v = c; onValueChanged.Invoke(c); }
-        }
-    }
-
     public class Scrollbar : Selectable
     {
         public class ScrollEvent : UnityEvent<float> { }
 
         public ScrollEvent onValueChanged = new ScrollEvent();
-        public float size = 0.2f;
-        public int numberOfSteps;
         private float v;
 
         public float value
@@ -204,47 +142,19 @@ namespace UnityEngine.UI
 
     public class ScrollRect : Behaviour
     {
-        public class ScrollRectEvent : UnityEvent<Vector2> { }
-
-        public RectTransform content;
-        public RectTransform viewport;
-        public bool horizontal = true, vertical = true;
-        public Scrollbar horizontalScrollbar, verticalScrollbar;
-        public ScrollRectEvent onValueChanged = new ScrollRectEvent();
-        public Vector2 velocity;
-
-        public float horizontalNormalizedPosition
-        {
-            get { return horizontalScrollbar != null ? horizontalScrollbar.value : 0f; }
-            set { if (horizontalScrollbar != null) horizontalScrollbar.value = value; }
-        }
-
-        public float verticalNormalizedPosition
-        {
-            get { return verticalScrollbar != null ? verticalScrollbar.value : 1f; }
-            set { if (verticalScrollbar != null) verticalScrollbar.value = value; }
-        }
-
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; }
-        }
-
-        public void StopMovement() { velocity = Vector2.zero; }
+        public Scrollbar horizontalScrollbar;
     }
 
     public class InputField : Selectable
     {
         public class OnChangeEvent : UnityEvent<string> { }
         public class SubmitEvent : UnityEvent<string> { }
-        public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+        public enum ContentType { Standard, Password }
 
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public SubmitEvent onEndEdit = new SubmitEvent();
         public int characterLimit;
         public ContentType contentType;
-        public Text placeholder;
         private string value = string.Empty;
 
         // the field shows its text in its child Text, as Unity's does
@@ -263,43 +173,13 @@ namespace UnityEngine.UI
                 if (changed) onValueChanged.Invoke(v);
             }
         }
-
-        public bool isFocused { get { return false; } }
-        public void ActivateInputField() { }
-        public void DeactivateInputField() { }
-    }
-
-    public class LayoutGroup : Behaviour { }
-    public class HorizontalLayoutGroup : LayoutGroup { public float spacing; }
-    public class VerticalLayoutGroup : LayoutGroup { public float spacing; }
-    public class GridLayoutGroup : LayoutGroup { public Vector2 cellSize; public Vector2 spacing; }
-    public class ContentSizeFitter : Behaviour { }
-    public class LayoutElement : Behaviour { public float preferredWidth, preferredHeight; }
-    public class Mask : Behaviour { }
-    public class Outline : Behaviour { public Color effectColor; }
-    public class Shadow : Behaviour { public Color effectColor; }
-
-    public static class LayoutRebuilder
-    {
-        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot) { }
     }
 }
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
-
     public class Canvas : Behaviour
     {
-        public RenderMode renderMode;
         public int sortingOrder;
-        public Camera worldCamera;
-    }
-
-    public class CanvasGroup : Behaviour
-    {
-        public float alpha = 1f;
-        public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }

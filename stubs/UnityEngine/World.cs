@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: renderers, camera, lights, audio and animation (physics in
+// Stand-in for the Unity engine: renderers, camera, audio and animation (physics in
 // Physics.cs, NavMesh in AI.cs).
 using System;
 using System.Collections.Generic;
@@ -8,50 +8,21 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        public bool enabled = true;
-        public Material material = new Material();
         public Material sharedMaterial;
         public Material[] materials = new Material[0];
-        public Material[] sharedMaterials = new Material[0];
-        public int sortingOrder;
     }
 
     public class MeshRenderer : Renderer { }
 
-    public class SkinnedMeshRenderer : Renderer { public Mesh sharedMesh; }
+    public class SkinnedMeshRenderer : Renderer { }
 
-    public class LineRenderer : Renderer { public void SetPosition(int index, Vector3 p) { } public int positionCount; }
+    public class MeshFilter : Component { public Mesh sharedMesh; }
 
-    public class TrailRenderer : Renderer { public float time; public void Clear() { } }
-
-    public class MeshFilter : Component { public Mesh mesh = new Mesh(); public Mesh sharedMesh; }
-
-    public class TextMesh : Component { public string text = string.Empty; public Color color = Color.white; }
-
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Clear() { }
-    }
-
-    public enum LightType { Spot, Directional, Point }
-
-    public class Light : Behaviour
-    {
-        public float range = 10f;
-        public float intensity = 1f;
-        public float spotAngle = 30f;
-        public Color color = Color.white;
-        public LightType type;
-    }
+    public class TextMesh : Component { public string text = string.Empty; }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
         public float orthographicSize = 5f;
-        public bool orthographic;
 
         public static Camera main
         {
@@ -81,25 +52,16 @@ namespace UnityEngine
             Vector3 c = transform.position;
             return new Vector3((w.x - c.x) / unit + Screen.width / 2f, (w.z - c.z) / unit + Screen.height / 2f, c.y - w.y);
         }
-
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return ScreenPointToRay(p).origin; }
     }
 
-    public class AudioListener : Behaviour { public static float volume = 1f; }
+    public class AudioListener : Behaviour { }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool mute;
-        public bool loop;
-        public float volume = 1f;
-        public bool playOnAwake = true;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public void PlayOneShot(AudioClip c) { }
-        public void PlayOneShot(AudioClip c, float volumeScale) { }
     }
 
     // ---- animation ----
@@ -109,15 +71,11 @@ namespace UnityEngine
         public string functionName;
         public float time;
         public string stringParameter;
-        public int intParameter;
-        public float floatParameter;
-        public Object objectReferenceParameter;
     }
 
     public class AnimationClip : Object
     {
         public float length = 1f;
-        public bool legacy;
         internal string parameter;
         internal bool loop;
         internal readonly List<AnimationEvent> eventList = new List<AnimationEvent>();
@@ -148,7 +106,6 @@ namespace UnityEngine
 
         public RuntimeAnimatorController runtimeAnimatorController;
         public float speed = 1f;
-        public bool applyRootMotion;
         public bool isInitialized { get { return runtimeAnimatorController != null; } }
         internal readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         internal string state = string.Empty;
@@ -160,11 +117,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { Set(name, value, value != 0); }
         public void SetFloat(string name, float value) { parameters[name] = value; }
         public void SetBool(string name, bool value) { Set(name, value, value); }
-        public void SetTrigger(string name) { Set(name, true, true); }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
-        public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) ? (int)v : 0; }
-        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) ? (float)v : 0f; }
-        public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && (bool)v; }
 
         private void Set(string name, object value, bool on)
         {
@@ -183,7 +135,6 @@ namespace UnityEngine
         }
 
         public void Play(string stateName) { Play(stateName, -1, 0f); }
-        public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
 
         public void Play(string stateName, int layer, float normalizedTime)
         {
@@ -223,13 +174,8 @@ namespace UnityEngine
 
     public class Animation : Behaviour
     {
-        public AnimationClip clip;
-        public bool playAutomatically = true;
         public bool isPlaying { get; private set; }
         public bool Play() { isPlaying = true; return true; }
         public bool Play(string animation) { isPlaying = true; return true; }
-        public void Stop() { isPlaying = false; }
-        public void Stop(string animation) { isPlaying = false; }
-        public bool IsPlaying(string animation) { return isPlaying; }
     }
 }
