@@ -10,15 +10,12 @@ namespace UnityEngine.AI
     public struct NavMeshHit
     {
         public Vector3 position;
-        public bool hit;
-        public float distance;
     }
 
     public class NavMeshTriangulation
     {
         public Vector3[] vertices = new Vector3[0];
         public int[] indices = new int[0];
-        public int[] areas = new int[0];
     }
 
     // one walkable rectangle: size.x by size.z around the object's position plus center (scaled
@@ -55,7 +52,7 @@ namespace UnityEngine.AI
             hit = new NavMeshHit();
             Vector3 p;
             if (!Nearest(sourcePosition, out p) || Vector3.Distance(p, sourcePosition) > maxDistance) return false;
-            hit = new NavMeshHit { position = p, hit = true, distance = Vector3.Distance(p, sourcePosition) };
+            hit = new NavMeshHit { position = p };
             return true;
         }
 
@@ -75,7 +72,7 @@ namespace UnityEngine.AI
                 vertices.Add(new Vector3(max.x, min.y, min.z));
                 indices.AddRange(new[] { n, n + 1, n + 2, n, n + 2, n + 3 });
             }
-            return new NavMeshTriangulation { vertices = vertices.ToArray(), indices = indices.ToArray(), areas = new int[indices.Count / 3] };
+            return new NavMeshTriangulation { vertices = vertices.ToArray(), indices = indices.ToArray() };
         }
 
         // the walkable point nearest to p; false when the map has no walkable area

@@ -324,6 +324,7 @@ namespace UnityEngine
             List<GameObject> made = Layout.BuildScene(name);
             foreach (GameObject go in made) Activate(go);
             if (op != null) { op.progress = 1f; op.isDone = true; }
+            SceneManagement.SceneManager.RaiseLoaded();
         }
 
         // ---- Instantiate ----

@@ -19,6 +19,7 @@ namespace UnityEngine
         public static string HostMap { get { return WWW.hostMap; } set { WWW.hostMap = value; } }
         public static string Scene { get { return Engine.sceneName; } }
         public static IReadOnlyList<string> Errors { get { return Engine.errors; } }
+        public static IReadOnlyList<string> Log { get { lock (Engine.log) return Engine.log.ToList(); } }
         public static bool Quit { get { return Application.isQuitting; } }
 
         public static void Boot(string scene)

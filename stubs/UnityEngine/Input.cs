@@ -13,18 +13,13 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Input
     {
         private static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-        private static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
         private static readonly bool[] buttonDown = new bool[3], buttonHeld = new bool[3], buttonUp = new bool[3];
         private static readonly List<Touch> touchList = new List<Touch>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
@@ -42,29 +37,26 @@ namespace UnityEngine
 
         // ---- set by the host, one frame at a time ----
 
-        internal static void PressKey(KeyCode key) { keysDown.Add(key); keysUp.Add(key); }
+        internal static void PressKey(KeyCode key) { keysDown.Add(key); }
 
         internal static void Pointer(TouchPhase phase, Vector2 position)
         {
-            Vector3 last = mousePosition;
             mousePosition = new Vector3(position.x, position.y, 0);
             if (phase == TouchPhase.Began) { buttonDown[0] = true; buttonHeld[0] = true; }
             if (phase == TouchPhase.Ended) { buttonUp[0] = true; buttonHeld[0] = false; }
             touchList.Clear();
-            touchList.Add(new Touch { fingerId = 0, position = position, phase = phase, deltaPosition = position - (Vector2)last, tapCount = 1 });
+            touchList.Add(new Touch { position = position, phase = phase });
         }
 
         internal static void EndFrame()
         {
             keysDown.Clear();
-            keysUp.Clear();
             for (int i = 0; i < 3; i++) { buttonDown[i] = false; buttonUp[i] = false; }
             touchList.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
             for (int i = 0; i < touchList.Count; i++)
             {
                 Touch t = touchList[i];
                 t.phase = TouchPhase.Stationary;
-                t.deltaPosition = Vector2.zero;
                 touchList[i] = t;
             }
         }
@@ -73,7 +65,6 @@ namespace UnityEngine
         {
             EndFrame();
             touchList.Clear();
-            keysHeld.Clear();
             axes.Clear();
             for (int i = 0; i < 3; i++) buttonHeld[i] = false;
             mousePosition = Vector3.zero;

@@ -179,8 +179,17 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
+    public struct Scene
+    {
+        public string name;
+    }
+
+    public enum LoadSceneMode { Single }
+
     public static class SceneManager
     {
+        public static event UnityEngine.Events.UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
@@ -191,5 +200,7 @@ namespace UnityEngine.SceneManagement
             Engine.pendingOperation = op;
             return op;
         }
+
+        internal static void RaiseLoaded() { sceneLoaded?.Invoke(new Scene { name = Engine.sceneName }, LoadSceneMode.Single); }
     }
 }

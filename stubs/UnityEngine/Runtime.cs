@@ -155,12 +155,11 @@ namespace UnityEngine
     public class Material : Object
     {
         public Color color = Color.white;
-        public Shader shader;
         public Vector2 mainTextureOffset;
         private readonly Dictionary<string, object> props = new Dictionary<string, object>();
 
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
         public void SetColor(string prop, Color c) { props[prop] = c; if (prop == "_Color") color = c; }
     }

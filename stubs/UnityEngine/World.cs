@@ -93,7 +93,6 @@ namespace UnityEngine
     {
         internal string stateName;
         public float normalizedTime;
-        public float length;
         public bool IsName(string name) { return stateName == name; }
     }
 
@@ -149,7 +148,7 @@ namespace UnityEngine
         {
             AnimationClip clip = Clip;
             float length = clip != null ? clip.length : 1f;
-            return new AnimatorStateInfo { stateName = State, normalizedTime = (Time.time - stateTime) * speed / length, length = length };
+            return new AnimatorStateInfo { stateName = State, normalizedTime = (Time.time - stateTime) * speed / length };
         }
 
         internal static void Tick()

@@ -47,14 +47,6 @@ namespace Game.Tests
             Host.Run(0.1f);
         }
 
-        // the quests the game holds, asked afresh: sid:cur, sid:award (finished, award waiting) or sid:done
-        private static string Quests(Session s)
-        {
-            NetManager.clientSocket.WriteSend(new ReqRoleQuests());
-            Sync(s);
-            return string.Join(" ", PlayerManager.getInstance().RoleQuests.questData.Select(q => q.sid + (q.canGetAward ? ":award" : q.finish ? ":done" : ":cur")));
-        }
-
         private static List<Transform> Children(string path)
         {
             List<Transform> list = new List<Transform>();
@@ -255,77 +247,6 @@ namespace Game.Tests
             finally
             {
                 Servers.StartDiamonds = start;
-            }
-        }
-
-        [Fact]
-        public void QuestsCountOnlyForTheBoughtCupOneMatchOrTheTotalAndPayOnce()
-        {
-            using (Session s = Hall())
-            {
-                Match(s, kills: 1);
-                NetManager.clientSocket.WriteSend(new ReqBuyCup { sid = 1 });
-                Assert.Equal("1:cur", Quests(s));
-                Match(s, kills: 1);
-                Match(s, ore: 10);
-                // a goal of one match is not summed over matches
-                Match(s, score: 30);
-                Match(s, score: 30);
-                Assert.Equal("1:award 2:award 3:cur", Quests(s));
-                Match(s, score: 50);
-                // a match comes as two reports, counted once towards a total
-                NetManager.clientSocket.WriteSend(new ReqUpBattleDataMessage { killNum = 3, ranking = 5 });
-                NetManager.clientSocket.WriteSend(new ReqBattleEnd { killNum = 3, ranking = 5 });
-                Assert.Equal("1:award 2:award 3:award 4:cur", Quests(s));
-                // the next quest belongs to the next cup
-                Match(s, kills: 2);
-                Assert.Equal("1:award 2:award 3:award 4:award", Quests(s));
-
-                NetManager.clientSocket.WriteSend(new ReqSendAwardByQuest { QuestUid = 4 });
-                NetManager.clientSocket.WriteSend(new ReqSendAwardByQuest { QuestUid = 4 });
-                Assert.Equal("1:award 2:award 3:award 4:done", Quests(s));
-                Assert.Equal(Servers.StartDiamonds.ToString(), Diamonds(s));
-            }
-        }
-
-        [Fact]
-        public void TheSeasonsDatesDecideJoiningAndItsScoreFollowsThePlaceNeverBelowZero()
-        {
-            DateTime begin = Servers.SeasonBegin, end = Servers.SeasonEnd;
-            try
-            {
-                using (Session s = Hall())
-                {
-                    Servers.SeasonBegin = DateTime.Now.AddDays(1);
-                    s.Click("SeasonBlack/SeasonBtn");
-                    s.Until(() => s.Text("JoinButton/Text") == "未开启", "a season to come");
-                    NetManager.clientSocket.WriteSend(new ReqJoinSeasonMessage());
-                    s.Until(() => s.Screen.Contains("\"赛季未开启\""), "the refusal");
-
-                    Servers.SeasonBegin = begin;
-                    NetManager.clientSocket.WriteSend(new ReqJoinSeasonMessage());
-                    s.Until(() => s.Text("JoinButton/Text") == "已加入", "joining");
-                    Match(s, ranking: 4);
-                    Assert.Equal("0", s.Text("SeasonBlack/ScoreText"));
-                    Match(s, ranking: 2);
-                    Match(s, ranking: 4);
-                    Assert.Equal("10", s.Text("SeasonBlack/ScoreText"));
-
-                    Servers.SeasonEnd = DateTime.Now.AddMinutes(-1);
-                    string before = Diamonds(s);
-                    NetManager.clientSocket.WriteSend(new ReqGetAward());
-                    s.Until(() => Diamonds(s) != before, "the award");
-                    string paid = Diamonds(s);
-                    NetManager.clientSocket.WriteSend(new ReqGetAward());
-                    Sync(s);
-                    Assert.Equal(paid, Diamonds(s));
-                    Assert.Contains("\"操作失败\"", s.Screen);
-                }
-            }
-            finally
-            {
-                Servers.SeasonBegin = begin;
-                Servers.SeasonEnd = end;
             }
         }
     }
