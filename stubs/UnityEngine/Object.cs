@@ -176,9 +176,7 @@ namespace UnityEngine
             // a name alone must be active, a path is followed from an active root as Transform.Find does
             GameObject found = Engine.FindPath(name);
             if (found == null) return null;
-            Transform root = found.transform;
-            while (root.parent != null) root = root.parent;
-            return (name.Contains("/") ? root.gameObject.activeSelf : found.activeInHierarchy) ? found : null;
+            return (name.Contains("/") ? found.transform.root.gameObject.activeSelf : found.activeInHierarchy) ? found : null;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)
