@@ -82,7 +82,7 @@ public class BuffManagerController : MonoBehaviour {
     void Start () {
         playerController = gameObject.GetComponent<PlayerController>();
         buffCanvas = GameObject.Find("EasyTouchControlsCanvas/BuffCanvs");
-        buffNumText = GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/BuffTime").GetComponent<Text>();
+        buffNumText = buffCanvas.transform.Find("BuffTime").GetComponent<Text>();
         BuffJiaSuPre = Resources.Load("Effect/Buff_Accelerate") as GameObject;
         BuffWuDiPre = Resources.Load("Effect/Buff_Invincible") as GameObject;
         BuffHuDunPre = Resources.Load("Effect/Buff_Shield") as GameObject;
@@ -246,6 +246,8 @@ public class BuffManagerController : MonoBehaviour {
     private void startTime(int timeOut = 0)
     {
         updataTimeLabel(timeOutConut.ToString());
+        // A new buff restarts the countdown instead of running a second one beside it.
+        CancelInvoke("timeReduce");
         this.InvokeRepeating("timeReduce", 1.0f, 1.0f);
     }
 
@@ -395,9 +397,10 @@ public class BuffManagerController : MonoBehaviour {
         // Acts only on the own player's HUD, and never after the game is over.
         if (playerController.isSelf && !GameContoller.isGameover)
         {
-            GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/BuffBack").SetActive(state);
-            GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/Buff").SetActive(state);
-            GameObject.Find("EasyTouchControlsCanvas/BuffCanvs/BuffTime").SetActive(state);
+            // The HUD parts are hidden by Start, and GameObject.Find skips inactive objects.
+            buffCanvas.transform.Find("BuffBack").gameObject.SetActive(state);
+            buffCanvas.transform.Find("Buff").gameObject.SetActive(state);
+            buffCanvas.transform.Find("BuffTime").gameObject.SetActive(state);
         }
     }
 }

@@ -67,10 +67,10 @@ public class BuyPanelController : MonoBehaviour
 
         
 
-        transform.Find("Buy/Time-1").GetComponent<Image>().overrideSprite = spriteTimeOk;
-        transform.Find("Buy/Time7").GetComponent<Image>().overrideSprite = spriteTimeNomal;
-
-        timeType = -1;
+        // Permanent is chosen first; a list with only the 7-day offer starts on that.
+        timeType = transform.Find("Buy/Time-1").GetComponent<Button>().interactable ? -1 : 7;
+        transform.Find("Buy/Time-1").GetComponent<Image>().overrideSprite = timeType == -1 ? spriteTimeOk : spriteTimeNomal;
+        transform.Find("Buy/Time7").GetComponent<Image>().overrideSprite = timeType == 7 ? spriteTimeOk : spriteTimeNomal;
         updataView();
     }
 

@@ -638,6 +638,10 @@ public class GameContoller : MonoBehaviour
                 {
                     mousePoint.SetActive(false);
                     DestroyImmediate(digPoint);
+                    if (bhit.collider == null)
+                    {
+                        return;
+                    }
                     GameObject clickGameObject = bhit.collider.gameObject;
                     Vector3 pos1 = new Vector3(bhit.point.x, .0f, bhit.point.z);
 					GameObject tempBt = null;
@@ -988,8 +992,8 @@ public class GameContoller : MonoBehaviour
         {
             for (int x = 0; x < roadGridXCount; x++)
             {
-                float xPoint = leftBottom.x + x * roadGridWidth + roadGridWidth / 2;
-                float yPoint = leftBottom.y + y * roadGridWidth + roadGridWidth / 2;
+                float xPoint = leftBottom.x + x * roadGridWidth + roadGridWidth / 2f;
+                float yPoint = leftBottom.y + y * roadGridWidth + roadGridWidth / 2f;
                 Vector3 vertical = new Vector3(xPoint, 15, yPoint);
                 Ray ray = new Ray(vertical, Vector3.down);
                 RaycastHit hit;
@@ -1006,7 +1010,7 @@ public class GameContoller : MonoBehaviour
                     strb.Append(",");
                 }
             }
-            if (y != roadGridYCount)
+            if (y != roadGridYCount - 1)
             {
                 strb.Append("_");
             }

@@ -408,6 +408,7 @@ public class MainController : MonoBehaviour
             InputField text = transform.Find("NicknamePlane/Macth/Nickname").GetComponent<InputField>();
 
             if (!checkNameText(text.text)) { return; }
+            newNameStr = text.text;
             if (PlayerManager.getInstance().RoleInfo.gold < GameConfig.renameNeedDiamond)
             {
                 Tool.NoticeStandard("You need " + GameConfig.renameNeedDiamond + " Gold coin", null);
@@ -849,6 +850,7 @@ public class MainController : MonoBehaviour
             btnSfxOff.SetActive(true);
         }
 
+        btnMusicOn.GetComponent<Button>().onClick.RemoveAllListeners();
         btnMusicOn.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             btnMusicOn.SetActive(false);
@@ -858,6 +860,7 @@ public class MainController : MonoBehaviour
             GameObject.Find("Sound/BGM").gameObject.GetComponent<Sound2D>().MuicSoundPlay();
         });
 
+        btnMusicOff.GetComponent<Button>().onClick.RemoveAllListeners();
         btnMusicOff.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             btnMusicOn.SetActive(true);
@@ -867,6 +870,7 @@ public class MainController : MonoBehaviour
             GameObject.Find("Sound/BGM").gameObject.GetComponent<Sound2D>().MuicSoundPlay();
         });
 
+        btnSfxOn.GetComponent<Button>().onClick.RemoveAllListeners();
         btnSfxOn.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             btnSfxOn.SetActive(false);
@@ -876,6 +880,7 @@ public class MainController : MonoBehaviour
 
         });
 
+        btnSfxOff.GetComponent<Button>().onClick.RemoveAllListeners();
         btnSfxOff.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             btnSfxOn.SetActive(true);
@@ -887,12 +892,14 @@ public class MainController : MonoBehaviour
 
 
         //游戏说明
+        ButtonNotice.GetComponent<Button>().onClick.RemoveAllListeners();
         ButtonNotice.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             openNotice();
 
         });
         //操作模式
+        ButtonOperatingMode.GetComponent<Button>().onClick.RemoveAllListeners();
         ButtonOperatingMode.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             openOperatingMode();
@@ -900,6 +907,7 @@ public class MainController : MonoBehaviour
         });
 
         //联系我们
+        ButtonContract.GetComponent<Button>().onClick.RemoveAllListeners();
         ButtonContract.GetComponent<Button>().onClick.AddListener(delegate ()
         {
             openContact();
@@ -907,6 +915,7 @@ public class MainController : MonoBehaviour
         });
 
         //游戏产品
+        settingPlane.transform.Find("Setting/ButtonProduct").GetComponent<Button>().onClick.RemoveAllListeners();
         settingPlane.transform.Find("Setting/ButtonProduct").GetComponent<Button>().onClick.AddListener(delegate ()
         {
             PopupManager.addWindow(PopupWindowName.PRODUCTION_PANEL);

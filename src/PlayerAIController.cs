@@ -400,23 +400,17 @@ public class PlayerAIController : MonoBehaviour
         }
         foreach (GameObject obj in tList)
         {
-            if (goldObject != null)
+            // The first candidate passes the same busy check as the nearer ones.
+            if (goldObject == null || Vector3.Distance(pos, obj.transform.position) < Vector3.Distance(pos, goldObject.transform.position))
             {
-                if (Vector3.Distance(pos, obj.transform.position) < Vector3.Distance(pos, goldObject.transform.position))
+                if (obj.GetComponent<GoldDropController>() != null && !obj.GetComponent<GoldDropController>().IsChecking)
                 {
-                    if (obj.GetComponent<GoldDropController>() != null && !obj.GetComponent<GoldDropController>().IsChecking)
-                    {
-                        goldObject = obj;
-                    }
-                    else if (obj.GetComponent<GoldHallController>() != null && !obj.GetComponent<GoldHallController>().IsDigging)
-                    {
-                        goldObject = obj;
-                    }
+                    goldObject = obj;
                 }
-            }
-            else
-            {
-                goldObject = obj;
+                else if (obj.GetComponent<GoldHallController>() != null && !obj.GetComponent<GoldHallController>().IsDigging)
+                {
+                    goldObject = obj;
+                }
             }
         }
         tList = null;

@@ -226,6 +226,7 @@ public class PlayerController : MonoBehaviour
 		}
 		else
 		{
+			weaponRate = 0;
 			weaponName = "weapon_A";
 		}
 		// The weapon prefab is cloned under the hoe bone after its old children are removed, so
@@ -256,6 +257,11 @@ public class PlayerController : MonoBehaviour
 		{
 			bagModel = Assets.tool.PropTool.getConfigByPropid("propMod", PlayerData.wearDic[com.obrerio.miner.pbm.PropType.BAG]);
 			bagSpeedCutRes = Bag.getBySid(PlayerData.wearDic[com.obrerio.miner.pbm.PropType.BAG]).SpeedCutRes / 100f;
+		}
+		else
+		{
+			bagModel = "bag_A";
+			bagSpeedCutRes = 0;
 		}
 
 		// Starts with the hoe in hand and the crown hidden.
@@ -1082,7 +1088,8 @@ public class PlayerController : MonoBehaviour
 	{
 		yield return new WaitForSeconds(lenght);
 		IsDigging = false;
-		if (isdigged)
+		// A hit or death in the wait releases the hall, and then nothing is dug.
+		if (isdigged && this.curGoldHall != null)
 		{
 			GameContoller.goldHallArr.Remove(curGoldHall);
 			Destroy(this.curGoldHall);

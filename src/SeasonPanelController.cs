@@ -192,7 +192,7 @@ public class SeasonPanelController : MonoBehaviour
     }
     int getLevelByRanknum(uint ranknum)
     {
-        for (int i = 0; i < rankingSetps.Length - 1; i++)
+        for (int i = 0; i < rankingSetps.Length; i++)
         {
             if (ranknum <= rankingSetps[i])
             {

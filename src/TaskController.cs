@@ -498,8 +498,8 @@ public class TaskController : MonoBehaviour
 					Trophy.gameObject.GetComponent<Image>().color=GameConst.COLOR_GREEN1;
 					Trophy.Find("State").gameObject.GetComponent<Text>().text="Click To Buy";
 					Trophy.Find("State").gameObject.GetComponent<Text>().color=GameConst.COLOR_GREEN;
-					canbuySid = data.sid;
 					Trophy.gameObject.GetComponent<Button>().onClick.AddListener (()=>{
+						canbuySid = data.sid;
 
 						Debug.Log("btn clidk  "+i);
 

@@ -12,7 +12,7 @@ public class Test : MonoBehaviour
 		var go1 = transform.Find("Button").gameObject;
 
 		transform.Find("Button").GetComponent<Button>().onClick.AddListener(delegate() {
-			var go = transform.Find("Button").gameObject;
+			var go = go1;
 			go.name = "b1";
 
 			Debug.Log(transform.Find("Button"));

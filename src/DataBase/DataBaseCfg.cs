@@ -194,7 +194,7 @@ namespace DataBase
             return 0;
         }
         //格式化输出类信息
-        public string ToString()
+        public override string ToString()
         {
             return "{ " +
                    "sid = " + this.m_sid + 

@@ -166,7 +166,7 @@ namespace DataBase
         {
         }
 
-        public string ToString() {
+        public override string ToString() {
             return "{ "
                 + "sid = " + m_sid 
                 + " propId = " + m_propId 

@@ -154,7 +154,7 @@ namespace DataBase
             }
 		}
 
-        public string ToString() {
+        public override string ToString() {
             return "{ "
                 + "sid = " + m_sid 
                 + " name = " + m_name 

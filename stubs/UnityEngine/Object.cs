@@ -172,11 +172,9 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            // like Unity's: the object whose path ends with name ("/" anchors it at a root), else null;
-            // a name alone must be active, a path is followed from an active root as Transform.Find does
+            // like Unity's: the active object whose path ends with name ("/" anchors it at a root), else null
             GameObject found = Engine.FindPath(name);
-            if (found == null) return null;
-            return (name.Contains("/") ? found.transform.root.gameObject.activeSelf : found.activeInHierarchy) ? found : null;
+            return found != null && found.activeInHierarchy ? found : null;
         }
 
         public static GameObject FindGameObjectWithTag(string tag)

@@ -240,23 +240,23 @@ namespace Game.Tests
         {
             using (Session s = InMatch())
             {
-                // com_1 is walkable on x in [-30, 30] and z in [-20, 20]; 0 is road, 1 is not
+                // com_1 is walkable on x in [-30, 30] and z in [-20, 20]; a cell is tested at its centre,
+                // 0 is road, 1 is not, and rows are joined by "_"
                 string list = GameContoller.GetCurSceneRoadList(new Vector2(-32, -22), new Vector2(32, 22));
                 string[] rows = list.Split('_');
-                Assert.Equal(45, rows.Length);
-                Assert.Equal(string.Empty, rows[44]);
+                Assert.Equal(44, rows.Length);
                 for (int y = 0; y < 44; y++)
                 {
                     string[] cells = rows[y].Split(',');
                     Assert.Equal(64, cells.Length);
                     for (int x = 0; x < 64; x++)
                     {
-                        bool road = x - 32 >= -30 && x - 32 <= 30 && y - 22 >= -20 && y - 22 <= 20;
+                        bool road = x - 32 >= -30 && x - 32 < 30 && y - 22 >= -20 && y - 22 < 20;
                         Assert.Equal(road ? "0" : "1", cells[x]);
                     }
                 }
 
-                Assert.Equal("1,1_1,1_", GameContoller.GetCurSceneRoadList(new Vector2(40, 40), new Vector2(42, 42)));
+                Assert.Equal("1,1_1,1", GameContoller.GetCurSceneRoadList(new Vector2(40, 40), new Vector2(42, 42)));
                 Assert.Equal(string.Empty, GameContoller.GetCurSceneRoadList(new Vector2(0, 0), new Vector2(0, 0)));
             }
         }
@@ -666,6 +666,17 @@ namespace Game.Tests
                 }
                 Host.Run(1f);
                 Assert.Equal((int.Parse(time) - 1).ToString(), s.Text("BuffCanvs/BuffTime"));
+
+                // another miner's next buff during a countdown restarts it: the new buff lasts its time
+                BuffManagerController other = Computers[0].GetComponent<BuffManagerController>();
+                other.EnergyLevel = 5;
+                Host.Run(1.5f);
+                other.EnergyLevel = 10;
+                int seconds = other.IsJiaSu ? 15 : other.IsWuDi ? 10 : 20;
+                Host.Run(seconds - 0.5f);
+                Assert.True(other.IsJiaSu || other.IsWuDi || other.IsHuDun);
+                Host.Run(1f);
+                Assert.False(other.IsJiaSu || other.IsWuDi || other.IsHuDun);
             }
         }
 

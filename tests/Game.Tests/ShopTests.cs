@@ -124,6 +124,16 @@ namespace Game.Tests
         {
             using (Session s = new Session(dir => Prefs(10)).ToHall())
             {
+                // an item offered for 7 days only starts on that offer
+                Open(s, "Icon4");
+                foreach (Transform item in Items())
+                    item.GetComponent<EquipItemController>().storeList.RemoveAll(offer => offer.ActiveTime == -1);
+                ClickItem("Miner's Lamp", "BuyBtn");
+                Assert.Equal("5", s.Text(Price));
+                Assert.Equal("time_selected", Host.Find("Buy/Time7").GetComponent<Image>().overrideSprite.name);
+                s.Click("Buy/ButtonClose");
+                s.Click(Store + "/Equip/ButtonClose");
+
                 Open(s, "Icon4");
                 ClickItem("Miner's Lamp", "BuyBtn");
                 Assert.Equal("30", s.Text(Price));

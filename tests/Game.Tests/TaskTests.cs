@@ -211,6 +211,15 @@ namespace Game.Tests
                     Assert.False(s.Shown("AwardBox4"));
                     s.Until(() => Diamonds(s) == (Servers.StartDiamonds - 20 + 500).ToString(), "the award's diamonds");
                     s.Click("SeasonAwardShowPanel(Clone)/Share/Btn_Out");
+
+                    // without an award level from the server the rank picks it, the last bracket too
+                    Sync(s);
+                    RoleInfo own = PlayerManager.getInstance().resSeasonRoleInfo.roleInfo;
+                    own.awardLevel = 0;
+                    own.index = PlayerManager.getInstance().resSeasonInfo.joinCount + 1;
+                    EventDispatcher.Instance().DispatchEvent(SeasonResponse.EVENT_SEASON_AWARD, new ResGetAward());
+                    s.Until(() => s.Shown("AwardBox1/Info") && s.Text("AwardBox1/Info") == "100", "the last bracket's award");
+                    Assert.Equal("50", s.Text("AwardBox2/Info"));
                 }
             }
             finally

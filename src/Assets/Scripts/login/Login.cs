@@ -176,21 +176,28 @@ namespace Assets.Scripts.login
         private void quickRegisterResult(string result)
         {
             PopupManager.removeWindow(PopupWindowName.WAITING_NET);
-            QuickRegisters res = JsonUtility.FromJson<QuickRegisters>(result);
-            if (res.state == 1)
+            try
             {
-                registerLog(res.data.guestName, res.data.psw);
-                userNameInput.text = res.data.guestName;
-                passwordInput.text = res.data.psw;
-
-                if (!isTest)
+                QuickRegisters res = JsonUtility.FromJson<QuickRegisters>(result);
+                if (res.state == 1)
                 {
-                    login(res.data.guestName, res.data.psw);
+                    registerLog(res.data.guestName, res.data.psw);
+                    userNameInput.text = res.data.guestName;
+                    passwordInput.text = res.data.psw;
+
+                    if (!isTest)
+                    {
+                        login(res.data.guestName, res.data.psw);
+                    }
+                }
+                else
+                {
+                    Debug.Log("快速注册 错误");
                 }
             }
-            else
+            catch
             {
-                Debug.Log("快速注册 错误");
+                AlertManager.add(AlertManager.AlertType.OK, serverShutDownStr, "提示", ok);
             }
         }
 
@@ -393,7 +400,7 @@ namespace Assets.Scripts.login
             parms.Add("registerChannel", "taptap");
             parms.Add("ipAddress", "192.168.1.1");
             parms.Add("operator", "taptap");
-            parms.Add("serverArea ", "1");
+            parms.Add("serverArea", "1");
             parms.Add("serverName", "1区");
             parms.Add("secondTime", (Tool.toGMTTime(System.DateTime.Now) / 1000).ToString());
             parms.Add("timezone", "GMT%2b8");
@@ -481,6 +488,10 @@ namespace Assets.Scripts.login
                     //重新创建客户端
                     NetManager.clientSocket = new ClientSocket(PlayerManager.getInstance().LoginDataCenter.data.logicServer.host, PlayerManager.getInstance().LoginDataCenter.data.logicServer.port);
                     loginGame();
+                }
+                else
+                {
+                    resultText.text = PlayerManager.getInstance().LoginDataCenter.dec;
                 }
             }
             catch
