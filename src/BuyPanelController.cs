@@ -104,7 +104,7 @@ public class BuyPanelController : MonoBehaviour
     private void buyResultHanlder(EventBase eb)
     {
         ResBuyPropResultMessage rb = eb.eventValue as ResBuyPropResultMessage;
-        if (rb.modify_result == 0)
+        if (rb.modify_result == Result.SUCCESS)
         {
             //购买成功
             buyResultFlag = 1;

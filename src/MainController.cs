@@ -278,7 +278,7 @@ public class MainController : MonoBehaviour
     void createEndHandler(EventBase eb)
     {
         ResCreateResultMessage r = eb.eventValue as ResCreateResultMessage;
-        if (r.create_result == 0)
+        if (r.create_result == Result.SUCCESS)
         {
             isCreateRloeEnd = true;
             createRoleSuccess = true;
@@ -1167,7 +1167,7 @@ public class MainController : MonoBehaviour
     {
         ResModifyRoleNameResultMessage r = e.eventValue as ResModifyRoleNameResultMessage;
 
-        if (r.modify_result == 0)
+        if (r.modify_result == Result.SUCCESS)
         {
             createPanel.SetActive(false);
             PlayerManager.getInstance().RoleInfo.role_name = newNameStr;

@@ -67,7 +67,7 @@ public class ReliveController : MonoBehaviour
     {
         ResReviveResult res = eb.eventValue as ResReviveResult;
 
-        if (res.result == 0)
+        if (res.result == Result.SUCCESS)
         {
             PopupManager.removeWindow(PopupWindowName.RELIVE_PANEL);
 

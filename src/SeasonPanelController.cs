@@ -361,7 +361,7 @@ public class SeasonPanelController : MonoBehaviour
     {
         ResGetAward resGetAward = eb.eventValue as ResGetAward;
         Tool.serverNoticeStandard(resGetAward.result);
-        if (resGetAward.result == 0)
+        if (resGetAward.result == Result.SUCCESS)
         {
             GameObject go = PopupManager.addWindow(PopupWindowName.SEASON_AWARD_SHOW_PANEL);
             int level = 0;
@@ -392,7 +392,7 @@ public class SeasonPanelController : MonoBehaviour
 
         ResJoinSeasonMessage resJoinSeasonMessage = eb.eventValue as ResJoinSeasonMessage;
         Tool.serverNoticeStandard(resJoinSeasonMessage.result);
-        if (resJoinSeasonMessage.result != 0)
+        if (resJoinSeasonMessage.result != Result.SUCCESS)
         {
             return;
         }

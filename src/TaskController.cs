@@ -118,7 +118,7 @@ public class TaskController : MonoBehaviour
 	private void awardGetHandler(EventBase eb)
 	{
 		ResSendAwardByQuest resp =(ResSendAwardByQuest)eb.eventValue;
-		if(resp.result==0)
+		if(resp.result==Result.SUCCESS)
 		{
 			this.sendReqQuestList();
 			this.sendCurCup();
@@ -146,7 +146,7 @@ public class TaskController : MonoBehaviour
 	{
 		ResBuyCup resp =(ResBuyCup)eb.eventValue;
 		Tool.serverNoticeStandard(resp.result,true);
-		if(resp.result==0)
+		if(resp.result==Result.SUCCESS)
 		{
 			this.sendCurCup();
 			this.sendReqQuestList();
