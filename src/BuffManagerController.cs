@@ -166,7 +166,7 @@ public class BuffManagerController : MonoBehaviour {
         //清空buffle
         clearBuffEffect();
         // clearBuffEffect runs before the flag is set, because it resets isWuDi to false.
-        BuffEffect = GameObject.Instantiate(BuffWuDiPre, BuffTransform) as GameObject;
+        BuffEffect = GameObject.Instantiate(BuffWuDiPre, BuffTransform);
         IsWuDi = true;
 
         timeOutConut = 2;
@@ -190,16 +190,16 @@ public class BuffManagerController : MonoBehaviour {
             case 0:
                 muchBullet = GameConst.BULLET_BUFF_COUNT;
                 updataTimeLabel(muchBullet.ToString());
-                BuffEffect = GameObject.Instantiate(BuffSanDanPre, BuffTransform) as GameObject;
+                BuffEffect = GameObject.Instantiate(BuffSanDanPre, BuffTransform);
                 break;
             case 1: //加速
-                BuffEffect = GameObject.Instantiate(BuffJiaSuPre, BuffTransform) as GameObject;
+                BuffEffect = GameObject.Instantiate(BuffJiaSuPre, BuffTransform);
                 IsJiaSu = true;
                 timeOutConut = GameConst.BUFF_JIASU_TIME;
                 startTime();
                 break;
             case 2: //无敌
-                BuffEffect = GameObject.Instantiate(BuffWuDiPre, BuffTransform) as GameObject;
+                BuffEffect = GameObject.Instantiate(BuffWuDiPre, BuffTransform);
                 IsWuDi = true;
                 timeOutConut = GameConst.BUFF_WUDI_TIME;
                 startTime();
@@ -207,10 +207,10 @@ public class BuffManagerController : MonoBehaviour {
             case 3:
                 qiangLiTime = GameConst.BUFF_QIANGLI_TIME;
                 updataTimeLabel(qiangLiTime.ToString());
-                BuffEffect = GameObject.Instantiate(BuffQiangLiPre, BuffTransform) as GameObject;
+                BuffEffect = GameObject.Instantiate(BuffQiangLiPre, BuffTransform);
                 break;
             case 4:
-                BuffEffect = GameObject.Instantiate(BuffHuDunPre, BuffTransform) as GameObject;
+                BuffEffect = GameObject.Instantiate(BuffHuDunPre, BuffTransform);
                 IsHuDun = true;
                 timeOutConut = GameConst.BUFF_HUDUN_TIME;
                 startTime();

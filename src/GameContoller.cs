@@ -423,7 +423,7 @@ public class GameContoller : MonoBehaviour
 
         if (rankData.MaxScore != -1)
         {
-            resultCanvas.transform.Find("RankScore/Line").GetComponent<Image>().fillAmount = (float)newSocre / (float)rankData.MaxScore;
+            resultCanvas.transform.Find("RankScore/Line").GetComponent<Image>().fillAmount = (float)newSocre / rankData.MaxScore;
             resultCanvas.transform.Find("RankScore/Num").GetComponent<Text>().text = newSocre + "/" + rankData.MaxScore;
         }
         else
@@ -648,7 +648,7 @@ public class GameContoller : MonoBehaviour
 					if (clickGameObject.name.StartsWith("GoldHall"))
                     {
 						tempBt = clickGameObject;
-                        digPoint = Instantiate(digPointPre, clickGameObject.transform) as GameObject;
+                        digPoint = Instantiate(digPointPre, clickGameObject.transform);
                         digPoint.transform.localPosition = Vector3.zero;
                     }
                     else
@@ -836,7 +836,7 @@ public class GameContoller : MonoBehaviour
     private void createPlayer(bool isSelf, int aiLevel, bool isLowAI = false)
     {
         playerIndex = playerIndex + 1;
-        GameObject myPlayer = Instantiate(playerPre) as GameObject;
+        GameObject myPlayer = Instantiate(playerPre);
         myPlayer.GetComponent<PlayerController>().isSelf = isSelf;
         myPlayer.GetComponent<PlayerController>().PlayerData = getPlayerData();
         PlayerAIController pac = myPlayer.AddComponent<PlayerAIController>();
@@ -888,7 +888,7 @@ public class GameContoller : MonoBehaviour
         {
             //创建金矿对象
             playerIndex = playerIndex + 1;
-            GameObject goldHall = Instantiate(goldHallPre) as GameObject;
+            GameObject goldHall = Instantiate(goldHallPre);
             goldHall.AddComponent<GoldHallController>();
             goldHallArr.Add(goldHall);
             Vector3 goldHallPos = getWalkablePos();

@@ -126,7 +126,7 @@ public class MainController : MonoBehaviour
 
             if (GameContoller.rewardGold <= 10)
             {
-                maxAnim = (int)GameContoller.rewardGold;
+                maxAnim = GameContoller.rewardGold;
             }
             else
             {

@@ -274,7 +274,7 @@ public class RankController : MonoBehaviour
 		}
 		for (int i = 0; i < list.Count; i++) {
 			oldsize = content.transform.rectTransform ().sizeDelta;
-			GameObject item = UnityEngine.GameObject.Instantiate (rankItemPre, content.transform) as GameObject;
+			GameObject item = UnityEngine.GameObject.Instantiate (rankItemPre, content.transform);
 			item.transform.localScale = new Vector3 (1, 1, 1);
 			item.transform.Find ("RankNum").gameObject.GetComponent<Text> ().text = list [i].ranknum.ToString();
 			item.transform.Find ("RoleName").gameObject.GetComponent<Text> ().text = list[i].roleName;

@@ -165,7 +165,7 @@ public class SeasonPanelController : MonoBehaviour
                 int level;
                 if (list[i].awardLevel !=0)
                 {
-                    level = (int)list[i].awardLevel;
+                    level = list[i].awardLevel;
                 }
                 else
                 {
@@ -371,7 +371,7 @@ public class SeasonPanelController : MonoBehaviour
             }
             else
             {
-                level = (int)PlayerManager.getInstance().resSeasonRoleInfo.roleInfo.awardLevel;
+                level = PlayerManager.getInstance().resSeasonRoleInfo.roleInfo.awardLevel;
             }
             List<SeasonAward> list = new List<SeasonAward>();
             for (int i = 0; i < seasonAwards.Count; i++)

@@ -377,7 +377,7 @@ public class TaskController : MonoBehaviour
 			curObj.Find ("Level").gameObject.GetComponent<Text> ().text ="Lv."+ cup.CupLevel;
 			curObj.Find ("Name").gameObject.GetComponent<Text> ().text = cup.Name;
 			curObj.Find ("ExpText").gameObject.GetComponent<Text> ().text =cupData.exp+"/"+cup.NeedExp;
-			curObj.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount =(float)cupData.exp/(float)cup.NeedExp;
+			curObj.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount =(float)cupData.exp/cup.NeedExp;
 			Tool.removeAllChild(curObj.Find("Icon"));
 			GameObject iconImage  = Tool.getObjectResource("Icon/"+cup.CupIcon, curObj.Find("Icon"));
 			iconImage.transform.localPosition = new Vector3(0,0,0);
@@ -508,7 +508,7 @@ public class TaskController : MonoBehaviour
 				}
 				else if(data.equip)
 				{
-					Trophy.gameObject.GetComponent<Image>().color=new Color(1,(float)192/(float)255,0,1);
+					Trophy.gameObject.GetComponent<Image>().color=new Color(1,(float)192/255,0,1);
 					Trophy.Find("State").gameObject.GetComponent<Text>().text="进行中";
 					Trophy.Find("State").gameObject.GetComponent<Text>().color=GameConst.COLOR_GREEN;
 					Trophy.Find("Active").gameObject.SetActive(true);
@@ -516,13 +516,13 @@ public class TaskController : MonoBehaviour
 				}
 				else if(data.timeout)
 				{
-					Trophy.gameObject.GetComponent<Image>().color=new Color((float)143/(float)255,(float)88/(float)255,(float)38/(float)255,0.8f);
+					Trophy.gameObject.GetComponent<Image>().color=new Color((float)143/255,(float)88/255,(float)38/255,0.8f);
 					Trophy.Find("State").gameObject.GetComponent<Text>().text="已过期";
 					Trophy.Find("State").gameObject.GetComponent<Text>().color=GameConst.COLOR_PALE;
 				}
 				else
 				{
-					Trophy.gameObject.GetComponent<Image>().color=new Color((float)143/(float)255,(float)88/(float)255,(float)38/(float)255,0.8f);
+					Trophy.gameObject.GetComponent<Image>().color=new Color((float)143/255,(float)88/255,(float)38/255,0.8f);
 					Trophy.Find("State").gameObject.GetComponent<Text>().text="已锁定";
 					Trophy.Find("State").gameObject.GetComponent<Text>().color=GameConst.COLOR_PALE;
 				}

@@ -16,7 +16,7 @@ namespace DataBase
         /// loading. An index outside 0 to Count-1 throws ArgumentOutOfRangeException.
         /// </summary>
         protected static List<Store> s_table = null;
-        protected static short s_dataCount = (short)0;
+        protected static short s_dataCount = 0;
         /// <summary>
         /// initData copies this singleton's s_reader into every row, so getInstance must have run
         /// and its reader must be ready before initData is called.

@@ -15,7 +15,7 @@ namespace DataBase
         /// Null until initData runs, so get, getBySid and every getX method throw before loading.
         /// </summary>
         protected static List<Weapon> s_table = null;
-        protected static short s_dataCount = (short)0;
+        protected static short s_dataCount = 0;
         private static Weapon _instance = null;
 
         protected int m_sid = 0;
