@@ -70,8 +70,7 @@ public class GameContoller : MonoBehaviour
             //加载攻击动画
             GameObject throwPre = (GameObject)Resources.Load("DwarfController");
             Animator animator = throwPre.GetComponentInChildren<Animator>();
-            RuntimeAnimatorController ac = animator.runtimeAnimatorController;
-            AnimationClip[] animationClips = ac.animationClips;
+            AnimationClip[] animationClips = animator.runtimeAnimatorController.animationClips;
             AnimationClip throwClip = null;
             AnimationClip slamClip = null;
             for (int i = 0; i < animationClips.Length; i++)
@@ -86,21 +85,21 @@ public class GameContoller : MonoBehaviour
                     slamClip = _clip;
                 }
             }
-            AnimationEvent evt = new AnimationEvent();
-            evt.time = 0.35f;
-            evt.functionName = "shoot";
+            AnimationEvent shootEvent = new AnimationEvent();
+            shootEvent.time = 0.35f;
+            shootEvent.functionName = "shoot";
             Debug.Log("throwClip.events.Length");
             if (throwClip.events.Length == 0)
             {
-                throwClip.AddEvent(evt);
+                throwClip.AddEvent(shootEvent);
             }
 
-            AnimationEvent evt1 = new AnimationEvent();
-            evt1.time = 0.3f;
-            evt1.functionName = "dig";
+            AnimationEvent digEvent = new AnimationEvent();
+            digEvent.time = 0.3f;
+            digEvent.functionName = "dig";
             if (slamClip.events.Length == 0)
             {
-                slamClip.AddEvent(evt1);
+                slamClip.AddEvent(digEvent);
             }
         }
         //返回游戏
@@ -276,13 +275,12 @@ public class GameContoller : MonoBehaviour
             itemTrans.gameObject.SetActive(false);
 
             PlayerController playerCon = ((GameObject)sortPlayerArr[i]).GetComponent<PlayerController>();
-            int itemBonusGold = playerCon.GoldCount;
+            int playerItemGold = playerCon.GoldCount;
             int playerItemBonusLock = GameConst.BONUS_ARRAY_LOCK[sortPlayerArr.Count - i - 1];
 
-            string playerItemName = playerCon.PlayerName;
-            itemTrans.Find("Name").GetComponent<Text>().text = playerItemName;
+            itemTrans.Find("Name").GetComponent<Text>().text = playerCon.PlayerName;
             itemTrans.Find("PointsNum").GetComponent<Text>().text = playerCon.TotalPoint.ToString();
-            itemTrans.Find("GoldNum").GetComponent<Text>().text = itemBonusGold.ToString();
+            itemTrans.Find("GoldNum").GetComponent<Text>().text = playerItemGold.ToString();
             itemTrans.Find("KillNum").GetComponent<Text>().text = playerCon.KillCount.ToString();
             itemTrans.Find("BonusNum").GetComponent<Text>().text = playerItemBonusLock.ToString();
 
@@ -354,13 +352,13 @@ public class GameContoller : MonoBehaviour
     {
         //gold, killNum, ranking, score
         PlayerController playerCon = myPlayer.GetComponent<PlayerController>();
-        ReqUpBattleDataMessage msg3 = new ReqUpBattleDataMessage();
-        msg3.ore = UInt32.Parse(playerCon.GoldCount.ToString());
-        msg3.killNum = UInt32.Parse(playerCon.KillCount.ToString());
-        msg3.ranking = UInt32.Parse(getGrade(myPlayer).ToString());
-        msg3.score = UInt32.Parse(playerCon.TotalPoint.ToString());
-        msg3.gold = UInt32.Parse(GameConst.BONUS_ARRAY_LOCK[getGrade(myPlayer) - 1].ToString());
-        NetManager.clientSocket.WriteSend(msg3);
+        ReqUpBattleDataMessage battleDataMsg = new ReqUpBattleDataMessage();
+        battleDataMsg.ore = UInt32.Parse(playerCon.GoldCount.ToString());
+        battleDataMsg.killNum = UInt32.Parse(playerCon.KillCount.ToString());
+        battleDataMsg.ranking = UInt32.Parse(getGrade(myPlayer).ToString());
+        battleDataMsg.score = UInt32.Parse(playerCon.TotalPoint.ToString());
+        battleDataMsg.gold = UInt32.Parse(GameConst.BONUS_ARRAY_LOCK[getGrade(myPlayer) - 1].ToString());
+        NetManager.clientSocket.WriteSend(battleDataMsg);
 
         ReqBattleEnd msg = new ReqBattleEnd();
         msg.killNum = UInt32.Parse(playerCon.KillCount.ToString());
@@ -403,7 +401,6 @@ public class GameContoller : MonoBehaviour
         itemIcon.transform.Find("1").gameObject.SetActive(false);
         itemIcon.transform.Find("2").gameObject.SetActive(false);
         itemIcon.transform.Find("3").gameObject.SetActive(false);
-        int iconPath = rankSid / 3;
         int left = rankSid % 3;
         if (rankData.MaxScore != -1)
         {
@@ -625,9 +622,9 @@ public class GameContoller : MonoBehaviour
             if (isStartClick)
             {
                 isStartClick = false;
-                RaycastHit bhit = getRayObject(Input.mousePosition);
+                RaycastHit endHit = getRayObject(Input.mousePosition);
                 end_line = Input.mousePosition;
-                end_screenPos = new Vector2(bhit.point.x, bhit.point.z);
+                end_screenPos = new Vector2(endHit.point.x, endHit.point.z);
                 float distance = Vector2.Distance(end_screenPos, begin_screenPos);
                 if (distance > 4)
                 {
@@ -638,24 +635,24 @@ public class GameContoller : MonoBehaviour
                 {
                     mousePoint.SetActive(false);
                     DestroyImmediate(digPoint);
-                    if (bhit.collider == null)
+                    if (endHit.collider == null)
                     {
                         return;
                     }
-                    GameObject clickGameObject = bhit.collider.gameObject;
-                    Vector3 pos1 = new Vector3(bhit.point.x, .0f, bhit.point.z);
-					GameObject tempBt = null;
+                    GameObject clickGameObject = endHit.collider.gameObject;
+                    Vector3 clickPos = new Vector3(endHit.point.x, .0f, endHit.point.z);
+					GameObject clickGoldHall = null;
 					if (clickGameObject.name.StartsWith("GoldHall"))
                     {
-						tempBt = clickGameObject;
+						clickGoldHall = clickGameObject;
                         digPoint = Instantiate(digPointPre, clickGameObject.transform);
                         digPoint.transform.localPosition = Vector3.zero;
                     }
                     else
                     {
-                        Instantiate(goPointPre, pos1, transform.rotation);
+                        Instantiate(goPointPre, clickPos, transform.rotation);
                     }
-					myPlayer.GetComponent<PlayerController>().agentTarget(pos1, tempBt);
+					myPlayer.GetComponent<PlayerController>().agentTarget(clickPos, clickGoldHall);
                 }
             }
         }
@@ -731,23 +728,23 @@ public class GameContoller : MonoBehaviour
             PlayerController itemPlayer = ((GameObject)playerArrClone[playerArrClone.Count - 1 - i]).GetComponent<PlayerController>();
             if (i < 5)
             {                
-                GameObject frankTrans = gameGrade.transform.Find("NameGrade" + (i + 1)).gameObject;
-                Color frankColor = Color.white;
-                frankTrans.transform.Find("Name").gameObject.GetComponent<Text>().color = frankColor;
-                frankTrans.transform.Find("Total").gameObject.GetComponent<Text>().color = frankColor;
-                frankTrans.transform.Find("Name").gameObject.GetComponent<Text>().text = itemPlayer.PlayerName;
-                frankTrans.transform.Find("Total").gameObject.GetComponent<Text>().text = itemPlayer.TotalPoint.ToString();
+                GameObject nameGrade = gameGrade.transform.Find("NameGrade" + (i + 1)).gameObject;
+                Color itemColor = Color.white;
+                nameGrade.transform.Find("Name").gameObject.GetComponent<Text>().color = itemColor;
+                nameGrade.transform.Find("Total").gameObject.GetComponent<Text>().color = itemColor;
+                nameGrade.transform.Find("Name").gameObject.GetComponent<Text>().text = itemPlayer.PlayerName;
+                nameGrade.transform.Find("Total").gameObject.GetComponent<Text>().text = itemPlayer.TotalPoint.ToString();
 
-                frankTrans.transform.Find("Country").gameObject.GetComponent<Image>().enabled = false;
-                Tool.removeAllChild(frankTrans.transform.Find("Country"));
-                GameObject countryIcon = Tool.getObjectResource("Icon/icon_flag_" + itemPlayer.PlayerData.country, frankTrans.transform.Find("Country"));
+                nameGrade.transform.Find("Country").gameObject.GetComponent<Image>().enabled = false;
+                Tool.removeAllChild(nameGrade.transform.Find("Country"));
+                GameObject countryIcon = Tool.getObjectResource("Icon/icon_flag_" + itemPlayer.PlayerData.country, nameGrade.transform.Find("Country"));
                 countryIcon.transform.rectTransform().sizeDelta = new Vector2(40, 40);
 
                 if (itemPlayer.PlayerName.Equals(PlayerManager.getInstance().RoleInfo.role_name))
                 {
-                    Color frankSelfColor = GameConst.COLOR_GREEN;
-                    frankTrans.transform.Find("Name").gameObject.GetComponent<Text>().color = frankSelfColor;
-                    frankTrans.transform.Find("Total").gameObject.GetComponent<Text>().color = frankSelfColor;
+                    Color selfColor = GameConst.COLOR_GREEN;
+                    nameGrade.transform.Find("Name").gameObject.GetComponent<Text>().color = selfColor;
+                    nameGrade.transform.Find("Total").gameObject.GetComponent<Text>().color = selfColor;
                 }
             }
 
@@ -818,11 +815,11 @@ public class GameContoller : MonoBehaviour
             level = 6;
         }
 
-        int allAiCount = GameConst.AI_NUMS[level - 1];
+        int lowAiCount = GameConst.AI_NUMS[level - 1];
 
         for (int i = 0; i < len; i++)
         {
-            if (i <= allAiCount - 1)
+            if (i <= lowAiCount - 1)
             {
                 createPlayer(false, level, true);
             }
@@ -836,22 +833,21 @@ public class GameContoller : MonoBehaviour
     private void createPlayer(bool isSelf, int aiLevel, bool isLowAI = false)
     {
         playerIndex = playerIndex + 1;
-        GameObject myPlayer = Instantiate(playerPre);
-        myPlayer.GetComponent<PlayerController>().isSelf = isSelf;
-        myPlayer.GetComponent<PlayerController>().PlayerData = getPlayerData();
-        PlayerAIController pac = myPlayer.AddComponent<PlayerAIController>();
+        GameObject player = Instantiate(playerPre);
+        player.GetComponent<PlayerController>().isSelf = isSelf;
+        player.GetComponent<PlayerController>().PlayerData = getPlayerData();
+        PlayerAIController pac = player.AddComponent<PlayerAIController>();
         pac.gameController = this;
         pac.aiLevel = aiLevel;
         pac.isLowAI = isLowAI;
-        myPlayer.tag = "Player";
+        player.tag = "Player";
         //设置目标
-        Vector3 talkPos = getWalkablePos();
-        myPlayer.transform.position = talkPos;
+        player.transform.position = getWalkablePos();
 
-        playerArr.Add(myPlayer);
+        playerArr.Add(player);
         foreach (GameObject it in playerArr)
         {
-            Physics.IgnoreCollision(myPlayer.GetComponent<CapsuleCollider>(), it.GetComponent<CapsuleCollider>());
+            Physics.IgnoreCollision(player.GetComponent<CapsuleCollider>(), it.GetComponent<CapsuleCollider>());
         }
     }
 
@@ -865,7 +861,7 @@ public class GameContoller : MonoBehaviour
         nameExistArr.Add(enameIndex);
         AIConfig aiConfig = AIConfig.get(enameIndex);
         
-        PlayerData pd = new PlayerData()
+        return new PlayerData()
         {
             wearDic =
             {
@@ -877,7 +873,6 @@ public class GameContoller : MonoBehaviour
             roleName =  aiConfig.Name,
             country = aiConfig.Country
         };
-        return pd;
     }
 
     public void createGoldHall(int len)
@@ -891,8 +886,7 @@ public class GameContoller : MonoBehaviour
             GameObject goldHall = Instantiate(goldHallPre);
             goldHall.AddComponent<GoldHallController>();
             goldHallArr.Add(goldHall);
-            Vector3 goldHallPos = getWalkablePos();
-            goldHall.transform.position = goldHallPos;
+            goldHall.transform.position = getWalkablePos();
         }
     }
 
@@ -994,8 +988,7 @@ public class GameContoller : MonoBehaviour
             {
                 float xPoint = leftBottom.x + x * roadGridWidth + roadGridWidth / 2f;
                 float yPoint = leftBottom.y + y * roadGridWidth + roadGridWidth / 2f;
-                Vector3 vertical = new Vector3(xPoint, 15, yPoint);
-                Ray ray = new Ray(vertical, Vector3.down);
+                Ray ray = new Ray(new Vector3(xPoint, 15, yPoint), Vector3.down);
                 RaycastHit hit;
                 if (driverMeshCollider.Raycast(ray, out hit, 50f))
                 {

@@ -24,7 +24,6 @@ public class LevelUpController : MonoBehaviour
             go.transform.Find("2").gameObject.SetActive(false);
             go.transform.Find("3").gameObject.SetActive(false);
             
-            int tNum = lvl / 3;
             int tSurplus = lvl % 3;            
             if (rankCfg.MaxScore != -1)
             {

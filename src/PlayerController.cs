@@ -293,39 +293,39 @@ public class PlayerController : MonoBehaviour
 		}
 
 		//LightSphere
-		GameObject s = transform.Find("ShotLight").gameObject;
+		GameObject shotLight = transform.Find("ShotLight").gameObject;
 		// The light cone shows only for the local miner and widens in steps of 5 gold: 1-4 gives x
 		// scale 2, 5-9 gives 3, 10-14 gives 5, 15-19 gives 7, 20 or more gives 9; zero gold leaves
 		// it off. E.g. 12 gold gives scale 5.
-		s.SetActive(false);
+		shotLight.SetActive(false);
 		if (isSelf && goldCount > 0 && goldCount < 5)
 		{
-			s.SetActive(true);
-			s.transform.localScale = new Vector3(2, 10, 0);
+			shotLight.SetActive(true);
+			shotLight.transform.localScale = new Vector3(2, 10, 0);
 		}
 		else if (isSelf && goldCount >= 5 && goldCount < 10)
 		{
-			s.SetActive(true);
-			s.transform.localScale = new Vector3(3, 10, 0);
+			shotLight.SetActive(true);
+			shotLight.transform.localScale = new Vector3(3, 10, 0);
 		}
 		else if (isSelf && goldCount >= 10 && goldCount < 15)
 		{
-			s.SetActive(true);
-			s.transform.localScale = new Vector3(5, 10, 0);
+			shotLight.SetActive(true);
+			shotLight.transform.localScale = new Vector3(5, 10, 0);
 		}
 		else if (isSelf && goldCount >= 15 && goldCount < 20)
 		{
-			s.SetActive(true);
-			s.transform.localScale = new Vector3(7, 10, 0);
+			shotLight.SetActive(true);
+			shotLight.transform.localScale = new Vector3(7, 10, 0);
 		}
 		else if (isSelf && goldCount >= 20)
 		{
-			s.SetActive(true);
-			s.transform.localScale = new Vector3(9, 10, 0);
+			shotLight.SetActive(true);
+			shotLight.transform.localScale = new Vector3(9, 10, 0);
 		}
 		else
 		{
-			s.SetActive(false);
+			shotLight.SetActive(false);
 		}
 
 		// The local miner's count goes to the HUD with its pulse animation; other miners get a
@@ -349,7 +349,7 @@ public class PlayerController : MonoBehaviour
 			transform.Find("OtherName/NameText").gameObject.GetComponent<TextMesh>().text = PlayerName + "\n" + "<color=#ffeb63>" + goldCount + "</color>" + "  Gold";
 			transform.Find("OtherName/NameShadow").gameObject.GetComponent<TextMesh>().text = PlayerName + "\n" + goldCount + "  Gold";
 			Tool.removeAllChild(transform.Find("OtherName/Quad"));
-			GameObject countryObj = Tool.getObjectResource("Country/" + PlayerData.country, transform.Find("OtherName/Quad"));
+			Tool.getObjectResource("Country/" + PlayerData.country, transform.Find("OtherName/Quad"));
 		}
 	}
 
@@ -436,10 +436,10 @@ public class PlayerController : MonoBehaviour
 				{
 					// Only the local miner gets the ground shadow effect, swapped for the variant
 					// matching the bag level.
-					GameObject lightShadow = Resources.Load("Effect/LightShadow" + bagState) as GameObject;
+					GameObject lightShadowPre = Resources.Load("Effect/LightShadow" + bagState) as GameObject;
 					Destroy(this.lightShadow);
 					Transform lightShadowTran = transform.Find("LightShadow");
-					this.lightShadow = Instantiate(lightShadow, lightShadowTran);
+					this.lightShadow = Instantiate(lightShadowPre, lightShadowTran);
 					this.lightShadow.transform.localPosition = Vector3.zero;
 				}
 			}
@@ -456,7 +456,7 @@ public class PlayerController : MonoBehaviour
 		get { return this.muchBullet; }
 		set
 		{
-			int tempB = this.muchBullet;
+			int oldMuchBullet = this.muchBullet;
 			this.muchBullet = value;
 			if (isSelf)
 			{
@@ -475,9 +475,9 @@ public class PlayerController : MonoBehaviour
 					GameObject.Find("EasyTouchControlsCanvas/ShotGun/GoldIcon" + (i + 1)).GetComponent<UnityEngine.UI.Image>().enabled = true;
 				}
 
-				if (tempB < value)
+				if (oldMuchBullet < value)
 				{
-					GameObject.Find("EasyTouchControlsCanvas/ShotGun/GoldIcon" + (tempB + 1)).GetComponent<Animation>().Play();
+					GameObject.Find("EasyTouchControlsCanvas/ShotGun/GoldIcon" + (oldMuchBullet + 1)).GetComponent<Animation>().Play();
 				}
 			}
 		}
@@ -786,11 +786,11 @@ public class PlayerController : MonoBehaviour
 		bool isFind = false;
 		if (this.curGoldHall != null)
 		{
-			float cgChecktance = Vector3.Distance(this.curGoldHall.transform.position, this.transform.position);
+			float hallDistance = Vector3.Distance(this.curGoldHall.transform.position, this.transform.position);
 			Vector3 ghVector = this.curGoldHall.transform.position - this.transform.position;
 			Vector3 viewVector = this.transform.forward;
 			float viewAngle = Vector3.Angle(ghVector, viewVector);
-			if (cgChecktance < this.goldHallCheckDistance && viewAngle < this.goldHallCheckAnage)
+			if (hallDistance < this.goldHallCheckDistance && viewAngle < this.goldHallCheckAnage)
 			{
 				isFind = true;
 				// Tap-controlled local miners and other miners dig automatically; under joystick
@@ -825,12 +825,12 @@ public class PlayerController : MonoBehaviour
 				{
 					continue;
 				}
-				float cgChecktance = Vector3.Distance(goldHall.transform.position, this.transform.position);
+				float hallDistance = Vector3.Distance(goldHall.transform.position, this.transform.position);
 
 				Vector3 ghVector = goldHall.transform.position - this.transform.position;
 				Vector3 viewVector = this.transform.forward;
 				float viewAngle = Vector3.Angle(ghVector, viewVector);
-				if (cgChecktance < this.goldHallCheckDistance && viewAngle < this.goldHallCheckAnage)
+				if (hallDistance < this.goldHallCheckDistance && viewAngle < this.goldHallCheckAnage)
 				{
 					curGoldHall = goldHall;
 					isFind = true;
@@ -885,10 +885,10 @@ public class PlayerController : MonoBehaviour
 			}
 		}
 		if (removeGold.Count == 0) return false;
-		foreach (GameObject temp in removeGold)
+		foreach (GameObject gold in removeGold)
 		{
-			GameContoller.goldArr.Remove(temp);
-			Destroy(temp);
+			GameContoller.goldArr.Remove(gold);
+			Destroy(gold);
 			// Each pickup runs the full GoldCount setter.
 			this.GoldCount++;
 		}
@@ -1073,7 +1073,7 @@ public class PlayerController : MonoBehaviour
 		if (this.curGoldHall != null && this.gameObject != null)
 		{
 			GameObject digFire = Resources.Load("MapItem/" + GameConfig.mapName + "_DigFire") as GameObject;
-			GameObject digFireTemp = Instantiate(digFire, this.curGoldHall.transform.position, this.transform.rotation);
+			Instantiate(digFire, this.curGoldHall.transform.position, this.transform.rotation);
 			isdigged = true;
 		}
 
@@ -1155,20 +1155,19 @@ public class PlayerController : MonoBehaviour
 		// IsInWalkable accepts it, so the loop ends only when every piece has been placed.
 		while (GoldCount > 0)
 		{
-			Vector3 goldtemp = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
-			if (GameContoller.IsInWalkable(goldtemp))
+			Vector3 dropPos = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
+			if (GameContoller.IsInWalkable(dropPos))
 			{
-				GameObject goldExpTemp = Instantiate(goldExp, goldtemp, transform.rotation);
+				GameObject goldExpTemp = Instantiate(goldExp, dropPos, transform.rotation);
 				goldExpTemp.gameObject.AddComponent(typeof(GoldDropController));
 				GameContoller.goldArr.Add(goldExpTemp);
 				GoldCount--;
 			}
 		}
 
-		int tempKillCount = KillCount;
 		// Kills keep DEAD_REDUCE_KILL percent with integer division; at 50, 7 kills would become
 		// 3.
-		KillCount = tempKillCount * GameConst.DEAD_REDUCE_KILL / 100;
+		KillCount = KillCount * GameConst.DEAD_REDUCE_KILL / 100;
 
 		// With agent and capsule disabled the dead miner neither moves nor takes hits.
 		agent.enabled = false;
@@ -1276,10 +1275,10 @@ public class PlayerController : MonoBehaviour
 			int dropGoldInt = 5;
 			while (dropGoldInt > 0)
 			{
-				Vector3 goldtemp = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
-				if (GameContoller.IsInWalkable(goldtemp))
+				Vector3 dropPos = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
+				if (GameContoller.IsInWalkable(dropPos))
 				{
-					GameObject goldExpTemp = Instantiate(goldExp, goldtemp, transform.rotation);
+					GameObject goldExpTemp = Instantiate(goldExp, dropPos, transform.rotation);
 					goldExpTemp.gameObject.AddComponent(typeof(GoldDropController));
 					GameContoller.goldArr.Add(goldExpTemp);
 					GoldCount--;
@@ -1310,17 +1309,17 @@ public class PlayerController : MonoBehaviour
 		}
 
 		GameObject goldExp = Resources.Load("Gold Drop") as GameObject;
-		int temp = GoldCount / 2;
-		while (temp > 0)
+		int dropGoldInt = GoldCount / 2;
+		while (dropGoldInt > 0)
 		{
-			Vector3 goldtemp = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
-			if (GameContoller.IsInWalkable(goldtemp))
+			Vector3 dropPos = new Vector3(UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance), 0f, UnityEngine.Random.Range(-deadGoldDistance, deadGoldDistance)) + transform.position;
+			if (GameContoller.IsInWalkable(dropPos))
 			{
-				GameObject goldExpTemp = Instantiate(goldExp, goldtemp, transform.rotation);
+				GameObject goldExpTemp = Instantiate(goldExp, dropPos, transform.rotation);
 				goldExpTemp.gameObject.AddComponent(typeof(GoldDropController));
 				GameContoller.goldArr.Add(goldExpTemp);
 				GoldCount--;
-				temp--;
+				dropGoldInt--;
 			}
 		}
 	}
