@@ -277,14 +277,14 @@ public class MainController : MonoBehaviour
     /// <param name="eb"></param>
     void createEndHandler(EventBase eb)
     {
-        ResCreateResultMessage r = eb.eventValue as ResCreateResultMessage;
-        if (r.create_result == Result.SUCCESS)
+        ResCreateResultMessage createResult = eb.eventValue as ResCreateResultMessage;
+        if (createResult.create_result == Result.SUCCESS)
         {
             isCreateRloeEnd = true;
             createRoleSuccess = true;
             reqRoleWear();
         }
-        Tool.serverNoticeStandard(r.create_result, true);
+        Tool.serverNoticeStandard(createResult.create_result, true);
     }
 
     void roleInfoHandler(object sender, MyEventArgs e)
@@ -405,10 +405,10 @@ public class MainController : MonoBehaviour
         transform.Find("NicknamePlane/Macth/PayOK").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
         transform.Find("NicknamePlane/Macth/PayOK").gameObject.GetComponent<Button>().onClick.AddListener(() =>
         {
-            InputField text = transform.Find("NicknamePlane/Macth/Nickname").GetComponent<InputField>();
+            InputField nicknameInput = transform.Find("NicknamePlane/Macth/Nickname").GetComponent<InputField>();
 
-            if (!checkNameText(text.text)) { return; }
-            newNameStr = text.text;
+            if (!checkNameText(nicknameInput.text)) { return; }
+            newNameStr = nicknameInput.text;
             if (PlayerManager.getInstance().RoleInfo.gold < GameConfig.renameNeedDiamond)
             {
                 Tool.NoticeStandard("You need " + GameConfig.renameNeedDiamond + " Gold coin", null);
@@ -420,9 +420,9 @@ public class MainController : MonoBehaviour
             createPanel.SetActive(false);
             Tool.NoticeStandard("SUCCESS", null, 0, 2);
             
-            PlayerManager.getInstance().RoleInfo.role_name = text.text;
+            PlayerManager.getInstance().RoleInfo.role_name = nicknameInput.text;
             namePanel.GetComponent<Text>().text = PlayerManager.getInstance().RoleInfo.role_name;
-            Tool.SetProp("userName", text.text);
+            Tool.SetProp("userName", nicknameInput.text);
         });
 
         transform.Find("NicknamePlane/Macth/PayCancle").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
@@ -588,9 +588,7 @@ public class MainController : MonoBehaviour
 
         StartCoroutine(Tool.loadScene(mapName));
 
-        ReqBattleBegin r = new ReqBattleBegin();
-
-        NetManager.clientSocket.WriteSend(r);
+        NetManager.clientSocket.WriteSend(new ReqBattleBegin());
 
         GameContoller.isGameover = false;
         if (GameConfig.isFirstGame)
@@ -635,12 +633,12 @@ public class MainController : MonoBehaviour
     void RankButtonHandler()
     {
 
-        GameObject rankPlane = GameObject.Find("CanvasRank");
-        rankPlane.transform.Find("RankPlane").gameObject.SetActive(true);
+        GameObject rankCanvas = GameObject.Find("CanvasRank");
+        rankCanvas.transform.Find("RankPlane").gameObject.SetActive(true);
         gameObject.SetActive(false);
 
-        rankPlane.transform.Find("RankPlane/ButtonClose").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
-        rankPlane.transform.Find("RankPlane/ButtonClose").gameObject.GetComponent<Button>().onClick.AddListener(() =>
+        rankCanvas.transform.Find("RankPlane/ButtonClose").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
+        rankCanvas.transform.Find("RankPlane/ButtonClose").gameObject.GetComponent<Button>().onClick.AddListener(() =>
         {
             Invoke("RankCloseHandler", time);
         });
@@ -694,8 +692,7 @@ public class MainController : MonoBehaviour
         transform.Find("NoticePlane").gameObject.SetActive(true);
         if (GameConfig.noticeStr == string.Empty)
         {
-            ReqGameNotice r = new ReqGameNotice();
-            NetManager.clientSocket.WriteSend(r);
+            NetManager.clientSocket.WriteSend(new ReqGameNotice());
         }
         else
         {
@@ -710,15 +707,15 @@ public class MainController : MonoBehaviour
 
     void noticeUrlHandler(EventBase eb)
     {
-        ResGameNotice v = eb.eventValue as ResGameNotice;
-        if (v != null)
+        ResGameNotice notice = eb.eventValue as ResGameNotice;
+        if (notice != null)
         {
-            if (v.url != string.Empty)
+            if (notice.url != string.Empty)
             {
-                Debug.Log(v.url);
+                Debug.Log(notice.url);
                 Dictionary<string, string> parameters = new Dictionary<string, string>();
 
-                StartCoroutine(ClientHttp.getInstance().POST(v.url, parameters, getHttpNoticeResult));
+                StartCoroutine(ClientHttp.getInstance().POST(notice.url, parameters, getHttpNoticeResult));
             }
         }
     }
@@ -1049,9 +1046,7 @@ public class MainController : MonoBehaviour
     //读取文件
     System.Collections.IEnumerator readSteam(string fileName, bool isSystemConfig = false)
     {
-        string filepath = Application.streamingAssetsPath;
-
-        string fileAddress = filepath + "/" + fileName;
+        string fileAddress = Application.streamingAssetsPath + "/" + fileName;
         var www = new WWW(fileAddress);
         yield return www;
         if (www.error != null)
@@ -1095,10 +1090,10 @@ public class MainController : MonoBehaviour
 
         if (totalConfig <= 0)
         {
-            foreach (object result in cfgReadDic.Values)
+            foreach (object table in cfgReadDic.Values)
             {
 
-                result.GetType().GetMethod("initData").Invoke(result, null);
+                table.GetType().GetMethod("initData").Invoke(table, null);
             }
             hasReadConfig = true;
             reqRoleWear();
@@ -1116,13 +1111,13 @@ public class MainController : MonoBehaviour
 
     void updataWear()
     {
-        string[] eqde = GameConst.playerWearInUse.Split(',');
+        string[] wearIds = GameConst.playerWearInUse.Split(',');
 
-        for (int i = 0; i < eqde.Length; i++)
+        for (int i = 0; i < wearIds.Length; i++)
         {
             PropType type = PropType.WEAPON;
             GameObject iconObj = null;
-            int propId = int.Parse(eqde[i]);
+            int propId = int.Parse(wearIds[i]);
             if (PropTool.getConfigByPropid("type", propId) == PropType.WEAPON.ToString())
             {
                 type = PropType.WEAPON;
@@ -1141,8 +1136,7 @@ public class MainController : MonoBehaviour
             {
                 type = PropType.ROLE_MODEL;
                 iconObj = roleModelBtn;
-                string prop = PropTool.getConfigByPropid("propMod", propId);
-                Debug.Log(prop);
+                Debug.Log(PropTool.getConfigByPropid("propMod", propId));
             }
             else
             {
@@ -1165,9 +1159,9 @@ public class MainController : MonoBehaviour
     /// <param name="e"></param>
     void renameHandler(EventBase e)
     {
-        ResModifyRoleNameResultMessage r = e.eventValue as ResModifyRoleNameResultMessage;
+        ResModifyRoleNameResultMessage renameResult = e.eventValue as ResModifyRoleNameResultMessage;
 
-        if (r.modify_result == Result.SUCCESS)
+        if (renameResult.modify_result == Result.SUCCESS)
         {
             createPanel.SetActive(false);
             PlayerManager.getInstance().RoleInfo.role_name = newNameStr;
@@ -1176,7 +1170,7 @@ public class MainController : MonoBehaviour
             namePanel.GetComponent<Text>().text = PlayerManager.getInstance().RoleInfo.role_name;
 
         }
-        Tool.serverNoticeStandard(r.modify_result, true);
+        Tool.serverNoticeStandard(renameResult.modify_result, true);
     }
 
     /// <summary>
@@ -1235,8 +1229,8 @@ public class MainController : MonoBehaviour
         Transform seasonBlack = transform.Find("SeasonBlack");
         if (PlayerManager.getInstance().resSeasonInfo != null)
         {
-            ResSeasonInfo s = PlayerManager.getInstance().resSeasonInfo;
-            seasonBlack.Find("SeasonText").GetComponent<Text>().text = "第" + s.seasonId + "赛季";
+            ResSeasonInfo seasonInfo = PlayerManager.getInstance().resSeasonInfo;
+            seasonBlack.Find("SeasonText").GetComponent<Text>().text = "第" + seasonInfo.seasonId + "赛季";
         }
 
     }

@@ -15,10 +15,10 @@ namespace Assets.tool
         public PropTool(){        }
 
         /// <summary>
-        /// All five fields are read from the matching table before type is checked, so the lookup
+        /// All five fields are read from the matching table before field is checked, so the lookup
         /// runs in full even when only one field is wanted.
         /// </summary>
-        public static string getConfigByPropid(string type,int sid) {
+        public static string getConfigByPropid(string field,int sid) {
 
             string propIcon = string.Empty;
             string propMod = string.Empty;
@@ -66,23 +66,23 @@ namespace Assets.tool
 
             // Keys are compared exactly and case-sensitively, and an unknown key returns an empty
             // string.
-            if (type == "icon")
+            if (field == "icon")
             {
                 return propIcon;
             }
-            else if (type == "propMod")
+            else if (field == "propMod")
             {
                 return propMod;
             }
-            else if (type == "type")
+            else if (field == "type")
             {
                 return propType;
             }
-            else if (type == "name")
+            else if (field == "name")
             {
                 return propName;
             }
-            else if (type == "propDsc")
+            else if (field == "propDsc")
             {
                 return propDsc;
             }

@@ -384,7 +384,7 @@ namespace Assets.Scripts.login
         }
 
         //登录日志
-        private void loginLog(string userName, string psw)
+        private void loginLog(string userName, string token)
         {
             if (!GameConfig.isSendLog)
             {

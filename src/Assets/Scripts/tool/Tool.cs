@@ -140,8 +140,7 @@ namespace Assets.Scripts.tool
         //实例化资源到父节点下
         public static GameObject getObjectResource(string path, Transform parent)
         {
-            GameObject obj = UnityEngine.Object.Instantiate(Resources.Load(path) as GameObject, parent);
-            return obj;
+            return UnityEngine.Object.Instantiate(Resources.Load(path) as GameObject, parent);
         }
 
         //删除所有子节点
