@@ -106,8 +106,7 @@ public class BuffManagerController : MonoBehaviour {
         uvCurrentCount++;
         if (uvCurrentCount <= uvCount)
         {
-            float value = 0.1f;
-            matUV.mainTextureOffset = new Vector2(0, value) + matUV.mainTextureOffset;
+            matUV.mainTextureOffset = new Vector2(0, 0.1f) + matUV.mainTextureOffset;
         }
         else
         {

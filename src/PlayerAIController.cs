@@ -325,19 +325,19 @@ public class PlayerAIController : MonoBehaviour
     {
         GameObject enemy = null;
         int selfGold = selfObject.GetComponent<PlayerController>().GoldCount;
-        int tOtherCeil, tOtherGold;
+        int tOtherPoint, tOtherGold;
         foreach (GameObject obj in GameContoller.playerArr)
         {
-            tOtherCeil = obj.GetComponent<PlayerController>().TotalPoint;
+            tOtherPoint = obj.GetComponent<PlayerController>().TotalPoint;
             tOtherGold = obj.GetComponent<PlayerController>().GoldCount;
             int tSelfNum;
             if (selfGold >= tOtherGold)
             {
-                tSelfNum = Mathf.Max(0, tOtherCeil + (selfGold - tOtherGold) * (selfGold - tOtherGold) + UnityEngine.Random.Range(-15, 30));
+                tSelfNum = Mathf.Max(0, tOtherPoint + (selfGold - tOtherGold) * (selfGold - tOtherGold) + UnityEngine.Random.Range(-15, 30));
             }
             else//打不过
             {
-                tSelfNum = Mathf.Max(0, tOtherCeil * tOtherCeil - (selfGold - tOtherGold) + UnityEngine.Random.Range(-15, 30));
+                tSelfNum = Mathf.Max(0, tOtherPoint * tOtherPoint - (selfGold - tOtherGold) + UnityEngine.Random.Range(-15, 30));
 
             }
             int tOtherNum = UnityEngine.Random.Range(20, 100);

@@ -52,8 +52,7 @@ public class RankController : MonoBehaviour
 
 	    initBtnListener();
 
-	    ReqRoleRank msg = new ReqRoleRank();
-	    NetManager.clientSocket.WriteSend(msg);
+	    NetManager.clientSocket.WriteSend(new ReqRoleRank());
 	}
 
     private void initSelfInfo()
@@ -282,8 +281,8 @@ public class RankController : MonoBehaviour
 		    item.transform.Find("Icon").gameObject.GetComponent<Image>().overrideSprite = sprite;
 		    if (list[i].roleUid == PlayerManager.getInstance().RoleInfo.role_uid)
 		    {
-		        Text[] array = item.transform.GetComponentsInChildren<Text>();
-		        foreach (Text text in array)
+		        Text[] texts = item.transform.GetComponentsInChildren<Text>();
+		        foreach (Text text in texts)
 		        {
                     text.color = GameConst.COLOR_GREEN;
 		        }
@@ -292,10 +291,10 @@ public class RankController : MonoBehaviour
             {
                 int rankSid = (int)list[i].sid;
                 Ranking ranking = Ranking.getBySid(rankSid);
-                Transform ranksid = item.transform.Find("IconRank");
-                ranksid.gameObject.GetComponent<Image>().enabled = false;
-                Tool.removeAllChild(ranksid);
-                GameObject icon = Tool.getObjectResource("Icon/"+ranking.BadgeIcon, ranksid);
+                Transform iconRank = item.transform.Find("IconRank");
+                iconRank.gameObject.GetComponent<Image>().enabled = false;
+                Tool.removeAllChild(iconRank);
+                GameObject icon = Tool.getObjectResource("Icon/"+ranking.BadgeIcon, iconRank);
                 icon.transform.localScale = new Vector3(0.18f, 0.18f, 0.18f);
                 icon.transform.Find("1").gameObject.SetActive(false);
                 icon.transform.Find("2").gameObject.SetActive(false);

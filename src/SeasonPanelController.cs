@@ -67,14 +67,11 @@ public class SeasonPanelController : MonoBehaviour
         }
 
 
-        ReqSeasonInfo req3 = new ReqSeasonInfo();
-        NetManager.clientSocket.WriteSend(req3);
+        NetManager.clientSocket.WriteSend(new ReqSeasonInfo());
 
-        ReqRoleInfo req2 = new ReqRoleInfo();
-        NetManager.clientSocket.WriteSend(req2);
+        NetManager.clientSocket.WriteSend(new ReqRoleInfo());
 
-        ReqSeasonRank req = new ReqSeasonRank();
-        NetManager.clientSocket.WriteSend(req);
+        NetManager.clientSocket.WriteSend(new ReqSeasonRank());
     }
 
     void turn(int index)
@@ -134,8 +131,7 @@ public class SeasonPanelController : MonoBehaviour
                 transform.Find("Macth/TabRanking/YourScore/AwardButton").GetComponent<Button>().enabled = true;
                 transform.Find("Macth/TabRanking/YourScore/AwardButton").GetComponent<Button>().onClick.AddListener(() =>
                 {
-                    ReqGetAward req = new ReqGetAward();
-                    NetManager.clientSocket.WriteSend(req);
+                    NetManager.clientSocket.WriteSend(new ReqGetAward());
                 });
             }
             else
@@ -285,13 +281,13 @@ public class SeasonPanelController : MonoBehaviour
         {
             trans.Find("SeaonIndexText").GetComponent<Text>().text = "第" + PlayerManager.getInstance().resSeasonInfo.seasonId + "赛季";
             trans.Find("TotalPlayerText").GetComponent<Text>().text = "参加人数:  " + totalJoinPlayer;
-            Text titem = trans.Find("CloseTimeText").GetComponent<Text>();
+            Text timeText = trans.Find("CloseTimeText").GetComponent<Text>();
             transform.Find("Macth/TabRule/JoinButton").gameObject.GetComponent<Button>().onClick.RemoveAllListeners();
             if (PlayerManager.getInstance().resSeasonInfo.status == SeasonStatus.OPEN)
             {
                 if (!PlayerManager.getInstance().isJoinSeason)
                 {
-                    titem.text = "开始时间:  " + PlayerManager.getInstance().resSeasonInfo.beginDate;
+                    timeText.text = "开始时间:  " + PlayerManager.getInstance().resSeasonInfo.beginDate;
                     transform.Find("Macth/TabRule/JoinButton/Text").GetComponent<Text>().text = "加入赛季";
                     transform.Find("Macth/TabRule/JoinButton").GetComponent<Image>().material = matNomal;
                     transform.Find("Macth/TabRule/JoinButton").gameObject.GetComponent<Button>().enabled = true;
@@ -302,7 +298,7 @@ public class SeasonPanelController : MonoBehaviour
                 }
                 else
                 {
-                    titem.text = "结束时间:  " + PlayerManager.getInstance().resSeasonInfo.endDate;
+                    timeText.text = "结束时间:  " + PlayerManager.getInstance().resSeasonInfo.endDate;
                     transform.Find("Macth/TabRule/JoinButton/Text").GetComponent<Text>().text = "已加入";
                     transform.Find("Macth/TabRule/JoinButton").GetComponent<Image>().material = matGray;
                     transform.Find("Macth/TabRule/JoinButton").gameObject.GetComponent<Button>().enabled = false;
@@ -310,14 +306,14 @@ public class SeasonPanelController : MonoBehaviour
             }
             else if (PlayerManager.getInstance().resSeasonInfo.status == SeasonStatus.CLOSE)
             {
-                titem.text = "结束时间:  " + PlayerManager.getInstance().resSeasonInfo.endDate;
+                timeText.text = "结束时间:  " + PlayerManager.getInstance().resSeasonInfo.endDate;
                 transform.Find("Macth/TabRule/JoinButton/Text").GetComponent<Text>().text = "已结束";
                 transform.Find("Macth/TabRule/JoinButton").GetComponent<Image>().material = matGray;
                 transform.Find("Macth/TabRule/JoinButton").gameObject.GetComponent<Button>().enabled = false;
             }
             else if (PlayerManager.getInstance().resSeasonInfo.status == SeasonStatus.STAND_BY)
             {
-                titem.text = "开始时间:  " + PlayerManager.getInstance().resSeasonInfo.beginDate;
+                timeText.text = "开始时间:  " + PlayerManager.getInstance().resSeasonInfo.beginDate;
                 transform.Find("Macth/TabRule/JoinButton/Text").GetComponent<Text>().text = "未开启";
                 transform.Find("Macth/TabRule/JoinButton").GetComponent<Image>().material = matGray;
                 transform.Find("Macth/TabRule/JoinButton").gameObject.GetComponent<Button>().enabled = false;
@@ -327,8 +323,7 @@ public class SeasonPanelController : MonoBehaviour
 
     void buy()
     {
-        ReqJoinSeasonMessage req = new ReqJoinSeasonMessage();
-        NetManager.clientSocket.WriteSend(req);  
+        NetManager.clientSocket.WriteSend(new ReqJoinSeasonMessage());  
         AlertManager.remove(AlertManager.AlertType.OKCancel);
     }
     void canel()
@@ -383,8 +378,7 @@ public class SeasonPanelController : MonoBehaviour
             }
             go.GetComponent<SeasonGetAwardShowController>().setData(list);
 
-            ReqRoleInfo req = new ReqRoleInfo();
-            NetManager.clientSocket.WriteSend(req);   
+            NetManager.clientSocket.WriteSend(new ReqRoleInfo());   
         }
     }
     void seasonJoinHandler(EventBase eb)
@@ -396,10 +390,8 @@ public class SeasonPanelController : MonoBehaviour
         {
             return;
         }
-        ReqRoleInfo req = new ReqRoleInfo();
-        NetManager.clientSocket.WriteSend(req);          
-        ReqSeasonInfo req2 = new ReqSeasonInfo();
-        NetManager.clientSocket.WriteSend(req2);
+        NetManager.clientSocket.WriteSend(new ReqRoleInfo());          
+        NetManager.clientSocket.WriteSend(new ReqSeasonInfo());
     }
     void seasonInfoHandler(EventBase eb)
     {

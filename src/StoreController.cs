@@ -147,8 +147,7 @@ public class StoreController : MonoBehaviour
                 case 2:
                     itemBg.GetComponent<EquipItemController>().setType(EquipItemController.TYPE_INUSE);
                     PlayerManager.getInstance().wearDic[propType] = Store.get(i).PropId;
-                    MyEventArgs myEventArgs = new MyEventArgs(null);
-                    upDataHoeHandler(this, myEventArgs);
+                    upDataHoeHandler(this, new MyEventArgs(null));
                     break;
                 default:
                     break;

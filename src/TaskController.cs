@@ -34,16 +34,16 @@ public class TaskController : MonoBehaviour
 		tabTrophy = this.transform.Find("Macth/Trophy");
 		tabRule = this.transform.Find("Macth/Rule");
 		
-		Dictionary<int, Transform> attributeTabGameObject = new Dictionary<int, Transform> ();
-		attributeTabGameObject.Add (0, tabTask);
-		attributeTabGameObject.Add (1, tabTrophy);
-		attributeTabGameObject.Add (2, tabRule);
+		Dictionary<int, Transform> tableDic = new Dictionary<int, Transform> ();
+		tableDic.Add (0, tabTask);
+		tableDic.Add (1, tabTrophy);
+		tableDic.Add (2, tabRule);
 		
-		Dictionary<int, GameObject> attributeActiveTabGameObject = new Dictionary<int, GameObject> ();
-		attributeActiveTabGameObject.Add (0, this.transform.Find ("Macth/Tab_1").gameObject);		
-		attributeActiveTabGameObject.Add (1, this.transform.Find ("Macth/Tab_2").gameObject);
-		attributeActiveTabGameObject.Add (2, this.transform.Find ("Macth/Tab_3").gameObject);
-		tab = new TabComponent (attributeTabGameObject,attributeActiveTabGameObject, enableSprite, disableSprite);
+		Dictionary<int, GameObject> buttonDic = new Dictionary<int, GameObject> ();
+		buttonDic.Add (0, this.transform.Find ("Macth/Tab_1").gameObject);		
+		buttonDic.Add (1, this.transform.Find ("Macth/Tab_2").gameObject);
+		buttonDic.Add (2, this.transform.Find ("Macth/Tab_3").gameObject);
+		tab = new TabComponent (tableDic,buttonDic, enableSprite, disableSprite);
 		
 		initEventListener ();
 		sendReqCupList();
@@ -181,20 +181,17 @@ public class TaskController : MonoBehaviour
 
 	private void sendCurCup()
 	{
-		ReqCurrentCupInfo req = new ReqCurrentCupInfo ();
-		NetManager.clientSocket.WriteSend (req);
+		NetManager.clientSocket.WriteSend (new ReqCurrentCupInfo ());
 	}
 
 	private void sendReqCupList()
 	{
-		ReqCupInfo req = new ReqCupInfo ();
-		NetManager.clientSocket.WriteSend (req);
+		NetManager.clientSocket.WriteSend (new ReqCupInfo ());
 	}
 
 	private void sendReqQuestList()
 	{
-		ReqRoleQuests req = new ReqRoleQuests ();
-		NetManager.clientSocket.WriteSend (req);
+		NetManager.clientSocket.WriteSend (new ReqRoleQuests ());
 	}
 	
 	private void buyCup(uint sid)
@@ -335,8 +332,8 @@ public class TaskController : MonoBehaviour
 				if(cfg.PropSid!=0)
 				{
 					GameObject obj = Tool.getObjectResource("SceneUI/QuestAwardItem",awardTrans);
-					string list = PropTool.getConfigByPropid("icon",cfg.PropSid);
-					GameObject icon = Tool.getObjectResource("Icon/"+list,obj.transform);
+					string iconName = PropTool.getConfigByPropid("icon",cfg.PropSid);
+					GameObject icon = Tool.getObjectResource("Icon/"+iconName,obj.transform);
 					icon.transform.position = obj.transform.Find("IconPoint").position;
 					icon.transform.rectTransform().sizeDelta=new Vector2(90f,90f);
 					
@@ -386,16 +383,16 @@ public class TaskController : MonoBehaviour
 		else
 		{
 			int sid = getCanBuyCupSid();
-			Cup cup1  =  Cup.get(sid);
-			Transform curObj1 = tabTask.Find("TaskCup");
-			curObj1.Find ("Level").gameObject.GetComponent<Text> ().text ="Lv."+ cup1.CupLevel;
-			curObj1.Find ("Name").gameObject.GetComponent<Text> ().text = cup1.Name;
-			curObj1.Find ("ExpText").gameObject.GetComponent<Text> ().text ="0/"+cup1.NeedExp;
-			curObj1.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount =0;
-			Tool.removeAllChild(curObj1.Find("Icon"));
-			GameObject iconImage1  = Tool.getObjectResource("Icon/"+cup1.CupIcon, curObj1.Find("Icon"));
-			iconImage1.transform.localPosition = new Vector3(0,0,0);
-			curObj1.Find ("Icon").gameObject.GetComponent<Image> ().enabled=false;
+			Cup cup  =  Cup.get(sid);
+			Transform curObj = tabTask.Find("TaskCup");
+			curObj.Find ("Level").gameObject.GetComponent<Text> ().text ="Lv."+ cup.CupLevel;
+			curObj.Find ("Name").gameObject.GetComponent<Text> ().text = cup.Name;
+			curObj.Find ("ExpText").gameObject.GetComponent<Text> ().text ="0/"+cup.NeedExp;
+			curObj.Find ("Exp").gameObject.GetComponent<Image> ().fillAmount =0;
+			Tool.removeAllChild(curObj.Find("Icon"));
+			GameObject iconImage  = Tool.getObjectResource("Icon/"+cup.CupIcon, curObj.Find("Icon"));
+			iconImage.transform.localPosition = new Vector3(0,0,0);
+			curObj.Find ("Icon").gameObject.GetComponent<Image> ().enabled=false;
 		}
 	}
 
