@@ -71,9 +71,9 @@ public class BulletController : MonoBehaviour {
 		Quaternion qutan = new Quaternion (0, 0, 0, 1); //qutan.w = 1 不旋转
 		// y is 0, so the gold lands at ground height below the impact point.
 		Vector3 dropPosition = new Vector3 (transform.position.x, 0f, transform.position.z);
-		GameObject gameobject = Instantiate (goldPre, dropPosition, qutan);
+		GameObject goldDrop = Instantiate (goldPre, dropPosition, qutan);
 		//金币隆落effect
-		gameobject.gameObject.AddComponent<GoldDropController> ();
+		goldDrop.AddComponent<GoldDropController> ();
         // The bullet is removed from GameContoller.bulletArr before Destroy, so the list never
         // keeps a destroyed bullet.
         GameContoller.bulletArr.Remove(gameObject);

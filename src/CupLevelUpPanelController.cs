@@ -14,7 +14,7 @@ public class CupLevelUpPanelController : MonoBehaviour
         Cup cup=Cup.get((int)cupSid);
 
         Tool.removeAllChild(transform.Find("Trophy"));
-        GameObject go = Tool.getObjectResource("Icon/" + cup.CupIcon, transform.Find("Trophy"));
+        Tool.getObjectResource("Icon/" + cup.CupIcon, transform.Find("Trophy"));
         transform.Find("Trophy").gameObject.GetComponent<Image>().enabled = false;
 
         

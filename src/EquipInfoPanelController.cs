@@ -29,7 +29,7 @@ public class EquipInfoPanelController : MonoBehaviour
         Transform iconRoot =transform.Find("Icon");
         iconRoot.GetComponent<Image>().enabled = false;
         Tool.removeAllChild(iconRoot);
-        GameObject go=PropTool.getPropIcon(propId, iconRoot);
+        PropTool.getPropIcon(propId, iconRoot);
 
 	}
 }

@@ -121,9 +121,6 @@ public class EquipItemController : MonoBehaviour
 
     private string remainTime()
     {
-        string curTime = string.Empty;
-
-
-        return curTime;
+        return string.Empty;
     }
 }

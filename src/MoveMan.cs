@@ -61,10 +61,10 @@ public class MoveMan : MonoBehaviour {
         if (PlayerManager.getInstance().wearDic[PropType.WEAPON] != 0)
         {
             GameObject equip = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", PlayerManager.getInstance().wearDic[PropType.WEAPON]));
-            Transform Model = roleObj.transform.Find("Bip001/Bip001 Prop2");
+            Transform weaponPoint = roleObj.transform.Find("Bip001/Bip001 Prop2");
             //remove all child weapon
-            Tool.removeAllChild(Model);
-            GameObject itemObj = GameObject.Instantiate(equip, Model);
+            Tool.removeAllChild(weaponPoint);
+            GameObject itemObj = GameObject.Instantiate(equip, weaponPoint);
             itemObj.transform.localEulerAngles = new Vector3(0, 0, 90);
             itemObj.transform.localPosition = new Vector3(0, 0, 0);
         }
@@ -79,16 +79,16 @@ public class MoveMan : MonoBehaviour {
         if (PlayerManager.getInstance().wearDic[PropType.BAG] != 0)
         {
             GameObject equip = (GameObject)Resources.Load("Store/" + PropTool.getConfigByPropid("propMod", PlayerManager.getInstance().wearDic[PropType.BAG]) + "_0");
-            Transform Model;
+            Transform bagPoint;
             if (bagPos) {
-                Model = roleObj.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand/BagJoint001/BagPoint");
+                bagPoint = roleObj.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/Bip001 Neck/Bip001 L Clavicle/Bip001 L UpperArm/Bip001 L Forearm/Bip001 L Hand/BagJoint001/BagPoint");
             }
             else {
-                Model = roleObj.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/BagJoint");
+                bagPoint = roleObj.transform.Find("Bip001/Bip001 Pelvis/Bip001 Spine/Bip001 Spine1/BagJoint");
             }
             //remove all child bag
-            Tool.removeAllChild(Model);
-            GameObject itemObj = GameObject.Instantiate(equip, Model);
+            Tool.removeAllChild(bagPoint);
+            GameObject itemObj = GameObject.Instantiate(equip, bagPoint);
             itemObj.transform.localEulerAngles = new Vector3(0, 0, 0);
             itemObj.transform.localPosition = new Vector3(0, 0, 0);
             itemObj.transform.localScale = new Vector3(1, 1, 1);
@@ -109,7 +109,7 @@ public class MoveMan : MonoBehaviour {
         bool isFinish = animator.GetCurrentAnimatorStateInfo(0).IsName("idle");
         if (isFinish)
         {
-            int num = Random.Range(1, 4);
+            int dance = Random.Range(1, 4);
             stopFightAnimtor();
             if (state == 2)
             {
@@ -125,7 +125,7 @@ public class MoveMan : MonoBehaviour {
             }
             else
             {
-                switch (num)
+                switch (dance)
                 {
                     case 1:
                         animator.Play("saoraoA");

@@ -15,9 +15,8 @@ public class SeasonAwardItemController : MonoBehaviour
     {
         transform.Find("ButtonInfo").GetComponent<Button>().onClick.AddListener(delegate ()
         {
-            GameObject w = PopupManager.addWindow(PopupWindowName.EQUIP_INFO_PANEL, true);
-            EquipInfoPanelController m = w.GetComponent<EquipInfoPanelController>();
-            m.initData((int)this.seasonAward.award.propSid);
+            GameObject infoPanel = PopupManager.addWindow(PopupWindowName.EQUIP_INFO_PANEL, true);
+            infoPanel.GetComponent<EquipInfoPanelController>().initData((int)this.seasonAward.award.propSid);
             });
     }
 

@@ -29,26 +29,26 @@ public class SeasonGetAwardShowController : MonoBehaviour {
             transform.Find("AwardBox"+i).gameObject.SetActive(false);
         }
 
-        int n = 1;
+        int boxNumber = 1;
         for (int i = 0; i < seasonAwards.Count; i++)
 	    {
 	        if (seasonAwards[i].award.awardType == AwardTypes.CURRENCY)
 	        {
 	            if (seasonAwards[i].award.gold != 0u)
 	            {
-	                Transform m = transform.Find("AwardBox" + n);
-	                m.gameObject.SetActive(true);
-	                m.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.gold.ToString();
-	                GameObject go = Tool.getObjectResource("Icon/icon_rewardG", m);
+	                Transform box = transform.Find("AwardBox" + boxNumber);
+	                box.gameObject.SetActive(true);
+	                box.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.gold.ToString();
+	                GameObject go = Tool.getObjectResource("Icon/icon_rewardG", box);
 	                go.transform.SetAsFirstSibling();
                     go.transform.rectTransform().sizeDelta = new Vector2(150, 150);
-	                n++;
+	                boxNumber++;
 	            }
 	            if (seasonAwards[i].award.diamond != 0u)
 	            {
-	                Transform m = transform.Find("AwardBox" + n);
-	                m.gameObject.SetActive(true);
-	                m.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.diamond.ToString();
+	                Transform box = transform.Find("AwardBox" + boxNumber);
+	                box.gameObject.SetActive(true);
+	                box.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.diamond.ToString();
                     string res = string.Empty;
 	                if (seasonAwards[i].award.diamond < 100)
 	                {
@@ -66,21 +66,21 @@ public class SeasonGetAwardShowController : MonoBehaviour {
 	                {
 	                    res = "icon_rewardF";
 	                }
-	                GameObject go = Tool.getObjectResource("Icon/"+res, m);
+	                GameObject go = Tool.getObjectResource("Icon/"+res, box);
 	                go.transform.SetAsFirstSibling();
                     go.transform.rectTransform().sizeDelta = new Vector2(150, 150);
-	                n++;
+	                boxNumber++;
 	            }
 	        }
 	        else if (seasonAwards[i].award.awardType == AwardTypes.PROP)
 	        {
-	            Transform m = transform.Find("AwardBox" + n);
-	            m.gameObject.SetActive(true);
-                m.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.time.ToString() + " day";
-                GameObject go = PropTool.getPropIcon((int)seasonAwards[i].award.propSid, m);
+	            Transform box = transform.Find("AwardBox" + boxNumber);
+	            box.gameObject.SetActive(true);
+                box.Find("Info").GetComponent<Text>().text = seasonAwards[i].award.time.ToString() + " day";
+                GameObject go = PropTool.getPropIcon((int)seasonAwards[i].award.propSid, box);
                 go.transform.SetAsFirstSibling();
                 go.transform.rectTransform().sizeDelta = new Vector2(150, 150);
-                n++;
+                boxNumber++;
 	        }
 	    }
 	}

@@ -75,9 +75,9 @@ public class Sound2D : MonoBehaviour {
 
     void PlaySound() {
 
-        int num = UnityEngine.Random.Range(1, 4);
+        int clip = UnityEngine.Random.Range(1, 4);
         if (isRandom) {
-            switch (num)
+            switch (clip)
             {
                 case 1:
                     sound.Play();

@@ -41,8 +41,8 @@ public class TalkController : MonoBehaviour
 
     private string getRandomText()
     {
-        int num = Random.Range(0, GameConst.TALK_ARR.Length);
-        return GameConst.TALK_ARR[num];
+        int index = Random.Range(0, GameConst.TALK_ARR.Length);
+        return GameConst.TALK_ARR[index];
     }
 
 

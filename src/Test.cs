@@ -9,14 +9,13 @@ public class Test : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-		var go1 = transform.Find("Button").gameObject;
+		var button = transform.Find("Button").gameObject;
 
 		transform.Find("Button").GetComponent<Button>().onClick.AddListener(delegate() {
-			var go = go1;
-			go.name = "b1";
+			button.name = "b1";
 
 			Debug.Log(transform.Find("Button"));
-			Debug.Log(go1);
+			Debug.Log(button);
 
 		});
 

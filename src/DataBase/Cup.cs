@@ -52,50 +52,50 @@ public class Cup : DBBase
 	protected int m_price;
 
 	/// <summary>
-	/// The argument is used as a sid key, not a position. An absent sid throws KeyNotFoundException
-	/// instead of returning null, and the getX helpers below behave the same way.
+	/// An absent sid throws KeyNotFoundException instead of returning null, and the getX helpers
+	/// below behave the same way.
 	/// </summary>
-	public static Cup get(int index){
-		return s_table[index];
+	public static Cup get(int sid){
+		return s_table[sid];
 	}
-	public static int getSid(int index){
-		var item = s_table[index];
+	public static int getSid(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_sid;
 	}
-	public static string getName(int index){
-		var item = s_table[index];
+	public static string getName(int sid){
+		var item = s_table[sid];
 		return null == item ? string.Empty: item.m_name;
 	}
-	public static int getType(int index){
-		var item = s_table[index];
+	public static int getType(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_type;
 	}
-	public static int getCupLevel(int index){
-		var item = s_table[index];
+	public static int getCupLevel(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_cupLevel;
 	}
-	public static int getQuestID(int index){
-		var item = s_table[index];
+	public static int getQuestID(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_questID;
 	}
-	public static int getNeedExp(int index){
-		var item = s_table[index];
+	public static int getNeedExp(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_needExp;
 	}
-	public static int getNextId(int index){
-		var item = s_table[index];
+	public static int getNextId(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_nextId;
 	}
-	public static string getCupIcon(int index){
-		var item = s_table[index];
+	public static string getCupIcon(int sid){
+		var item = s_table[sid];
 		return null == item ? string.Empty: item.m_cupIcon;
 	}
-	public static string getCupModel(int index){
-		var item = s_table[index];
+	public static string getCupModel(int sid){
+		var item = s_table[sid];
 		return null == item ? string.Empty: item.m_cupModel;
 	}
-	public static int getPrice(int index){
-		var item = s_table[index];
+	public static int getPrice(int sid){
+		var item = s_table[sid];
 		return null == item ? 0: item.m_price;
 	}
 	/// <summary>
