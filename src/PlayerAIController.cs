@@ -205,9 +205,9 @@ public class PlayerAIController : MonoBehaviour
 
         RaycastHit tHit;
         Vector3 tForward = pos - transform.position;
-        Vector3 tV3 = new Vector3(transform.position.x, 1f, transform.position.z);
-        Physics.Raycast(tV3, tForward, out tHit);
-        if (Physics.Raycast(tV3, tForward, out tHit) && tHit.collider.tag != "Player")
+        Vector3 tOrigin = new Vector3(transform.position.x, 1f, transform.position.z);
+        Physics.Raycast(tOrigin, tForward, out tHit);
+        if (Physics.Raycast(tOrigin, tForward, out tHit) && tHit.collider.tag != "Player")
         {
             return false;
         }
